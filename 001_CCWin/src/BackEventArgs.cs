@@ -1,0 +1,46 @@
+using System.Drawing;
+
+namespace CCWin
+{
+    /// <summary>
+    /// 背景改变时触发
+    /// </summary>
+    public partial class BackEventArgs
+    {
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public BackEventArgs(Image beforeBack, Image afterBack)
+        {
+            BackEventArgs.OVfK9CJqLoxYc4YnaT8(this);
+            this.beforeBack = beforeBack;
+            this.afterBack = afterBack;
+        }
+
+        /// <summary>
+        /// 切换前的背景
+        /// </summary>
+        public Image BeforeBack
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.beforeBack;
+            }
+        }
+
+        /// <summary>
+        /// 切换后的背景
+        /// </summary>
+        public Image AfterBack
+        {
+            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return this.afterBack;
+            }
+        }
+
+        private Image beforeBack;
+
+        private Image afterBack;
+    }
+}

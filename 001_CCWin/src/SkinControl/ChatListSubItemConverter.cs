@@ -1,0 +1,13 @@
+using System.ComponentModel;
+
+
+namespace CCWin.SkinControl
+{
+    public class ChatListSubItemConverter : ExpandableObjectConverter
+    {
+
+        public ChatListSubItemConverter():base()
+        {
+        }
+    }
+}

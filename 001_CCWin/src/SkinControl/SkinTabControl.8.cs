@@ -1,0 +1,387 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace CCWin.SkinControl
+{
+    public partial class SkinTabControl : TabControl
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static SkinTabControl()
+        {
+            PaintUpDownButtonEventKey = new object();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DrawTabPage(Graphics g, TabPage page, Rectangle rect, bool isSelected, bool isHover)
+        {
+            Image image = null;
+            if (page is SkinTabPage)
+            {
+                SkinTabPage skinTabPage = (SkinTabPage)page;
+                if (GetTabItemImage(skinTabPage) != null)
+                {
+                    image = (Image)GetTabItemImage(skinTabPage);
+                }
+            }
+            if (image == null)
+            {
+                if (GetTabImageIndex(page) != -1)
+                {
+                    if (GetImageList(this) != null)
+                    {
+                        image = GetImageAt(GetImages(GetImageList(this)), GetTabImageIndex(page)) != null
+                            ? (Image)CloneImage(GetImageAt(GetImages(GetImageList(this)), GetTabImageIndex(page)))
+                            : null;
+                    }
+                }
+                else if (GetTabImageKey(page) != null && GetImageList(this) != null)
+                {
+                    image = GetImageByKey(GetImages(GetImageList(this)), GetTabImageKey(page)) != null
+                        ? (Image)CloneImage(GetImageByKey(GetImages(GetImageList(this)), GetTabImageKey(page)))
+                        : null;
+                }
+            }
+            if (image == null)
+            {
+                return;
+            }
+            if (IcoStateSwitch)
+            {
+                Bitmap bitmap = new Bitmap((Image)CloneImage(image));
+                int num = GetImageWidth(bitmap) / 3;
+                int num2 = GetImageHeight(bitmap);
+                Bitmap bitmap2 = new Bitmap(num, num2);
+                using (Graphics graphics = (Graphics)CreateGraphicsFromImage(bitmap2))
+                {
+                    FillGraphicsBackground(graphics, TransparentColor());
+                    if (isSelected)
+                    {
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(2 * num, 0, num, num2), GraphicsUnit.Pixel);
+                    }
+                    else if (isHover)
+                    {
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(num, 0, num, num2), GraphicsUnit.Pixel);
+                    }
+                    else
+                    {
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(0, 0, num, num2), GraphicsUnit.Pixel);
+                    }
+                }
+                image = bitmap2;
+            }
+            DrawImageInRect(g, image, rect);
+            if (!IsInDesignMode(this))
+            {
+                CollectGarbage();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private GraphicsPath CreateTabPath(Rectangle rect)
+        {
+            GraphicsPath graphicsPath = new GraphicsPath();
+            switch (GetTabAlignment(this))
+            {
+                case TabAlignment.Bottom:
+                    rect.X++;
+                    rect.Width -= 2;
+                    AddPathLine(graphicsPath, rect.X, rect.Y, rect.X, rect.Bottom - cornerRadius / 2);
+                    AddPathArc(graphicsPath, rect.X, rect.Bottom - cornerRadius, cornerRadius, cornerRadius, 180f, -90f);
+                    AddPathArc(graphicsPath, rect.Right - cornerRadius, rect.Bottom - cornerRadius, cornerRadius, cornerRadius, 90f, -90f);
+                    AddPathLine(graphicsPath, rect.Right, rect.Bottom - cornerRadius / 2, rect.Right, rect.Y);
+                    break;
+                case TabAlignment.Left:
+                    rect.Y++;
+                    rect.Height -= 2;
+                    AddPathLine(graphicsPath, rect.Right, rect.Y, rect.X + cornerRadius / 2, rect.Y);
+                    AddPathArc(graphicsPath, rect.X, rect.Y, cornerRadius, cornerRadius, 270f, -90f);
+                    AddPathArc(graphicsPath, rect.X, rect.Bottom - cornerRadius, cornerRadius, cornerRadius, 180f, -90f);
+                    AddPathLine(graphicsPath, rect.X + cornerRadius / 2, rect.Bottom, rect.Right, rect.Bottom);
+                    break;
+                case TabAlignment.Top:
+                    rect.X++;
+                    rect.Width -= 2;
+                    AddPathLine(graphicsPath, rect.X, rect.Bottom, rect.X, rect.Y + cornerRadius / 2);
+                    AddPathArc(graphicsPath, rect.X, rect.Y, cornerRadius, cornerRadius, 180f, 90f);
+                    AddPathArc(graphicsPath, rect.Right - cornerRadius, rect.Y, cornerRadius, cornerRadius, 270f, 90f);
+                    AddPathLine(graphicsPath, rect.Right, rect.Y + cornerRadius / 2, rect.Right, rect.Bottom);
+                    break;
+                case TabAlignment.Right:
+                    rect.Y++;
+                    rect.Height -= 2;
+                    AddPathLine(graphicsPath, rect.X, rect.Y, rect.Right - cornerRadius / 2, rect.Y);
+                    AddPathArc(graphicsPath, rect.Right - cornerRadius, rect.Y, cornerRadius, cornerRadius, 270f, 90f);
+                    AddPathArc(graphicsPath, rect.Right - cornerRadius, rect.Bottom - cornerRadius, cornerRadius, cornerRadius, 0f, 90f);
+                    AddPathLine(graphicsPath, rect.Right - cornerRadius / 2, rect.Bottom, rect.X, rect.Bottom);
+                    break;
+            }
+            graphicsPath.CloseFigure();
+            return graphicsPath;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private Color OffsetColor(Color color, int alpha, int red, int green, int blue)
+        {
+            int num = color.A;
+            int r = color.R;
+            int num2 = color.G;
+            int num3 = color.B;
+            alpha = (((alpha + num) <= 255) ? MaxInt(alpha + num, 0) : 255);
+            red = (((red + r) <= 255) ? MaxInt(red + r, 0) : 255);
+            green = (((green + num2) <= 255) ? MaxInt(green + num2, 0) : 255);
+            blue = (((blue + num3) <= 255) ? MaxInt(blue + num3, 0) : 255);
+            return CreateColorFromArgb(alpha, red, green, blue);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyTheme()
+        {
+            EndAnimatorUpdate(GetAnimator(), this);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Color ColorFromRgb(int a, int b, int c)
+        {
+            return Color.FromArgb(a, b, c);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Color TransparentColor()
+        {
+            return Color.Transparent;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage1()
+        {
+            return Properties.Resources.e2uxtY2uiY();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage2()
+        {
+            return Properties.Resources.OUkxxYPVdS();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage3()
+        {
+            return Properties.Resources.zQctxwGHoK();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage4()
+        {
+            return Properties.Resources.HpdtH4qHIl();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Color BlackColor()
+        {
+            return Color.Black;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage5()
+        {
+            return Properties.Resources.vr1tPUlXat();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabImage6()
+        {
+            return Properties.Resources.AG1tLlgZm5();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetItemSize(object a, Size b)
+        {
+            ((TabControl)a).ItemSize = b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetSizeMode(object a, TabSizeMode b)
+        {
+            ((TabControl)a).SizeMode = b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetBackColor(object a, Color b)
+        {
+            ((Control)a).BackColor = b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object CombineDelegates(object a, object b)
+        {
+            return Delegate.Combine((Delegate)a, (Delegate)b);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object RemoveDelegate(object a, object b)
+        {
+            return Delegate.Remove((Delegate)a, (Delegate)b);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RaiseTabPageClosed(object a, object b, object c)
+        {
+            ((ClosedTabePageHandler)a)(b, (TabPageEventArgs)c);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RaiseTabPageClosing(object a, object b, object c)
+        {
+            ((ClosingTabePageHandler)a)(b, (TabPageEventArgs)c);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetEvents(object a)
+        {
+            return ((SkinTabControl)a).Events;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void AddEventHandler(object a, object b, object c)
+        {
+            ((EventHandlerList)a).AddHandler(b, (Delegate)c);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RemoveEventHandler(object a, object b, object c)
+        {
+            ((EventHandlerList)a).RemoveHandler(b, (Delegate)c);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTabPages(object a)
+        {
+            return ((TabControl)a).TabPages;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetAnimationType(object a, AnimationType value)
+        {
+            ((SkinAnimator)a).AnimationType = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDefaultAnimation(object a)
+        {
+            return ((SkinAnimator)a).DefaultAnimation;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetTimeCoeff(object a, float value)
+        {
+            ((Animation)a).TimeCoeff = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetAnimateOnlyDifferences(object a, bool value)
+        {
+            ((Animation)a).AnimateOnlyDifferences = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InvalidateControl(object a)
+        {
+            ((Control)a).Invalidate();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static int GetInterval(object a)
+        {
+            return ((SkinAnimator)a).Interval;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetInterval(object a, int value)
+        {
+            ((SkinAnimator)a).Interval = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InvalidateControlAndChildren(object a, bool b)
+        {
+            ((Control)a).Invalidate(b);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static TabAlignment GetTabAlignment(object a)
+        {
+            return ((TabControl)a).Alignment;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DialogResult ShowMessage(object a, object b, MessageBoxButtons c, MessageBoxIcon e)
+        {
+            return MessageBox.Show((string)a, (string)b, c, e);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool AreSizesDifferent(Size a, Size b)
+        {
+            return a != b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool AreRectanglesDifferent(Rectangle a, Rectangle b)
+        {
+            return a != b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static AnimationType GetAnimationType(object a)
+        {
+            return ((SkinAnimator)a).AnimationType;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetBackgroundImage(object a)
+        {
+            return ((TabControl)a).BackgroundImage;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetBackgroundImage(object a, object b)
+        {
+            ((TabControl)a).BackgroundImage = (Image)b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static ImageLayout GetBackgroundImageLayout(object a)
+        {
+            return ((TabControl)a).BackgroundImageLayout;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetBackgroundImageLayout(object a, ImageLayout b)
+        {
+            ((TabControl)a).BackgroundImageLayout = b;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Rectangle GetDisplayRectangle(object a)
+        {
+            return ((TabControl)a).DisplayRectangle;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetPaintGraphics(object a)
+        {
+            return ((PaintEventArgs)a).Graphics;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static Rectangle GetClipRectangle(object a)
+        {
+            return ((PaintEventArgs)a).ClipRectangle;
+        }
+    }
+}

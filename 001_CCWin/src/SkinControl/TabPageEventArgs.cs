@@ -1,0 +1,24 @@
+namespace CCWin.SkinControl
+{
+    /// <summary>
+    /// 关闭选项卡时的事件数据
+    /// </summary>
+    public class TabPageEventArgs
+    {
+
+        /// <summary>
+        /// 获取要关闭的选项卡
+        /// </summary>
+        public System.Windows.Forms.TabPage ColseTabPage { get; private set; }
+
+        /// <summary>
+        /// 初始化 TabPageEventArgs 类的新实例
+        /// </summary>
+        /// <param name="ColseTabPage">要关闭的选项卡</param>
+        public TabPageEventArgs(System.Windows.Forms.TabPage ColseTabPage)
+        {
+            this.ColseTabPage = ColseTabPage;
+        }
+
+    }
+}

@@ -1,0 +1,417 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using CCWin;
+using CCWin.SkinClass;
+using CCWin.SkinControl;
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+namespace SkinRendering3
+{
+	internal class SkinPainter
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawDefaultGradient(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, bool drawBorder, bool drawGlass, LinearGradientMode mode)
+		{
+			DrawGradientWithRadius(graphics, rect, baseColor, borderColor, innerBorderColor, style, 8, drawBorder, drawGlass, mode);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawGradientAtRatio(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
+		{
+			DrawGradientWithRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void PaintGradientCore(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
+		{
+			if (drawBorder)
+			{
+				rect.Width -= 1;
+				rect.Height -= 1;
+			}
+			if (rect.Width == 0 || rect.Height == 0)
+			{
+				return;
+			}
+			using (LinearGradientBrush brush = new LinearGradientBrush(rect, GetTransparentColor(), GetTransparentColor(), mode))
+			{
+				ColorBlend colorBlend = new ColorBlend();
+				Color[] colors = new Color[4];
+				colors[0] = ShiftColor(baseColor, 0, 35, 24, 9);
+				colors[1] = ShiftColor(baseColor, 0, 13, 8, 3);
+				colors[2] = baseColor;
+				colors[3] = ShiftColor(baseColor, 0, 35, 24, 9);
+				SetBlendPositions(colorBlend, new float[4]
+				{
+					0f,
+					basePosition,
+					basePosition + 0.05f,
+					1f
+				});
+				SetBlendColors(colorBlend, colors);
+				SetInterpolationColors(brush, colorBlend);
+				if (style != RoundStyle.None)
+				{
+					using (GraphicsPath fillPath = (GraphicsPath)CreateRoundPath(rect, roundWidth, style, false))
+					{
+						FillGraphicsPath(graphics, brush, fillPath);
+					}
+					if (drawGlass)
+					{
+						if (baseColor.A > 80)
+						{
+							Rectangle rectangle = rect;
+							if (mode == LinearGradientMode.Vertical)
+							{
+								rectangle.Height = (int)((float)rectangle.Height * basePosition);
+							}
+							else
+							{
+								rectangle.Width = (int)((float)rect.Width * basePosition);
+							}
+							using (GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(rectangle, roundWidth, RoundStyle.Top, false))
+							{
+								using (SolidBrush highlightBrush = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
+								{
+									FillGraphicsPath(graphics, highlightBrush, highlightPath);
+								}
+							}
+						}
+						RectangleF glassRect = ToRectangleF(rect);
+						if (mode == LinearGradientMode.Vertical)
+						{
+							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
+							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+						}
+						else
+						{
+							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
+							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+						}
+						DrawGlassEffect(graphics, glassRect, 170, 0);
+					}
+					if (drawBorder)
+					{
+						using (GraphicsPath borderPath = (GraphicsPath)CreateRoundPath(rect, roundWidth, style, false))
+						{
+							using (Pen borderPen = new Pen(borderColor))
+							{
+								DrawPathWithPen(graphics, borderPen, borderPath);
+							}
+						}
+						rect.Inflate(-1, -1);
+						using (GraphicsPath innerBorderPath = (GraphicsPath)CreateRoundPath(rect, roundWidth, style, false))
+						{
+							using (Pen innerBorderPen = new Pen(innerBorderColor))
+							{
+								DrawPathWithPen(graphics, innerBorderPen, innerBorderPath);
+							}
+						}
+					}
+				}
+				else
+				{
+					FillRectangleWithBrush(graphics, brush, rect);
+					if (drawGlass)
+					{
+						if (baseColor.A > 80)
+						{
+							Rectangle rectangle2 = rect;
+							if (mode == LinearGradientMode.Vertical)
+							{
+								rectangle2.Height = (int)((float)rectangle2.Height * basePosition);
+							}
+							else
+							{
+								rectangle2.Width = (int)((float)rect.Width * basePosition);
+							}
+							using (SolidBrush highlightBrush2 = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
+							{
+								FillRectangleWithBrush(graphics, highlightBrush2, rectangle2);
+							}
+						}
+						RectangleF glassRect2 = ToRectangleF(rect);
+						if (mode == LinearGradientMode.Vertical)
+						{
+							glassRect2.Y = (float)rect.Y + (float)rect.Height * basePosition;
+							glassRect2.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+						}
+						else
+						{
+							glassRect2.X = (float)rect.X + (float)rect.Width * basePosition;
+							glassRect2.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+						}
+						DrawGlassEffect(graphics, glassRect2, 200, 0);
+					}
+					if (drawBorder)
+					{
+						using (Pen borderPen2 = new Pen(borderColor))
+						{
+							DrawRectangleWithPen(graphics, borderPen2, rect);
+						}
+						rect.Inflate(-1, -1);
+						using (Pen innerBorderPen2 = new Pen(innerBorderColor))
+						{
+							DrawRectangleWithPen(graphics, innerBorderPen2, rect);
+						}
+					}
+				}
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawArrow(object graphics, Rectangle rect, ArrowDirection direction, object brush)
+		{
+			Point center = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+			Point[] points;
+			switch (direction)
+			{
+			case ArrowDirection.Left:
+				points = new Point[3]
+				{
+					new Point(center.X + 1, center.Y - 4),
+					new Point(center.X + 1, center.Y + 4),
+					new Point(center.X - 2, center.Y)
+				};
+				break;
+			case ArrowDirection.Up:
+				points = new Point[3]
+				{
+					new Point(center.X - 4, center.Y + 1),
+					new Point(center.X + 4, center.Y + 1),
+					new Point(center.X, center.Y - 2)
+				};
+				break;
+			case ArrowDirection.Right:
+				points = new Point[3]
+				{
+					new Point(center.X - 2, center.Y - 4),
+					new Point(center.X - 2, center.Y + 4),
+					new Point(center.X + 1, center.Y)
+				};
+				break;
+			default:
+				points = new Point[3]
+				{
+					new Point(center.X - 4, center.Y - 1),
+					new Point(center.X + 4, center.Y - 1),
+					new Point(center.X, center.Y + 2)
+				};
+				break;
+			}
+			FillPolygonWithBrush(graphics, brush, points);
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawTintedImage(object graphics, object image, Rectangle rect, float alpha)
+		{
+			using (ImageAttributes imageAttributes = new ImageAttributes())
+			{
+				ColorMap colorMap = new ColorMap();
+				SetColorMapOldColor(colorMap, MakeArgbColor(255, 0, 255, 0));
+				SetColorMapNewColor(colorMap, MakeArgbColor(0, 0, 0, 0));
+				ColorMap[] remapTable = new ColorMap[1];
+				remapTable[0] = colorMap;
+				SetRemapTable2(imageAttributes, remapTable, ColorAdjustType.Bitmap);
+				float[][] matrixItems = new float[5][];
+				matrixItems[0] = new float[5] { 1f, 0f, 0f, 0f, 0f };
+				matrixItems[1] = new float[5] { 0f, 1f, 0f, 0f, 0f };
+				matrixItems[2] = new float[5] { 0f, 0f, 1f, 0f, 0f };
+				matrixItems[3] = new float[5] { 0f, 0f, 0f, alpha, 0f };
+				matrixItems[4] = new float[5] { 0f, 0f, 0f, 0f, 1f };
+				ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
+				SetColorMatrix2(imageAttributes, colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+				DrawImageWithAttributes(graphics, image, rect, 0, 0, GetImageWidth(image), GetImageHeight(image), GraphicsUnit.Pixel, imageAttributes);
+			}
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Color AdjustColorChannels(Color color, int alpha, int red, int green, int blue)
+		{
+			int baseAlpha = color.A;
+			int baseRed = color.R;
+			int baseGreen = color.G;
+			int baseBlue = color.B;
+			if (alpha + baseAlpha > 255)
+			{
+				alpha = 255;
+			}
+			else
+			{
+				alpha = MaxInt(0, alpha + baseAlpha);
+			}
+			if (red + baseRed > 255)
+			{
+				red = 255;
+			}
+			else
+			{
+				red = MaxInt(0, red + baseRed);
+			}
+			if (green + baseGreen > 255)
+			{
+				green = 255;
+			}
+			else
+			{
+				green = MaxInt(0, green + baseGreen);
+			}
+			if (blue + baseBlue > 255)
+			{
+				blue = 255;
+			}
+			else
+			{
+				blue = MaxInt(0, blue + baseBlue);
+			}
+			return MakeArgbColor(alpha, red, green, blue);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawGradientWithRadius(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
+		{
+			DrawGradientAtRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawGradientWithRatio(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
+		{
+			PaintGradientCore(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, basePosition, drawBorder, drawGlass, mode);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Color GetTransparentColor()
+		{
+			return Color.Transparent;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Color ShiftColor(Color color, int alpha, int red, int green, int blue)
+		{
+			return AdjustColorChannels(color, alpha, red, green, blue);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetBlendPositions(object blend, object positions)
+		{
+			((ColorBlend)blend).Positions = (float[])positions;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetBlendColors(object blend, object colors)
+		{
+			((ColorBlend)blend).Colors = (Color[])colors;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetInterpolationColors(object brush, object blend)
+		{
+			((LinearGradientBrush)brush).InterpolationColors = (ColorBlend)blend;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object CreateRoundPath(Rectangle rect, int radius, RoundStyle style, bool correction)
+		{
+			return GraphicsPathHelper.CreatePath(rect, radius, style, correction);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void FillGraphicsPath(object graphics, object brush, object path)
+		{
+			((Graphics)graphics).FillPath((Brush)brush, (GraphicsPath)path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DisposeObject(object disposable)
+		{
+			((IDisposable)disposable).Dispose();
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static Color MakeArgbColor(int alpha, int red, int green, int blue)
+		{
+			return Color.FromArgb(alpha, red, green, blue);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static RectangleF ToRectangleF(Rectangle rect)
+		{
+			return rect;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawGlassEffect(object graphics, RectangleF glassRect, int alphaCenter, int alphaSurround)
+		{
+			ControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawPathWithPen(object graphics, object pen, object path)
+		{
+			((Graphics)graphics).DrawPath((Pen)pen, (GraphicsPath)path);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void FillRectangleWithBrush(object graphics, object brush, Rectangle rect)
+		{
+			((Graphics)graphics).FillRectangle((Brush)brush, rect);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawRectangleWithPen(object graphics, object pen, Rectangle rect)
+		{
+			((Graphics)graphics).DrawRectangle((Pen)pen, rect);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void FillPolygonWithBrush(object graphics, object brush, object points)
+		{
+			((Graphics)graphics).FillPolygon((Brush)brush, (Point[])points);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetColorMapOldColor(object colorMap, Color color)
+		{
+			((ColorMap)colorMap).OldColor = color;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetColorMapNewColor(object colorMap, Color color)
+		{
+			((ColorMap)colorMap).NewColor = color;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetRemapTable2(object imageAttributes, object map, ColorAdjustType type)
+		{
+			((ImageAttributes)imageAttributes).SetRemapTable((ColorMap[])map, type);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void SetColorMatrix2(object imageAttributes, object matrix, ColorMatrixFlag flags, ColorAdjustType type)
+		{
+			((ImageAttributes)imageAttributes).SetColorMatrix((ColorMatrix)matrix, flags, type);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int GetImageWidth(object image)
+		{
+			return ((Image)image).Width;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int GetImageHeight(object image)
+		{
+			return ((Image)image).Height;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static void DrawImageWithAttributes(object graphics, object image, Rectangle destRect, int srcX, int srcY, int srcWidth, int srcHeight, GraphicsUnit srcUnit, object imageAttributes)
+		{
+			((Graphics)graphics).DrawImage((Image)image, destRect, srcX, srcY, srcWidth, srcHeight, srcUnit, (ImageAttributes)imageAttributes);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static int MaxInt(int first, int second)
+		{
+			return Math.Max(first, second);
+		}
+	}
+}

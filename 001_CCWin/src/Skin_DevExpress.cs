@@ -1,0 +1,60 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using CCWin.SkinClass;
+using System.Windows.Forms;
+
+namespace CCWin
+{
+    public class Skin_DevExpress : TalteNiaMain
+    {
+        private System.ComponentModel.IContainer components;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            SuspendLayout();
+            AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            BackColor = Color.White;
+            BorderColor = Color.FromArgb(0, 144, 198);
+            CaptionHeight = 30;
+            ClientSize = new System.Drawing.Size(284, 262);
+            CloseBoxSize = new System.Drawing.Size(45, 20);
+            CloseDownBack = (System.Drawing.Image)global::CCWin.Properties.Resources.lNFxifcr8a();
+            CloseMouseBack = (System.Drawing.Image)global::CCWin.Properties.Resources.HTtxaZwnbT();
+            CloseNormlBack = (System.Drawing.Image)global::CCWin.Properties.Resources.TUaxuwE5q0();
+            ControlBoxOffset = new System.Drawing.Point(8, 8);
+            ControlBoxSpace = 2;
+            EffectCaption = TitleType.Title;
+            ICoOffset = new System.Drawing.Point(1, 0);
+            MaxDownBack = (System.Drawing.Image)global::CCWin.Properties.Resources.LWRtiU560M();
+            MaxMouseBack = (System.Drawing.Image)global::CCWin.Properties.Resources.vaLtaG3P9g();
+            MaxNormlBack = (System.Drawing.Image)global::CCWin.Properties.Resources.xVNtuk2SFd();
+            MaxSize = new System.Drawing.Size(25, 20);
+            MiniDownBack = (System.Drawing.Image)global::CCWin.Properties.Resources.BUJtEvm94Q();
+            MiniMouseBack = (System.Drawing.Image)global::CCWin.Properties.Resources.rZdtk0r1TB();
+            MiniNormlBack = (System.Drawing.Image)global::CCWin.Properties.Resources.ELGtFa0WEw();
+            MiniSize = new System.Drawing.Size(26, 20);
+            InnerBorderColor = Color.White;
+            Name = (string)Localization.ResourceLookup.D7AaofgQXX(860);
+            RestoreDownBack = (System.Drawing.Image)global::CCWin.Properties.Resources.SobqcKBFYh();
+            RestoreMouseBack = (System.Drawing.Image)global::CCWin.Properties.Resources.nnAqETnLcT();
+            RestoreNormlBack = (System.Drawing.Image)global::CCWin.Properties.Resources.nobqkuyssj();
+            Radius = 1;
+            RoundStyle = CCWin.SkinClass.RoundStyle.None;
+            Shadow = false;
+            Text = (string)Localization.ResourceLookup.D7AaofgQXX(860);
+            TitleCenter = true;
+            ResumeLayout(false);
+        }
+    }
+}

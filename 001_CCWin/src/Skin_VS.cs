@@ -1,0 +1,222 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
+using CCWin.SkinControl;
+using CCWin;
+using CCWin.SkinClass;
+
+namespace CCWin
+{
+    /// <summary>
+    /// VS2015皮肤主体类文件
+    /// </summary>
+    public class Skin_VS : TalteNiaMain
+    {
+        private IContainer components;
+
+        /// <summary>
+        /// 释放资源
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+            {
+                Skin_VS.DisposeObject(this.components);
+            }
+            base.Dispose(disposing);
+        }
+		#region 组件设计器生成的代码
+
+		/// <summary>
+        /// 初始化主窗体设计器支持所需的方法-该方法的内容由代码编辑器修改。
+        /// </summary>
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void InitializeComponent()
+        {
+            Skin_VS.SuspendControlLayout(this);
+            Skin_VS.SetAutoScaleDimensions(this, new SizeF(6f, 12f));
+            Skin_VS.SetAutoScaleMode(this, AutoScaleMode.Font);
+            Skin_VS.SetBackColor(this, Skin_VS.MakeColor(42, 58, 86));
+            this.BorderColor = Skin_VS.GetBlackColor();
+            this.CaptionBackColorBottom = Skin_VS.MakeColor(214, 219, 233);
+            this.CaptionBackColorTop = Skin_VS.MakeColor(214, 219, 233);
+            this.CaptionFont = new Font((string)Skin_VS.GetResourceObject(438), 11.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)134);
+            this.CaptionHeight = 35;
+            Skin_VS.SetClientSize(this, new Size(292, 263));
+            this.CloseBoxSize = new Size(45, 20);
+            this.CloseDownBack = (Image)Skin_VS.GetCloseDownBackImage();
+            this.CloseMouseBack = (Image)Skin_VS.GetCloseMouseBackImage();
+            this.CloseNormlBack = (Image)Skin_VS.GetCloseNormlBackImage();
+            this.ControlBoxOffset = new Point(8, 8);
+            this.ControlBoxSpace = 2;
+            this.EffectCaption = TitleType.Title;
+            this.ICoOffset = new Point(3, 0);
+            this.MaxDownBack = (Image)Skin_VS.GetMaxDownBackImage();
+            this.MaxMouseBack = (Image)Skin_VS.GetMaxMouseBackImage();
+            this.MaxNormlBack = (Image)Skin_VS.GetMaxNormlBackImage();
+            this.MaxSize = new Size(25, 20);
+            this.MiniDownBack = (Image)Skin_VS.GetMiniDownBackImage();
+            this.MiniMouseBack = (Image)Skin_VS.GetMiniMouseBackImage();
+            this.MiniNormlBack = (Image)Skin_VS.GetMiniNormlBackImage();
+            this.MiniSize = new Size(26, 20);
+            Skin_VS.SetControlName(this, Skin_VS.GetResourceObject(470));
+            this.Padding = new Padding(4, 0, 4, 4);
+            this.RestoreDownBack = (Image)Skin_VS.GetRestoreDownBackImage();
+            this.RestoreMouseBack = (Image)Skin_VS.GetRestoreMouseBackImage();
+            this.RestoreNormlBack = (Image)Skin_VS.GetRestoreNormlBackImage();
+            this.RoundStyle = RoundStyle.None;
+            this.ShowSystemMenu = true;
+            Skin_VS.SetStartPosition(this, FormStartPosition.CenterScreen);
+            this.TitleColor = Skin_VS.MakeColor(40, 40, 40);
+            Skin_VS.ResumeControlLayout(this, false);
+        }
+        #endregion
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void DisposeObject(object target)
+        {
+            ((IDisposable)target).Dispose();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SuspendControlLayout(object control)
+        {
+            ((Control)control).SuspendLayout();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetAutoScaleDimensions(object control, SizeF value)
+        {
+            ((ContainerControl)control).AutoScaleDimensions = value;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetAutoScaleMode(object control, AutoScaleMode value)
+        {
+            ((ContainerControl)control).AutoScaleMode = value;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static Color MakeColor(int red, int green, int blue)
+        {
+            return Color.FromArgb(red, green, blue);
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetBackColor(object control, Color value)
+        {
+            ((Control)control).BackColor = value;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static Color GetBlackColor()
+        {
+            return Color.Black;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetResourceObject(int index)
+        {
+            return Localization.ResourceLookup.D7AaofgQXX(index);
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetClientSize(object form, Size value)
+        {
+            ((Form)form).ClientSize = value;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetCloseDownBackImage()
+        {
+            return CCWin.Properties.Resources.lNFxifcr8a();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetCloseMouseBackImage()
+        {
+            return CCWin.Properties.Resources.HTtxaZwnbT();
+        }
+	
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetCloseNormlBackImage()
+        {
+            return CCWin.Properties.Resources.TUaxuwE5q0();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMaxDownBackImage()
+        {
+            return CCWin.Properties.Resources.LWRtiU560M();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMaxMouseBackImage()
+        {
+            return CCWin.Properties.Resources.vaLtaG3P9g();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMaxNormlBackImage()
+        {
+            return CCWin.Properties.Resources.xVNtuk2SFd();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMiniDownBackImage()
+        {
+            return CCWin.Properties.Resources.BUJtEvm94Q();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMiniMouseBackImage()
+        {
+            return CCWin.Properties.Resources.rZdtk0r1TB();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetMiniNormlBackImage()
+        {
+            return CCWin.Properties.Resources.ELGtFa0WEw();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetControlName(object control, object name)
+        {
+            ((Control)control).Name = (string)name;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetRestoreDownBackImage()
+        {
+            return CCWin.Properties.Resources.SobqcKBFYh();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetRestoreMouseBackImage()
+        {
+            return CCWin.Properties.Resources.nnAqETnLcT();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static object GetRestoreNormlBackImage()
+        {
+            return CCWin.Properties.Resources.nobqkuyssj();
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void SetStartPosition(object form, FormStartPosition value)
+        {
+            ((Form)form).StartPosition = value;
+        }
+
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void ResumeControlLayout(object control, bool performLayout)
+        {
+            ((Control)control).ResumeLayout(performLayout);
+        }
+    }
+}

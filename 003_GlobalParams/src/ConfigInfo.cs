@@ -1,0 +1,306 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Xml;
+using LogFileHelper;
+
+namespace GlobalParams
+{
+    public partial class ConfigInfo
+    {
+        private static Point OriginPoint;
+        private static Point LastPoint;
+        private static string backupPath;
+        private static string configFilePath;
+        private static XmlDocument setUpDocument;
+        private static object loadLock;
+        public static bool IsSave;
+        private static object clearLock;
+        private static string dataSavePathCache;
+        private static string logSetting;
+        private static string appDataPath;
+        private static string configFileName;
+
+        /// <summary>
+        /// 存储票据模板的目录全路径
+        /// </summary>
+        public static string PrinterTemplatePath
+        {
+            get
+            {
+                string temp = Path.Combine(GetAppData(), LookupString(0));
+                if (!Directory.Exists(temp))
+                {
+                    Directory.CreateDirectory(temp);
+                }
+                return temp;
+            }
+        }
+
+        /// <summary>
+        /// 存储数据文件的目录全路径
+        /// </summary>
+        public static string DataSavePath
+        {
+            get
+            {
+                string temp = Path.Combine(GetAppData(), LookupString(34));
+                if (!Directory.Exists(temp))
+                {
+                    Directory.CreateDirectory(temp);
+                }
+                return temp;
+            }
+        }
+
+        /// <summary>
+        /// 程序启动的位置
+        /// </summary>
+        public static Point StartPoint
+        {
+            set
+            {
+                if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                {
+                    value = GetScreenPoint(value);
+                    if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                    {
+                        SetSetUpIni(LookupString(58), value.X + LookupString(82) + value.Y);
+                    }
+                    OriginPoint = value;
+                }
+            }
+            get
+            {
+                return OriginPoint;
+            }
+        }
+
+
+        /// <summary>
+        /// 收到运行程序的位置
+        /// </summary>
+        public static Point MoneyReceivePoint
+        {
+            set
+            {
+                if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                {
+                    value = GetScreenPoint(value);
+                    if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                    {
+                        SetSetUpIni(LookupString(88), value.X + LookupString(82) + value.Y);
+                    }
+                    LastPoint = value;
+                }
+            }
+            get
+            {
+                return LastPoint;
+            }
+        }
+
+
+        /// <summary>
+        ///  开机加载系统设置.
+        /// </summary>
+        public static XmlDocument GetAllSetUpIni
+        {
+            get
+            {
+                if (setUpDocument != null)
+                {
+                    return setUpDocument;
+                }
+
+                //线程锁.
+                lock (loadLock)
+                {
+                    if (setUpDocument != null)
+                    {
+                        return setUpDocument;
+                    }
+
+                    if (File.Exists(configFilePath))
+                    {
+                        try
+                        {
+                            setUpDocument = new XmlDocument();
+                            setUpDocument.Load(configFilePath);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogFileEx.Error(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(136), ex);
+
+                            //需要判定是否存在配置文件
+                            if (File.Exists(backupPath))
+                            {
+                                try
+                                {
+                                    File.Copy(backupPath, configFilePath, true);
+                                    setUpDocument = new XmlDocument();
+                                    setUpDocument.Load(configFilePath);
+                                }
+                                catch
+                                {
+                                    LogFileEx.Error(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(160), ex);
+                                    InitSetUpDocument();
+                                }
+                            }
+                            else
+                            {
+                                InitSetUpDocument();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        InitSetUpDocument();
+                    }
+                }
+                return setUpDocument;
+            }
+        }
+
+        private static void InitSetUpDocument()
+        {
+            setUpDocument = new XmlDocument();
+            XmlNode menu = setUpDocument.CreateElement(LookupString(186));
+            setUpDocument.AppendChild(menu);
+            Save(setUpDocument);
+
+            LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(198));
+        }
+
+        public static void SetSetUpIni(string nodeName, int nodeValue)
+        {
+            SetSetUpIni(nodeName, nodeValue.ToString());
+        }
+
+        public static void SetSetUpIni(string nodeName, string nodeValue)
+        {
+            XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
+
+            XmlNode _setupNode1 = _doc.SelectSingleNode(LookupString(240) + nodeName);
+            if (_setupNode1 == null)
+            {
+                XmlNode _setupNode = _doc.SelectSingleNode(LookupString(256));
+                _setupNode1 = _doc.CreateElement(nodeName);
+                _setupNode.AppendChild(_setupNode1);
+            }
+            _setupNode1.InnerText = nodeValue;
+
+            bool saved = Save(_doc);
+            LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(270) + nodeValue + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+        }
+
+        /**
+         * 取值.
+         * **/
+        public static string GetSetUpIni(string nodeName)
+        {
+            XmlNode menu = GetSetUpNode(nodeName);
+            if (menu != null)
+            {
+                return menu.InnerText;
+            }
+            return "";
+        }
+
+        public static string GetSetUpIni2(string nodeName)
+        {
+            XmlNode menu = GetSetUpNode(nodeName);
+            if (menu != null)
+            {
+                return menu.InnerText;
+            }
+            return null;
+        }
+
+        public static XmlNode GetSetUpNode(string nodeName)
+        {
+            if (string.IsNullOrWhiteSpace(nodeName))
+            {
+                return null;
+            }
+            XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
+            XmlNode node = _doc.SelectSingleNode(LookupString(240) + nodeName);
+            return node;
+        }
+
+        public static void SetSetUpPayWay(string nodeName, string nodeValue, string payName, string fileName = "葫芦到账")
+        {
+            XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
+
+            XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
+            //默认节点.
+            XmlNode menu1 = _doc.SelectSingleNode(LookupString(382));
+            if (menu1 == null)
+            {
+                //否则新建节点
+                menu1 = _doc.CreateElement(LookupString(410));
+                rootNode.AppendChild(menu1);
+            }
+
+            XmlElement menu4 = (XmlElement)menu1.SelectSingleNode(nodeName);
+            if (menu4 == null)
+            {
+                menu4 = _doc.CreateElement(nodeName);
+                menu1.AppendChild(menu4);
+            }
+            menu4.SetAttribute(LookupString(426), fileName);
+            menu4.SetAttribute(LookupString(446), payName);
+            menu4.InnerText = nodeValue;
+
+            bool saved = Save(_doc);
+            LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(458) + payName + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+        }
+
+
+        public static XmlNode GetSetUpPayWay(string nodeName)
+        {
+            XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
+            XmlNode menu = _doc.SelectSingleNode(LookupString(544) + nodeName);
+            if (menu != null)
+            {
+                return menu;
+            }
+            return null;
+        }
+
+        public static Boolean Save(XmlDocument _doc)
+        {
+            bool result = false;
+            if (!IsSave)
+            {
+                return result;
+            }
+            lock (clearLock)
+            {
+                try
+                {
+                    _doc.Save(configFilePath);
+                    result = true;
+                }
+                catch (Exception ex)
+                {
+                    LogFatal(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(494), ex);
+                }
+
+                try
+                {
+                    using (FileStream fs = new FileStream(backupPath, FileMode.Create, FileAccess.Write, FileShare.Write))
+                    {
+                        _doc.Save(fs);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogFatal(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(518), ex);
+                }
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using M_Model;
+
+namespace GlobalParams
+{
+    public static class Exetension
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int ObjectToInt(this object obj)
+        {
+            if (obj == null)
+            {
+                return 0;
+            }
+
+            return obj.ToString().ToIntGlobal();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static decimal ObjectToDecimal(this object obj, decimal d = 0)
+        {
+            if (obj == null)
+            {
+                return d;
+            }
+
+            string str = (string)obj.ToStringNewG();
+
+            decimal newCode;
+
+            bool rebool = decimal.TryParse(str, out newCode);
+            if (rebool)
+            {
+                return newCode;
+            }
+            else
+            {
+                //转出错误返回默认值
+                newCode = d;
+            }
+
+            return d;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringNewG(this object obj)
+        {
+            if (obj == null)
+            {
+                return "";
+            }
+
+            return obj.ToString();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static DateTime ToDateTime(this object obj)
+        {
+            if (obj == null)
+            {
+                return DateTime.MinValue;
+            }
+
+            string dateString = (string)obj.ToStringNewG();
+
+            DateTime newCode;
+
+            bool rebool = DateTime.TryParse(dateString, out newCode);
+            if (rebool)
+            {
+                return newCode;
+            }
+            else
+            {
+                newCode = DateTime.MinValue;
+            }
+
+            return newCode;
+        }
+
+        // 扩展方法：将字符串转换为整数数值
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int ToIntGlobal(this string str)
+        {
+            int newCode;
+
+            bool rebool = int.TryParse(str, out newCode);
+            if (rebool)
+            {
+                return newCode;
+            }
+            else
+            {
+                newCode = 0;
+            }
+
+            return newCode;
+        }
+
+        // 扩展方法：将字符串转换为整数数值
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int ToIntGlobal(this string str, int _default = 0)
+        {
+            int newCode;
+
+            bool rebool = int.TryParse(str, out newCode);
+            if (rebool)
+            {
+                return newCode;
+            }
+            else
+            {
+                newCode = _default;
+            }
+
+            return newCode;
+        }
+
+        /// <summary>
+        /// 获取热键字符
+        /// </summary>
+        /// <param name="_hotKey"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetHotKeyChar(this M_HotKey _hotKey)
+        {
+            string newCode = @"";
+
+            if (_hotKey.KeyModifier != KeyModifiers.None)
+            {
+                newCode = _hotKey.RealKeyModifier.ToString();
+            }
+
+            if (_hotKey.Key != Keys.None)
+            {
+                if (!string.IsNullOrWhiteSpace(newCode))
+                {
+                    newCode = newCode + "+" + _hotKey.Key;
+                }
+                else
+                {
+                    newCode = _hotKey.Key.ToString();
+                }
+            }
+
+            return newCode;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static M_HotKey ConvertHotKey(this string str)
+        {
+            M_HotKey hotKey = new M_HotKey();
+
+            List<Keys> keyslist = GetKeysChar(str);
+
+            foreach (Keys k in keyslist)
+            {
+                if (k.IsKeyModifiers())
+                {
+                    hotKey.RealKeyModifier = k;
+                    hotKey.KeyModifier = k.GetKeyModifier();
+                }
+
+                if (!k.IsKeyModifiers())
+                {
+                    hotKey.Key = k;
+                }
+            }
+
+            return hotKey;
+        }
+
+        /// <summary>
+        /// 字符串当数值
+        /// </summary>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Keys> GetKeysChar(this string str)
+        {
+            List<Keys> re = new List<Keys>();
+            string[] txts = str.Split(new string[] { "=", "+" }, StringSplitOptions.RemoveEmptyEntries);
+
+            foreach (string t in txts)
+            {
+                Keys key = HotKeyStrToKeys(t);
+
+                re.Add(key);
+            }
+
+            return re;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string GetHotKeyCode(this M_HotKey _hotKey)
+        {
+            return (int)_hotKey.RealKeyModifier + "=" + (int)_hotKey.Key;
+        }
+
+        /// <summary>
+        /// 热键字符转换成按键
+        /// </summary>
+        /// <param name="d"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static Keys HotKeyStrToKeys(object d)
+        {
+            string txt;
+
+            if (string.IsNullOrWhiteSpace((string)d))
+            {
+                return Keys.None;
+            }
+            else
+            {
+                ///////winform键值转换
+                txt = (string)((string)d).ToUpper().Trim();
+
+                if (txt == "CTRL".ToUpper())
+                {
+                    txt = "CONTROL";
+                }
+
+                foreach (var element in Enum.GetValues(typeof(Keys)))
+                { // Enum.GetValues() 默认返回 Array 类型
+                    if (((Keys)element).ToString().ToUpper().Trim() == txt)
+                    {
+                        return (Keys)element;
+                    }
+                }
+                return Keys.None;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static KeyModifiers GetKeyModifiers(this string _txt)
+        {
+            string ktxt;
+
+            foreach (int k in Enum.GetValues(typeof(KeyModifiers)))
+            {
+                ktxt = (string)Enum.GetName(typeof(KeyModifiers), k).ToUpper();
+
+                if (ktxt == _txt)
+                {
+                    return (KeyModifiers)k;
+                }
+            }
+
+            return KeyModifiers.None;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsKeyModifiers(this Keys _key)
+        {
+            if (_key == Keys.Control) { return true; }
+            else if (_key == Keys.Shift) { return true; }
+            else if (_key == Keys.Alt) { return true; }
+
+            else if (_key == Keys.RControlKey) { return true; }
+            else if (_key == Keys.RShiftKey) { return true; }
+
+            else if (_key == Keys.LShiftKey) { return true; }
+            else if (_key == Keys.LControlKey) { return true; }
+
+            else if (_key == Keys.ControlKey) { return true; }
+            else if (_key == Keys.ShiftKey) { return true; }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static KeyModifiers GetKeyModifier(this Keys _key)
+        {
+            if (_key == Keys.Control) { return KeyModifiers.Control; }
+            else if (_key == Keys.LControlKey) { return KeyModifiers.Control; }
+            else if (_key == Keys.ControlKey) { return KeyModifiers.Control; }
+
+            else if (_key == Keys.Shift) { return KeyModifiers.Shift; }
+            else if (_key == Keys.LShiftKey) { return KeyModifiers.Shift; }
+            else if (_key == Keys.RControlKey) { return KeyModifiers.Control; }
+            else if (_key == Keys.RShiftKey) { return KeyModifiers.Shift; }
+            else if (_key == Keys.ShiftKey) { return KeyModifiers.Shift; }
+
+            else if (_key == Keys.Alt) { return KeyModifiers.Alt; }
+
+            else
+            {
+                return KeyModifiers.None;
+            }
+        }
+
+        /// <summary>
+        /// 转换成颜色数值
+        /// </summary>
+        /// <param name="_str"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Color? ToColor(this string _str)
+        {
+            if (string.IsNullOrWhiteSpace(_str))
+            {
+                return null;
+            }
+
+            var parts = _str.Split(new[] { "=", "==", "|" }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length != 3)
+            {
+                return null;
+            }
+            else
+            {
+                int[] c3 = new int[3];
+                for (int i = 0; i < parts.Length; i++)
+                {
+                    c3[i] = (byte)parts[i].ToIntGlobal();
+                }
+
+                return Color.FromArgb(c3[0], c3[1], c3[2]);
+            }
+        }
+    }
+}

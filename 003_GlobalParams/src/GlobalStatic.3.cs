@@ -1,0 +1,451 @@
+using System.Text;
+using System.Runtime.CompilerServices;
+
+using LogFile;
+using M_Model;
+
+
+
+namespace GlobalParams
+{
+    public partial class GlobalStatic
+    {
+        protected internal static int _SoundSpeed;
+        /// <summary>
+        /// 播放声音等待时间
+        /// </summary>
+        public static int SoundSpeed
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SoundSpeed; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_SoundSpeed != value)
+                {
+                    SaveIniInt("Set_SoundSpeed", value);
+                    _SoundSpeed = value;
+                }
+            }
+        }
+
+        protected internal static int _SoundAlipay;
+        /// <summary>
+        /// 播放声音支付宝
+        /// </summary>
+        public static int SoundAlipay
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SoundAlipay; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_SoundAlipay != value)
+                {
+                    SaveIniInt("Set_SoundAlipay", value);
+                    _SoundAlipay = value;
+                }
+            }
+        }
+
+        protected internal static int _SoundWX;
+        /// <summary>
+        /// 播放声音微信
+        /// </summary>
+        public static int SoundWX
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SoundWX; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_SoundWX != value)
+                {
+                    SaveIniInt("Set_SoundWX", value);
+                    _SoundWX = value;
+                }
+            }
+        }
+
+        protected internal static int _SoundYunShanFu;
+        public static int SoundYunShanFu
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SoundYunShanFu; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_SoundYunShanFu != value)
+                {
+                    SaveIniInt("Set_SoundYunShanFu", value);
+                    _SoundYunShanFu = value;
+                }
+            }
+        }
+
+        protected internal static bool _ReceiveSuccessAutoClose;
+        /// <summary>
+        /// 听到收钱即关闭UI界面
+        /// </summary>
+        public static bool ReceiveSuccessAutoClose
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _ReceiveSuccessAutoClose; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_ReceiveSuccessAutoClose != value)
+                {
+                    SaveIniString("Set_ReceiveSuccessAutoClose", value ? "true" : "false");
+                    _ReceiveSuccessAutoClose = value;
+                }
+            }
+        }
+
+        protected internal static decimal _CloseFormAutoTime;
+        /// <summary>
+        /// 听到收钱关闭UI界面时间
+        /// </summary>
+        public static decimal CloseFormAutoTime
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _CloseFormAutoTime; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (value <= new decimal(0.001))
+                {
+                    value = new decimal(1);
+                }
+                if (_CloseFormAutoTime != value)
+                {
+                    SaveIniString("Set_CloseFormAutoTime", value.ToString());
+                    _CloseFormAutoTime = value;
+                }
+            }
+        }
+
+        protected internal static M_PrinterType _printerType;
+        public static M_PrinterType PrinterType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _printerType; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_printerType != value)
+                {
+                    SaveIniString("Set_PrinterType", ((int)value).ToString());
+                    _printerType = value;
+                }
+            }
+        }
+
+        protected internal static string _LPTNumber;
+        public static string LPTNumber
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _LPTNumber; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_LPTNumber != value)
+                {
+                    SaveIniString("Set_LPTNumber", value);
+                    _LPTNumber = value;
+                }
+            }
+        }
+
+        protected internal static int _PrinterPort;
+        public static int PrinterPort
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _PrinterPort; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_PrinterPort != value)
+                {
+                    SaveIniString("Set_PrinterPort", value.ToString());
+                    _PrinterPort = value;
+                }
+            }
+        }
+
+        protected internal static string _PrinterIP;
+        public static string PrinterIP
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _PrinterIP; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_PrinterIP != value)
+                {
+                    SaveIniString("Set_PrinterIP", value);
+                    _PrinterIP = value;
+                }
+            }
+        }
+
+        protected internal static bool _PayPrintEnable;
+        public static bool PayPrintEnable
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _PayPrintEnable; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_PayPrintEnable != value)
+                {
+                    SaveIniString("Set_PrintEnable", value ? "true" : "false");
+                    _PayPrintEnable = value;
+                }
+            }
+        }
+
+        protected internal static int _PayPrinterTime;
+        public static int PayPrinterTime
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _PayPrinterTime; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_PayPrinterTime != value)
+                {
+                    SaveIniInt("Set_PayPrinterTime", value);
+                    _PayPrinterTime = value;
+                }
+            }
+        }
+
+        protected internal static bool _RefundPrinterEnable;
+        public static bool RefundPrinterEnable
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _RefundPrinterEnable; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_RefundPrinterEnable != value)
+                {
+                    SaveIniString("Set_RefundPrinterEnable", value ? "true" : "false");
+                    _RefundPrinterEnable = value;
+                }
+            }
+        }
+
+        protected internal static int _RefundPrinterTime;
+        public static int RefundPrinterTime
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _RefundPrinterTime; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_RefundPrinterTime != value)
+                {
+                    SaveIniInt("Set_RefundPrinterTime", value);
+                    _RefundPrinterTime = value;
+                }
+            }
+        }
+
+        protected internal static Encoding _PrinterEncodeing;
+        public static Encoding PrinterEncodeing
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _PrinterEncodeing; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if ((object)_PrinterEncodeing != (object)value)
+                {
+                    SaveIniString("Set_PrinterEncodeing", value.BodyName ?? "");
+                }
+                _PrinterEncodeing = value;
+            }
+        }
+
+        protected internal static bool _IsPayWayBill;
+        /// <summary>
+        ///是否开启标准化账单
+        /// </summary>
+        public static bool IsPayWayBill
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _IsPayWayBill; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_IsPayWayBill != value)
+                {
+                    SaveIniString("Set_IsPayWayBill", value ? "true" : "false");
+                    _IsPayWayBill = value;
+                }
+            }
+        }
+
+        protected internal static M_RecoginzeMoneyType _CurrentMoneyRec;
+        public static M_RecoginzeMoneyType CurrentMoneyRec
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _CurrentMoneyRec; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_CurrentMoneyRec != value)
+                {
+                    SaveIniInt("Set_CurrentMoneyRec", (int)value);
+                    _CurrentMoneyRec = value;
+                }
+            }
+        }
+
+        protected internal static int _OCRX;
+        public static int OCRX
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRX; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRX != value)
+                {
+                    SaveIniInt("Set_OCRX", value);
+                    _OCRX = value;
+                }
+            }
+        }
+
+        protected internal static int _OCRY;
+        public static int OCRY
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRY; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRY != value)
+                {
+                    SaveIniInt("Set_OCRY", value);
+                    _OCRY = value;
+                }
+            }
+        }
+
+        protected internal static int _OCRWidth;
+        public static int OCRWidth
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRWidth; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRWidth != value)
+                {
+                    SaveIniInt("Set_OCRWidth", value);
+                    _OCRWidth = value;
+                }
+            }
+        }
+
+        protected internal static int _OCRHeight;
+        public static int OCRHeight
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRHeight; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRHeight != value)
+                {
+                    SaveIniInt("Set_OCRHeight", value);
+                    _OCRHeight = value;
+                }
+            }
+        }
+
+        protected internal static int _OCRMillSecond;
+        public static int OCRMillSecond
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRMillSecond; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRMillSecond != value)
+                {
+                    SaveIniInt("Set_OCRMillSecond", value);
+                    _OCRMillSecond = value;
+                }
+            }
+        }
+
+        protected internal static int _LedSerialPortTimeOut;
+        public static int LedSerialPortTimeOut
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _LedSerialPortTimeOut; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_LedSerialPortTimeOut != value)
+                {
+                    SaveIniString("Set_LedSerialPortTimeOut", value.ToString());
+                }
+                _LedSerialPortTimeOut = value;
+            }
+        }
+
+        protected internal static string _LedSerialPortMoney;
+        public static string LedSerialPortMoney
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _LedSerialPortMoney; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_LedSerialPortMoney != value)
+                {
+                    SaveIniString("Set_LedSerialPortMoney", value);
+                    _LedSerialPortMoney = value;
+                }
+            }
+        }
+
+        protected internal static string _SerailMoitorSRegex;
+        public static string SerailMoitorSRegex
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _SerailMoitorSRegex; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_SerailMoitorSRegex != value)
+                {
+                    SaveIniString("Set_SerailMoitorSRegex", value);
+                    _SerailMoitorSRegex = value;
+                }
+            }
+        }
+
+        protected internal static string _OCRWindowClassInfo;
+        public static string OCRWindowClassInfo
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _OCRWindowClassInfo; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_OCRWindowClassInfo != value)
+                {
+                    SaveIniString("Set_OCRWindowClassInfo", value);
+                    _OCRWindowClassInfo = value;
+                }
+            }
+        }
+    }
+}

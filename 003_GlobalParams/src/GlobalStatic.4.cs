@@ -1,0 +1,375 @@
+using M_Model;
+using System;
+using System.Runtime.CompilerServices;
+using System.IO;
+using System.Xml;
+
+namespace GlobalParams
+{
+    public partial class GlobalStatic
+    {
+        public static int VirtualPortBaurateOut
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _VirtualPortBaurateOut;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_VirtualPortBaurateOut != value)
+                {
+                    SaveIniInt(ResolveStringKey(3004), value);
+                    _VirtualPortBaurateOut = value;
+                }
+            }
+        }
+
+        public static bool ReceiveMoenyVisable
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _ReceiveMoenyVisable;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_ReceiveMoenyVisable != value)
+                {
+                    SaveIniString(ResolveStringKey(3410), value ? ResolveStringKey(990) : ResolveStringKey(1066));
+                    _ReceiveMoenyVisable = value;
+                }
+            }
+        }
+
+        public static string RegisterCode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _RegisterCode;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_RegisterCode != value)
+                {
+                    SaveIniString(ResolveStringKey(3452), value);
+                    _RegisterCode = value;
+                }
+            }
+        }
+
+        public static int Paid_sendkey_timeout
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _Paid_sendkey_timeout;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_Paid_sendkey_timeout != value)
+                {
+                    SaveIniInt(ResolveStringKey(3480), value);
+                    _Paid_sendkey_timeout = value;
+                }
+            }
+        }
+
+
+        public static string KeyBoardScanJiaqiangRegex
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _KeyBoardScanJiaqiangRegex;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_KeyBoardScanJiaqiangRegex != value)
+                {
+                    SaveIniString(ResolveStringKey(3524), value);
+                    _KeyBoardScanJiaqiangRegex = value;
+                }
+            }
+        }
+
+        public static M_KeyBoardType KeyBoardType
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                return _KeyBoardType;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (_KeyBoardType != value)
+                {
+                    SaveIniInt(ResolveStringKey(3578), (Int32)value);
+                    _KeyBoardType = value;
+                }
+            }
+        }
+
+
+
+        public static string RefundMoneyTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (string.IsNullOrWhiteSpace(pendingText))
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7066));
+                    if (File.Exists(xmlPath))
+                    {
+                        pendingText = System.IO.File.ReadAllText(xmlPath);
+                    }
+                    if (string.IsNullOrWhiteSpace(pendingText))
+                    {
+                        pendingText = (string)ResolveStringKey(7100);
+                        System.IO.File.WriteAllText(xmlPath, pendingText);
+                    }
+                }
+                return pendingText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+
+
+                if (pendingText != value)
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7066));
+                    pendingText = value;
+                    System.IO.File.WriteAllText(xmlPath, value);
+                }
+            }
+        }
+
+
+
+
+
+
+
+        public static string PaySuccessTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (string.IsNullOrWhiteSpace(Xmc5TubaO))
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7996));
+                    if (File.Exists(xmlPath))
+                    {
+                        Xmc5TubaO = System.IO.File.ReadAllText(xmlPath);
+                    }
+                    if (string.IsNullOrWhiteSpace(Xmc5TubaO))
+                    {
+                        Xmc5TubaO = (string)ResolveStringKey(8028);
+                        System.IO.File.WriteAllText(xmlPath, Xmc5TubaO);
+                    }
+                }
+                return Xmc5TubaO;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (Xmc5TubaO != value)
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7996));
+                    Xmc5TubaO = value;
+                    System.IO.File.WriteAllText(xmlPath, value);
+                }
+            }
+        }
+
+
+
+
+        public static string ShiftTemplate
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (string.IsNullOrWhiteSpace(reservedText))
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(8958));
+                    if (File.Exists(xmlPath))
+                    {
+                        reservedText = System.IO.File.ReadAllText(xmlPath);
+                    }
+                    if (string.IsNullOrWhiteSpace(reservedText))
+                    {
+                        reservedText = (string)ResolveStringKey(8990);
+                        System.IO.File.WriteAllText(xmlPath, reservedText);
+                    }
+                }
+                return reservedText;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (reservedText != value)
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(8958));
+                    reservedText = value;
+                    System.IO.File.WriteAllText(xmlPath, value);
+                }
+
+            }
+        }
+
+
+
+
+        public static string SumStasticsTemplate
+        {
+
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (string.IsNullOrWhiteSpace(reservedTextTwo))
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(10802));
+                    if (File.Exists(xmlPath))
+                    {
+                        reservedTextTwo = System.IO.File.ReadAllText(xmlPath);
+                    }
+                    if (string.IsNullOrWhiteSpace(reservedTextTwo))
+                    {
+                        reservedTextTwo = (string)ResolveStringKey(10846);
+                        System.IO.File.WriteAllText(xmlPath, reservedTextTwo);
+                    }
+                }
+                return reservedTextTwo;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                if (reservedTextTwo != value)
+                {
+                    String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(10802));
+                    reservedTextTwo = value;
+                    System.IO.File.WriteAllText(xmlPath, value);
+                }
+            }
+
+        }
+
+
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static M_TicketSet ParseTicketSet(Object d)
+        {
+            M_TicketSet payTicketSet = null;
+            try
+            {
+                if (File.Exists(d as String))
+                {
+                    if (payTicketSet == null)
+                    {
+                        payTicketSet = new M_TicketSet();
+                        XmlDocument doc = new XmlDocument();
+                        doc.XmlResolver = null;
+                        doc.Load(d as String);
+                        XmlNode titleNode = doc.SelectSingleNode((string)ResolveStringKey(12300));
+                        if (titleNode != null)
+                            SetTicketOverContent(payTicketSet, titleNode.InnerText);
+                        XmlNode endNode = doc.SelectSingleNode((string)ResolveStringKey(12338));
+                        if (endNode != null)
+                            SetPrinterShopName(payTicketSet, endNode.InnerText);
+                        XmlNode payTicketSetNode = doc.SelectSingleNode((string)ResolveStringKey(12384));
+                        if (payTicketSetNode != null)
+                            foreach (XmlElement item in payTicketSetNode.ChildNodes)
+                            {
+                                M_PayTicketSetItem payItem = new M_PayTicketSetItem();
+                                SetPayItemName(payItem, item.GetAttribute((string)ResolveStringKey(12410)));
+                                SetPayItemChecked(payItem, item.GetAttribute((string)ResolveStringKey(12422)) == (string)ResolveStringKey(990));
+                                payTicketSet.PayTicketSetArray.Add(payItem);
+                            }
+                    }
+                }
+                else
+                {
+                    payTicketSet = null;
+                }
+            }
+            catch
+            {
+
+            }
+            return payTicketSet;
+        }
+
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static bool SaveTicketSet(Object d, Object o)
+        {
+            XmlElement item;
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                XmlElement rootNode = doc.CreateElement((string)ResolveStringKey(186));
+                XmlElement titleNode = doc.CreateElement((string)ResolveStringKey(12436));
+                titleNode.InnerText = (string)GetPrinterShopName(o);
+                rootNode.AppendChild(titleNode);
+                XmlElement endNode = doc.CreateElement((string)ResolveStringKey(12470));
+                endNode.InnerText = (string)GetTicketOverContent(o);
+                rootNode.AppendChild(endNode);
+                XmlElement payTicketSet = doc.CreateElement((string)ResolveStringKey(12496));
+                foreach (M_PayTicketSetItem pay in (o as M_TicketSet).PayTicketSetArray)
+                {
+                    item = doc.CreateElement((string)ResolveStringKey(12510));
+                    item.SetAttribute((string)ResolveStringKey(12410), (string)GetPayItemName(pay));
+                    item.SetAttribute((string)ResolveStringKey(12422), GetPayItemChecked(pay) ? (string)ResolveStringKey(990) : (string)ResolveStringKey(1066));
+                    payTicketSet.AppendChild(item);
+                }
+                rootNode.AppendChild(payTicketSet);
+                doc.AppendChild(rootNode);
+                doc.Save(d as String);
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+
+        }
+
+        public static M_TicketSet PayTicketSet
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (payTicketSet == null)
+                {
+                    String xmlPath = Path.Combine((string)GetDataSavePath(), (string)ResolveStringKey(12522));
+                    payTicketSet = ParseTicketSet(xmlPath);
+                }
+                return payTicketSet;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                payTicketSet = value;
+                String xmlPath = Path.Combine((string)GetDataSavePath(), (string)ResolveStringKey(12522));
+                SaveTicketSet(xmlPath, payTicketSet);
+            }
+        }
+
+
+
+    }
+
+}

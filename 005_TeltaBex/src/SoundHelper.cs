@@ -1,0 +1,289 @@
+using System.Linq;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System;
+namespace TeltaBex {
+/// <summary>
+/// 语音帮助类
+/// </summary>
+public class SoundHelper
+{
+	private System.Threading.Thread playThread;
+	 
+	private System.Threading.ManualResetEvent playSignal;
+	 
+	private System.Collections.Concurrent.ConcurrentQueue<string> soundQueue;
+	 
+	private SoundSpeech speech;
+	 
+	private string soundExtension;
+	 
+	private string soundDirectory;
+	 
+	private bool stopRequested;
+	 
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+public void StartPlay() {
+	SoundHelper.PlayWorker o = null;
+	
+	o = new SoundHelper.PlayWorker();
+	o.owner = this;
+	stopRequested = false;
+	if (playThread == null) {
+		o.player = new System.Media.SoundPlayer();
+		playThread = new System.Threading.Thread(new System.Threading.ThreadStart(o.PlayLoop));
+		SetThreadBackground(playThread, (bool)(true));
+		StartThread(playThread);
+	}
+}
+
+[MethodImpl(MethodImplOptions.NoInlining)]
+public bool PlaySound(string str) {
+	string text = null;
+	
+	if (GetSoundType() != 0) {
+		SetSpeechRate(speech, GetSoundSpeed());
+		SpeakAsync(speech, str);
+		return true;
+	}
+	text = ((string)(CombinePath(soundDirectory, ConcatStrings(str,soundExtension))));
+	if (FileExists(text)) {
+		soundQueue.Enqueue(text);
+		SignalEvent(playSignal);
+		return true;
+	} else {
+		return false;
+	}
+}
+
+[MethodImpl(MethodImplOptions.NoInlining)]
+public void PlayReceiveMoney(decimal _money) {
+	string text = null;
+	
+	if (GetSoundType() != 0) {
+		SetSpeechRate(speech, GetSoundSpeed());
+		SpeakAsync(speech, ConcatObjects(_money,GetResourceString(0)));
+	} else {
+		text = ((string)(ConcatStrings(new ConvertMoney().ConvertSum(_money),GetResourceString(0))));
+		char[] array = ((char[])(StringToChars(text)));
+		for (int i = 0;
+		 i < array.Length;
+		 i++) {
+			char charVal = array[i];
+			text = ((string)(CombinePath(soundDirectory, ConcatObjects((object)(charVal),soundExtension))));
+			if (FileExists(text)) {
+				soundQueue.Enqueue(text);
+			}
+		}
+		SignalEvent(playSignal);
+	}
+}
+
+[MethodImpl(MethodImplOptions.NoInlining)]
+public void PlaySoundTest(string str,int type,int speed) {
+	string text = null;
+	
+	if (type != 0) {
+		SetSpeechRate(speech, speed);
+		SpeakTest(speech);
+		return;
+	}
+	text = ((string)(CombinePath(soundDirectory, ConcatStrings(str,soundExtension))));
+	if (FileExists(text)) {
+		soundQueue.Enqueue(text);
+		SignalEvent(playSignal);
+		return;
+	}
+}
+/// <summary>
+/// 停止播放
+/// </summary>
+[MethodImpl(MethodImplOptions.NoInlining)]
+public void StopPlay() {
+	try {
+		stopRequested = true;
+		SignalEvent(playSignal);
+		try {
+			AbortThread(playThread);
+		} catch {
+		}
+		playThread = null;
+	} catch(Exception ex) {
+		LogWarning(GetResourceString(6), ex);
+	}
+}
+
+[MethodImpl(MethodImplOptions.NoInlining)]
+public SoundHelper() {
+	speech = new SoundSpeech();
+	soundExtension = ((string)(GetResourceString(40)));
+	soundDirectory = ((string)(CombinePath(GetAppStartPath(),GetResourceString(52))));
+	playSignal = new System.Threading.ManualResetEvent((bool)(true));
+	soundQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void SetThreadBackground(object o, bool x) {
+	((System.Threading.Thread)(o)).IsBackground = x;
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void StartThread(object o) {
+	((System.Threading.Thread)(o)).Start();
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static int GetSoundType() {
+	return GlobalParams.GlobalStatic.SoundType;
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object ConcatStrings(object o, object x) {
+	return (object)(((string)(o)) + ((string)(x)));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object CombinePath(object o, object x) {
+	return (object)(System.IO.Path.Combine((string)(o), (string)(x)));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool FileExists(object o) {
+	return (bool)(System.IO.File.Exists((string)(o)));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool SignalEvent(object o) {
+	return (bool)(((System.Threading.EventWaitHandle)(o)).Set());
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static int GetSoundSpeed() {
+	return GlobalParams.GlobalStatic.SoundSpeed;
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void SetSpeechRate(object o, int value) {
+	((SoundSpeech)(o)).Rate = value;
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void SpeakAsync(object o, object x) {
+	((SoundSpeech)(o)).PlayAsync((string)(x));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object GetResourceString(int o) {
+	return bK6rgZpg4a7kTUYc6W.n2BshKN9AMIEFUsQXB.ejyTiLeP9(o);
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object StringToChars(object o) {
+	return (object)(((string)(o)).ToCharArray());
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object ConcatObjects(object o, object x) {
+	return (object)(string.Concat(o, x));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void SpeakTest(object o) {
+	((SoundSpeech)(o)).PlayAsyncTest();
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void AbortThread(object o) {
+	((System.Threading.Thread)(o)).Abort();
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void LogWarning(object o, object x) {
+	LogFileHelper.LoggerManagerHelp.AddWarn((string)(o), (System.Exception)(x));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object GetAppStartPath() {
+	return GlobalParams.GlobalStatic.AppStartPath;
+}
+
+private sealed class PlayWorker
+{
+	 
+	public System.Media.SoundPlayer player;
+	 
+	public SoundHelper owner;
+	 
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+public void PlayLoop() {
+	while (true) {
+		try {
+			if (IsQueueEmpty(owner.soundQueue)) {
+				WaitForSignal(owner.playSignal);
+				ResetSignal(owner.playSignal);
+			}
+			if (owner.stopRequested) {
+				break;
+			}
+			string str = ((string)(""));
+			bool flag = ((bool)(owner.soundQueue.TryDequeue(out str)));
+			if (flag) {
+				SetSoundLocation(player, str);
+				PlaySynchronously(player);
+			}
+		} catch(Exception ex) {
+			LogInfo(GetResourceText(510), ex);
+			try {
+				StopPlayer(player);
+				player = new System.Media.SoundPlayer();
+			} catch {
+			}
+		}
+	}
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool IsQueueEmpty(object o) {
+	return (bool)(((System.Collections.Concurrent.ConcurrentQueue<string>)(o)).IsEmpty);
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool WaitForSignal(object o) {
+	return (bool)(((System.Threading.WaitHandle)(o)).WaitOne());
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static bool ResetSignal(object o) {
+	return (bool)(((System.Threading.EventWaitHandle)(o)).Reset());
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void SetSoundLocation(object o, object x) {
+	((System.Media.SoundPlayer)(o)).SoundLocation = (string)(x);
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void PlaySynchronously(object o) {
+	((System.Media.SoundPlayer)(o)).PlaySync();
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static object GetResourceText(int o) {
+	return bK6rgZpg4a7kTUYc6W.n2BshKN9AMIEFUsQXB.ejyTiLeP9(o);
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void LogInfo(object o, object x) {
+	LogFileHelper.LoggerManagerHelp.AddInfo((string)(o), (System.Exception)(x));
+}
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+internal static void StopPlayer(object o) {
+	((System.Media.SoundPlayer)(o)).Stop();
+}
+
+}
+}
+}
