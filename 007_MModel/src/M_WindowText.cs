@@ -19,5 +19,10 @@ namespace M_Model
         /// 窗口上的要查找的文本
         /// </summary>
         public string FindText { get; set; }
+
+        /// <summary>
+        /// 查找文本中的多个词只要有一个匹配即可
+        /// </summary>
+        public bool ExtendedOr { get; set; }
     }
 }

@@ -38,12 +38,12 @@ namespace CommonHelper.SingleClass
             {
                 var ver1Arr = ver1.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                 ver2Arr = ver2.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries);
-                for (var i = 0; i < ver2Arr.Length; i++)
+                for (var i = 0; i < ver1Arr.Length; i++)
                 {
-                    if (ver1Arr.Length <= i) continue;
-                    if (ToInt(ver2Arr[i]) > ToInt(ver1Arr[i]))
+                    var ver2Value = ver2Arr.Length <= i ? 0 : ToInt(ver2Arr[i]);
+                    if (ver2Value > ToInt(ver1Arr[i]))
                         break;
-                    if (ToInt(ver2Arr[i]) < ToInt(ver1Arr[i]))
+                    if (ver2Value < ToInt(ver1Arr[i]))
                     {
                         issame = true;
                         break;
@@ -89,7 +89,7 @@ namespace CommonHelper.SingleClass
             for (int i = 0; i < dirs.Length; i++)
             {
                 // 取最后一个路径的名称
-                fname = dirs[i].Substring(dirs[i].LastIndexOf('\\') + 1);
+                fname = Path.GetFileName(dirs[i]);
                 if (System.Text.RegularExpressions.Regex.IsMatch(fname, @"^[0-9]*\.[0-9]*(\.[0-9]*)*$"))
                     files.Add(fname);
             }
