@@ -18,6 +18,10 @@ namespace CCWin
         private Rectangle m_TextRectangle;
         private Button[] m_buttons;
         private SkinButton[] m_skinButtons;
+        public MessageBoxForm()
+        {
+            InitializeComponent();
+        }
         protected MessageBoxArgs Message
         {
             [MethodImpl(MethodImplOptions.NoInlining)] get { return m_MessageArgs; }

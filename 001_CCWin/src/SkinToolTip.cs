@@ -253,6 +253,8 @@ namespace CCWin
 
                 System.Reflection.PropertyInfo pi = typeof(System.Windows.Forms.ToolTip).GetProperty("Handle",
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                if (pi == null)
+                    return IntPtr.Zero;
                 IntPtr p = (IntPtr)pi.GetValue(this, null);
                 return p;
             }
@@ -362,7 +364,7 @@ namespace CCWin
                     try
                     {
                         if (opacity < 1)
-                            ImageEffects.DrawImage(g, icon, iconRect, (float)opacity);
+                            SkinRendering.SkinRenderer.DrawImageWithOpacity(g, icon, iconRect, (float)opacity);
                         else
                             g.DrawImage(icon, iconRect, 0, 0, icon.Width, icon.Height, GraphicsUnit.Pixel);
                     }

@@ -10,6 +10,11 @@ namespace CCWin
     {
         private System.ComponentModel.IContainer components;
 
+        public Skin_DevExpress()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

@@ -6,6 +6,11 @@ namespace CCWin
 {
     public partial class Skin_Mac : TalteNiaMain
     {
+        public Skin_Mac()
+        {
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Skin_Mac));

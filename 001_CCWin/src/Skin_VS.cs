@@ -15,6 +15,11 @@ namespace CCWin
     {
         private IContainer components;
 
+        public Skin_VS()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// 释放资源
         /// </summary>

@@ -247,7 +247,7 @@ namespace CCWin.Imaging
                     brush.CenterPoint = GetEllipsePoint(ownerRect, position, positionFactor);
                     brush.CenterColor = Color.FromArgb(alphaCenter, glassColor);
                     brush.SurroundColors = new Color[] { Color.FromArgb(alphaSurround, glassColor) };
-                    using (NewSmoothModeGraphics graphics = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias))
+                    using (CCWin.SkinControl.SmoothingModeGraphics graphics = new CCWin.SkinControl.SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
                     {
                         g.FillPath(brush, path);
                     }

@@ -36,7 +36,7 @@ namespace CCWin.SkinControl
             if (spokeNum > colorArray.Length)
                 throw new ArgumentException("spokeNum>colorArray.Length", "spokeNum");
             using (SolidBrush brush = new SolidBrush(backColor))
-            using (new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed))
+            using (new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
             {
                 g.FillRectangle(brush, rect);
             }
@@ -46,7 +46,7 @@ namespace CCWin.SkinControl
             double num = 6.2831853071795862 / spokeNum;
             double num3;
             startAngle = (float)(startAngle * 2f * Math.PI / 360d);
-            using (new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias))
+            using (new SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
             using (Pen pen = new Pen(Color.White, penWidth)
             {
                 StartCap = LineCap.Round,
@@ -86,7 +86,7 @@ namespace CCWin.SkinControl
         {
             Graphics g2 = g;
             using (SolidBrush brush = new SolidBrush(backColor))
-            using (new NewSmoothModeGraphics(g2, SmoothingMode.HighSpeed))
+            using (new SmoothingModeGraphics(g2, SmoothingMode.HighSpeed))
             {
                 g2.FillRectangle(brush, rect);
             }
@@ -96,7 +96,7 @@ namespace CCWin.SkinControl
                 StartCap = LineCap.Round,
                 EndCap = LineCap.Round
             })
-            using (new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias))
+            using (new SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
             {
                 g.DrawArc(pen, rectangle, startAngle, 120f);
             }
@@ -122,13 +122,13 @@ namespace CCWin.SkinControl
             Color diamondColor)
         {
             using (SolidBrush brush = new SolidBrush(backColor))
-            using (new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed))
+            using (new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
             {
                 g.FillRectangle(brush, rect);
             }
             Point point = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
             startAngle = (float)(startAngle * 2f * Math.PI / 360d);
-            using (new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias))
+            using (new SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
             {
                 float num = 4f;
                 PointF empty = PointF.Empty;

@@ -1191,7 +1191,7 @@ namespace CCWin.SkinControl
             #region 绘制中间线
             if (XTheme.DrawExtraMiddleLine)
             {
-                using (NewSmoothModeGraphics newg = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed))
+                using (SmoothingModeGraphics newg = new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
                 {
                     using (SolidBrush s1 = new SolidBrush(XTheme.ExtraMiddleLineColor))
                     {
