@@ -22,7 +22,7 @@ namespace GlobalParams
         /// </summary>
         private static DisturbImage FindDisturbImage(object d)
         {
-            DisturbImage returndi = null;
+            DisturbImage returndi = default(DisturbImage);
             if (!string.IsNullOrWhiteSpace(Convert.ToString(d)))
             {
                 foreach (var item in DisturbImages)

@@ -98,7 +98,7 @@ namespace GlobalParams
         /// <summary>
         /// 获取数据存储目录
         /// </summary>
-        internal static object GetAppData()
+        internal static string GetAppData()
         {
             return GlobalStatic.AppDataWelbeno;
         }
@@ -106,7 +106,7 @@ namespace GlobalParams
         /// <summary>
         /// 按编号获取字符串
         /// </summary>
-        internal static object LookupString(int index)
+        internal static string LookupString(int index)
         {
             return StringTable.LookupStrings.GetString(index);
         }
@@ -138,7 +138,7 @@ namespace GlobalParams
 
         internal static void SetSetUpIni2(object name, object value)
         {
-            SetSetUpIni((string)name, (string)value);
+            SetSetUpIni((string)name, Convert.ToString(value));
         }
 
         internal static bool FileExists(object path)

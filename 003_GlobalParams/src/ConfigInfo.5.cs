@@ -600,5 +600,132 @@ namespace GlobalParams
 		{
 			GlobalStatic.Paid_sendkey_timeout = value;
 		}
+
+		internal static void SetConfigValue(string key, string value)
+		{
+			SetSetUpIni(key, value);
+		}
+		
+		internal static void SetConfigValue(string key, int value)
+		{
+			SetSetUpIni(key, value);
+		}
+		
+		internal static int GetSetUpIni(string nodeName, int _default)
+		{
+			return GetSetUpIni(nodeName).ToIntGlobal(_default);
+		}
+		
+		internal static object GetStartupDirectory()
+		{
+			return GetAppStartPath();
+		}
+		
+		internal static object GetLegacyDirectory()
+		{
+			return GetAppDataPath();
+		}
+		
+		internal static void SetConfigFileMissing(bool value)
+		{
+			SetIsFirstLogin(value);
+		}
+		
+		internal static object NormalizeValue(object d)
+		{
+			return TrimString(d);
+		}
+		
+		internal static int ParseInt(string d)
+		{
+			return ToIntGlobal(d);
+		}
+		
+		internal static DisturbImage ParseDisturbImage(string d)
+		{
+			return ToDisturbImage(d);
+		}
+		
+		internal static Array DisturbImages
+		{
+			get { return (Array)GetEnumValues(GetTypeFromHandle(typeof(DisturbImage).TypeHandle)); }
+		}
+		
+		internal static bool IsSameText(object d, object o)
+		{
+			return IsEqualString(d, o);
+		}
+		
+		internal static void ApplySwitchA(bool value)
+		{
+			SetNeverUpdate(value);
+		}
+		
+		internal static void ApplySwitchB(bool value)
+		{
+			SetLogHttpPostRaw(value);
+		}
+		
+		internal static void ApplySwitchC(bool value)
+		{
+			SetHideWelbenoWatingPngs(value);
+		}
+		
+		internal static void ApplyTextSettingA(string d)
+		{
+			SetIgnoreScanCodeRegex(d);
+		}
+		
+		internal static void ApplyTextSettingB(object d)
+		{
+			SetSuspendProcessName(d);
+		}
+		
+		internal static void SetIntervalMilliseconds(int value)
+		{
+			SetHttpWebRequestTimeout(value);
+		}
+		
+		internal static int GetIntervalMilliseconds()
+		{
+			return GetHttpWebRequestTimeout();
+		}
+		
+		//启动时读取(没有则写入默认)四个票据模板
+		internal static void InitStepOne()
+		{
+			GetRefundMoneyTemplate();
+		}
+		
+		internal static void InitStepTwo()
+		{
+			GetPaySuccessTemplate();
+		}
+		
+		internal static void InitStepThree()
+		{
+			GetShiftTemplate();
+		}
+		
+		internal static void InitStepFour()
+		{
+			GetSumStatisticsTemplate();
+		}
+		
+		internal static void CopyFolder(string source, string destination)
+		{
+			if (!Directory.Exists(destination))
+			{
+				Directory.CreateDirectory(destination);
+			}
+			foreach (string file in (string[])GetFilePaths(source))
+			{
+				File.Copy(file, Path.Combine(destination, Path.GetFileName(file)), true);
+			}
+			foreach (DirectoryInfo dir in (DirectoryInfo[])GetSubDirectories(new DirectoryInfo(source)))
+			{
+				CopyFolder(dir.FullName, Path.Combine(destination, dir.Name));
+			}
+		}
 	}
 }

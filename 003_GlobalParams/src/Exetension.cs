@@ -58,6 +58,12 @@ namespace GlobalParams
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string ToStringGlobal(object obj)
+        {
+            return obj.ToStringNewG();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime ToDateTime(this object obj)
         {
             if (obj == null)

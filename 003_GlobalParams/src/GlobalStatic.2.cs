@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using M_Model;
 using System.Windows.Forms;
-using CSkin;
 
 namespace GlobalParams
 {
@@ -60,7 +59,7 @@ namespace GlobalParams
 
         public static string GetHotKeyCode(M_HotKey _hotKey)
         {
-            return (int)_hotKey.EnumCommand + "," + (int)_hotKey.Keys;
+            return (int)_hotKey.Cmd + "," + (int)_hotKey.Key;
 
         }
 
@@ -75,7 +74,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeysReceiveMoeny, ResolveStringKey(6882));
-                _KeysReceiveMoeny.EnumCommand = EnumCommand.收银台;
+                _KeysReceiveMoeny.Cmd = EnumCommand.收银台;
                 return _KeysReceiveMoeny;
             }
             set
@@ -97,7 +96,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeysOrderDetail, ResolveStringKey(6890));
-                _KeysOrderDetail.EnumCommand = EnumCommand.订单详情;
+                _KeysOrderDetail.Cmd = EnumCommand.订单详情;
                 return _KeysOrderDetail;
             }
             set
@@ -161,7 +160,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyLockPort, ResolveStringKey(6934));
-                _KeyLockPort.EnumCommand = EnumCommand.锁定屏幕;
+                _KeyLockPort.Cmd = EnumCommand.锁定屏幕;
                 return _KeyLockPort;
             }
             set
@@ -183,7 +182,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyOpenTool, ResolveStringKey(6946));
-                _KeyOpenTool.EnumCommand = EnumCommand.工具;
+                _KeyOpenTool.Cmd = EnumCommand.工具;
                 return _KeyOpenTool;
             }
             set
@@ -247,7 +246,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyReFundPage, ResolveStringKey(6990));
-                _KeyReFundPage.EnumCommand = EnumCommand.退款;
+                _KeyReFundPage.Cmd = EnumCommand.退款;
                 return _KeyReFundPage;
             }
             set
@@ -269,7 +268,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeySumPage, ResolveStringKey(6998));
-                _KeySumPage.EnumCommand = EnumCommand.营业统计;
+                _KeySumPage.Cmd = EnumCommand.营业统计;
                 return _KeySumPage;
             }
             set
@@ -291,7 +290,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyCloseForm, ResolveStringKey(7010));
-                _KeyCloseForm.EnumCommand = EnumCommand.关闭收银台;
+                _KeyCloseForm.Cmd = EnumCommand.关闭收银台;
                 return _KeyCloseForm;
             }
             set
@@ -334,7 +333,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyOpenSet, ResolveStringKey(7042));
-                _KeyOpenSet.EnumCommand = EnumCommand.设置;
+                _KeyOpenSet.Cmd = EnumCommand.设置;
                 return _KeyOpenSet;
             }
             set
@@ -356,7 +355,7 @@ namespace GlobalParams
             get
             {
                 SetHotKeyTag(_KeyDetailPort, ResolveStringKey(7054));
-                _KeyDetailPort.EnumCommand = EnumCommand.客户端详情;
+                _KeyDetailPort.Cmd = EnumCommand.客户端详情;
                 return _KeyDetailPort;
             }
             set

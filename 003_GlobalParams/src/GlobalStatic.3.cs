@@ -1,7 +1,6 @@
 using System.Text;
 using System.Runtime.CompilerServices;
 
-using LogFile;
 using M_Model;
 
 

@@ -8,6 +8,136 @@ namespace GlobalParams
 {
     public partial class GlobalStatic
     {
+        public static string FormclassName
+        {
+            get { return _FormclassName; }
+            set
+            {
+                if (_FormclassName != value)
+                {
+                    SaveIniString(ResolveStringKey(2632), value);
+                    _FormclassName = value;
+                }
+            }
+        }
+
+        public static string FormLoaction
+        {
+            get { return _FormLoaction; }
+            set
+            {
+                if (_FormLoaction != value)
+                {
+                    SaveIniString(ResolveStringKey(2662), value);
+                    _FormLoaction = value;
+                }
+            }
+        }
+
+        public static string FormText
+        {
+            get { return _FormText; }
+            set
+            {
+                if (_FormText != value)
+                {
+                    SaveIniString("FormText", value);
+                    _FormText = value;
+                }
+            }
+        }
+
+        public static string FormCindex
+        {
+            get { return _FormCindex; }
+            set
+            {
+                if (_FormCindex != value)
+                {
+                    SaveIniString(ResolveStringKey(2710), value);
+                    _FormCindex = value;
+                }
+            }
+        }
+
+        public static int FormErrorRange
+        {
+            get { return _FormErrorRange; }
+            set
+            {
+                if (_FormErrorRange != value)
+                {
+                    SaveIniInt(ResolveStringKey(2734), value);
+                    _FormErrorRange = value;
+                }
+            }
+        }
+
+        public static string FormWindowDisplay
+        {
+            get { return _FormWindowDisplay; }
+            set
+            {
+                if (_FormWindowDisplay != value)
+                {
+                    SaveIniString(ResolveStringKey(2774), value);
+                    _FormWindowDisplay = value;
+                }
+            }
+        }
+
+        public static int FormTimeRead
+        {
+            get { return _FormTimeRead; }
+            set
+            {
+                if (_FormTimeRead != value)
+                {
+                    SaveIniInt("FormTimeRead", value);
+                    _FormTimeRead = value;
+                }
+            }
+        }
+
+        public static string VirtualPortNameIn
+        {
+            get { return _VirtualPortNameIn; }
+            set
+            {
+                if (_VirtualPortNameIn != value)
+                {
+                    SaveIniString("VirtualPortNameIn", value);
+                    _VirtualPortNameIn = value;
+                }
+            }
+        }
+
+        public static int VirtualPortBaurateIn
+        {
+            get { return _VirtualPortBaurateIn; }
+            set
+            {
+                if (_VirtualPortBaurateIn != value)
+                {
+                    SaveIniInt("VirtualPortBaurateIn", value);
+                    _VirtualPortBaurateIn = value;
+                }
+            }
+        }
+
+        public static string VirtualPortNameOut
+        {
+            get { return _VirtualPortNameOut; }
+            set
+            {
+                if (_VirtualPortNameOut != value)
+                {
+                    SaveIniString("VirtualPortNameOut", value);
+                    _VirtualPortNameOut = value;
+                }
+            }
+        }
+
         public static int VirtualPortBaurateOut
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

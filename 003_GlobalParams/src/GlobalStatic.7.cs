@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using M_Model;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization.Formatters.Binary;
 namespace GlobalParams
 {
     public partial class GlobalStatic
@@ -19,14 +20,14 @@ namespace GlobalParams
         {
             RunShutdownStep();
             RunStartupStep();
-            IsHookInstalled = false;
-            IsMoneyPrinting = false;
-            IsSerialReady = true;
-            IsScanCodeBusy = false;
+            isLoggedIn = false;
+            isLocked = false;
+            isFirstLogin = true;
+            isStoreSelected = false;
             _IgnoreVersion = "";
-            TempKeyText = "";
-            ScanHistory = string.Empty;
-            PendingLoginText = "";
+            appStartFile = "";
+            appDataPath = string.Empty;
+            appLocationHook = "";
             _ProxyPort = 9600;
             _LoginType = 0;
             _UserName = "";
@@ -34,7 +35,7 @@ namespace GlobalParams
             _LoginInfo = "";
             _IsRecordPWD = false;
             _IsAutoLogin = false;
-            CurrentPerson = new M_People();
+            currentUser = new M_People();
             _ScanCodeAutoMoneyPage = false;
             _ReceiveMoneyPageScanCodeAutoReceive = false;
             _EnableUsbScanCode = false;
@@ -155,12 +156,12 @@ namespace GlobalParams
             _Paid_sendkey_timeout = 100;
             _KeyBoardScanJiaqiangRegex = "";
             _KeyBoardType = M_KeyBoardType.IBM;
-            PendingPrinterText = "";
+            pendingText = "";
             Xmc5TubaO = "";
-            PendingReceiptText = "";
-            PendingPayCode = "";
+            reservedText = "";
+            reservedTextTwo = "";
             _formateTime = (string)ResolveStringKey(12806);
-            ReceiptData = null;
+            payTicketSet = null;
             refundTicketSet = null;
             jiaojiebanTicketSet = null;
             _CodeReturnRegex = (string)ResolveStringKey(12848);
@@ -182,7 +183,7 @@ namespace GlobalParams
             _isPayEnable = true;
             payEnded = true;
             _ColorMoney_OCR = null;
-            _IsTalletia6 = false;
+            _IsChengyi6 = false;
             _USBScanCodeAtPayment = false;
             _IgnoreScanCodeRegex = "";
             _DelayedStartUP = false;
@@ -213,8 +214,8 @@ namespace GlobalParams
             _LocationRight = 0;
             _LocationBottom = 0;
             _LogMoneyWindowKeys = false;
-            LastScanText = "";
-            RU4fPimsw = 0;
+            appLogImageFolder = "";
+            imageIndex = 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -293,6 +294,157 @@ namespace GlobalParams
         internal static void SetPersonUserName(object person, object userName)
         {
             ((M_People)person).UserName = (string)userName;
+        }
+
+        public static readonly StringTable.LookupStrings FileMapCenter = new StringTable.LookupStrings();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RunShutdownStep()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RunStartupStep()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetHotKeyKey(object hotKey, Keys key)
+        {
+            ConfigInfo.SetHotKeyValue(hotKey, key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetHotKeyModifier(object hotKey, KeyModifiers modifier)
+        {
+            ConfigInfo.SetKeyModifier(hotKey, modifier);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetHotKeyTag(object hotKey, object text)
+        {
+            ((M_HotKey)hotKey).Tag = (string)text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetEncodingByName(object name)
+        {
+            //编码名为空时用 InitalParm 的默认编码 gb2312
+            return ConfigInfo.GetEncoding(string.IsNullOrEmpty((string)name) ? "gb2312" : name);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static DateTime GetCurrentTime()
+        {
+            return DateTime.Now;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object LoadSetUpIni(object key)
+        {
+            return ConfigInfo.GetSetUpIni((string)key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetPassword(object person, object pwd)
+        {
+            ((M_People)person).Pwd = (string)pwd;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetPrinterTemplatePath()
+        {
+            return ConfigInfo.PrinterTemplatePath;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetDataSavePath()
+        {
+            return ConfigInfo.DataSavePath;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetTicketOverContent(object set, object text)
+        {
+            ((M_TicketSet)set).OverContent = (string)text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetTicketOverContent(object set)
+        {
+            return ((M_TicketSet)set).OverContent;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetPrinterShopName(object set, object text)
+        {
+            ((M_TicketSet)set).PrinterShopName = (string)text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetPrinterShopName(object set)
+        {
+            return ((M_TicketSet)set).PrinterShopName;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetPayItemName(object item, object text)
+        {
+            ((M_PayTicketSetItem)item).Name = (string)text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetPayItemName(object item)
+        {
+            return ((M_PayTicketSetItem)item).Name;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetPayItemChecked(object item, bool value)
+        {
+            ((M_PayTicketSetItem)item).Checked = value;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static bool GetPayItemChecked(object item)
+        {
+            return ((M_PayTicketSetItem)item).Checked;
+        }
+
+        /// <summary>
+        /// 读取保存的票据设置文件
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object PassThrough(object path)
+        {
+            using (FileStream fs = new FileStream((string)path, FileMode.Open, FileAccess.Read))
+            {
+                return new BinaryFormatter().Deserialize(fs);
+            }
+        }
+
+        /// <summary>
+        /// 保存票据设置到文件
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ObjectEquals(object path, object value)
+        {
+            using (FileStream fs = new FileStream((string)path, FileMode.Create, FileAccess.Write))
+            {
+                new BinaryFormatter().Serialize(fs, value);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void SetIgnoreVersion(object version)
+        {
+            ConfigInfo.SetIgnoreVersion(version);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static object GetProductVersion()
+        {
+            return Application.ProductVersion;
         }
     }
 }

@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace GlobalParams
+{
+    public static class RectangleHelper
+    {
+        public static Rectangle StringToRectangle(string text)
+        {
+            return ConfigInfo.ToRectangle(text);
+        }
+    }
+}
