@@ -244,7 +244,7 @@ namespace RenteRa
                         if (this.receiveData != null)
                         {
                             //执行回调
-                            this.receiveData(bstr, out status);
+                            this.receiveData(bstr, o, out status);
                         }
                         else
                         {

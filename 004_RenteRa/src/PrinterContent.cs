@@ -11,7 +11,7 @@ namespace RenteRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] GetByte(string _content, Encoding _Encode)
         {
-            _content = _Encode.GetString(Encoding.Default.GetBytes(_content));
+            _content = _Encode.GetString(_Encode.GetBytes(_content));
             string qrTag = GetResourceText(468);
             string barTag = GetResourceText(502);
             int qrStart = _content.IndexOf(qrTag);

@@ -1,5 +1,3 @@
-using Gma.QrCodeNet.Encoding;
-
 namespace RenteRa
 {
     public class PublicPrinterHelper
