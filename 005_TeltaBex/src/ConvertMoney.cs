@@ -120,7 +120,10 @@ namespace TeltaBex
                     rtnstr = ConvertThousands(o);
                     break;
             }
-            rtnstr = rtnstr.Replace("壹拾", "拾");
+            if (len == 2)
+                rtnstr = rtnstr.Replace("壹拾", "拾");
+            if (rtnstr.Length > 1)
+                rtnstr = rtnstr.TrimEnd('零');
             return rtnstr;
         }
 
@@ -219,6 +222,7 @@ namespace TeltaBex
             y += DigitToChinese(x);
             y = y.Replace("零拾", "零");
             y = y.Replace("零零", "零");
+            y = y.Replace("拾零", "拾");
             return y;
         }
 
