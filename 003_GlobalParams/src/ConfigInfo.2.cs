@@ -133,7 +133,7 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(isProtectProcess))
             {
                 isProtectProcess = trueText;
-                SetSetUpIni2("IsProtectProcess", 1);
+                SetSetUpIni2("IsProtectProcess", isProtectProcess);
             }
             GlobalStatic._IsProtectProcess = isProtectProcess == trueText;
             GlobalStatic._IsXuanfuSizeType = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("IsXuanfuSizeType"), 2);

@@ -80,8 +80,8 @@ namespace GlobalParams
         public static void SetSetClearTable(List<M_ClearTable> list, string nodeName)
         {
             XmlDocument xml = GetAllSetUpIni;
-            XmlNode rootNode = xml.SelectSingleNode("ConfigInfo/SetClearTable");
-            XmlNode newNode = xml.SelectSingleNode("ConfigInfo/SetClearTable/" + nodeName);
+            XmlNode rootNode = xml.SelectSingleNode(LookupString(256));
+            XmlNode newNode = GetSetUpNode(nodeName);
             if (null == newNode)
             {
                 newNode = xml.CreateElement(nodeName);

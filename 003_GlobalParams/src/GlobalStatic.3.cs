@@ -22,7 +22,7 @@ namespace GlobalParams
             {
                 if (_SoundSpeed != value)
                 {
-                    SaveIniInt("Set_SoundSpeed", value);
+                    SaveIniInt("SoundSpeed", value);
                     _SoundSpeed = value;
                 }
             }
@@ -41,7 +41,7 @@ namespace GlobalParams
             {
                 if (_SoundAlipay != value)
                 {
-                    SaveIniInt("Set_SoundAlipay", value);
+                    SaveIniInt("SoundAlipay", value);
                     _SoundAlipay = value;
                 }
             }
@@ -60,7 +60,7 @@ namespace GlobalParams
             {
                 if (_SoundWX != value)
                 {
-                    SaveIniInt("Set_SoundWX", value);
+                    SaveIniInt("SoundWXPay", value);
                     _SoundWX = value;
                 }
             }
@@ -76,7 +76,7 @@ namespace GlobalParams
             {
                 if (_SoundYunShanFu != value)
                 {
-                    SaveIniInt("Set_SoundYunShanFu", value);
+                    SaveIniInt("SoundYunShanFu", value);
                     _SoundYunShanFu = value;
                 }
             }
@@ -95,7 +95,7 @@ namespace GlobalParams
             {
                 if (_ReceiveSuccessAutoClose != value)
                 {
-                    SaveIniString("Set_ReceiveSuccessAutoClose", value ? "true" : "false");
+                    SaveIniString("ReceiveSuccessAutoClose", value ? "true" : "false");
                     _ReceiveSuccessAutoClose = value;
                 }
             }
@@ -118,7 +118,7 @@ namespace GlobalParams
                 }
                 if (_CloseFormAutoTime != value)
                 {
-                    SaveIniString("Set_CloseFormAutoTime", value.ToString());
+                    SaveIniString(ResolveStringKey(2184), value.ToString());
                     _CloseFormAutoTime = value;
                 }
             }
@@ -134,7 +134,7 @@ namespace GlobalParams
             {
                 if (_printerType != value)
                 {
-                    SaveIniString("Set_PrinterType", ((int)value).ToString());
+                    SaveIniString("printerType", ((int)value).ToString());
                     _printerType = value;
                 }
             }
@@ -150,7 +150,7 @@ namespace GlobalParams
             {
                 if (_LPTNumber != value)
                 {
-                    SaveIniString("Set_LPTNumber", value);
+                    SaveIniString("LPTNumber", value);
                     _LPTNumber = value;
                 }
             }
@@ -166,7 +166,7 @@ namespace GlobalParams
             {
                 if (_PrinterPort != value)
                 {
-                    SaveIniString("Set_PrinterPort", value.ToString());
+                    SaveIniString("PrinterPort", value.ToString());
                     _PrinterPort = value;
                 }
             }
@@ -182,7 +182,7 @@ namespace GlobalParams
             {
                 if (_PrinterIP != value)
                 {
-                    SaveIniString("Set_PrinterIP", value);
+                    SaveIniString("PrinterIP", value);
                     _PrinterIP = value;
                 }
             }
@@ -198,7 +198,7 @@ namespace GlobalParams
             {
                 if (_PayPrintEnable != value)
                 {
-                    SaveIniString("Set_PrintEnable", value ? "true" : "false");
+                    SaveIniString("PayPrintEnable", value ? "true" : "false");
                     _PayPrintEnable = value;
                 }
             }
@@ -214,7 +214,7 @@ namespace GlobalParams
             {
                 if (_PayPrinterTime != value)
                 {
-                    SaveIniInt("Set_PayPrinterTime", value);
+                    SaveIniInt("PayPrinterTime", value);
                     _PayPrinterTime = value;
                 }
             }
@@ -230,7 +230,7 @@ namespace GlobalParams
             {
                 if (_RefundPrinterEnable != value)
                 {
-                    SaveIniString("Set_RefundPrinterEnable", value ? "true" : "false");
+                    SaveIniString("RefundPrinterEnable", value ? "true" : "false");
                     _RefundPrinterEnable = value;
                 }
             }
@@ -246,7 +246,7 @@ namespace GlobalParams
             {
                 if (_RefundPrinterTime != value)
                 {
-                    SaveIniInt("Set_RefundPrinterTime", value);
+                    SaveIniInt("RefundPrinterTime", value);
                     _RefundPrinterTime = value;
                 }
             }
@@ -262,7 +262,7 @@ namespace GlobalParams
             {
                 if ((object)_PrinterEncodeing != (object)value)
                 {
-                    SaveIniString("Set_PrinterEncodeing", value.BodyName ?? "");
+                    SaveIniString("PrinterEncodeing", value.BodyName ?? "");
                 }
                 _PrinterEncodeing = value;
             }
@@ -281,7 +281,7 @@ namespace GlobalParams
             {
                 if (_IsPayWayBill != value)
                 {
-                    SaveIniString("Set_IsPayWayBill", value ? "true" : "false");
+                    SaveIniString("IsPayWayBill", value ? "true" : "false");
                     _IsPayWayBill = value;
                 }
             }
@@ -297,7 +297,7 @@ namespace GlobalParams
             {
                 if (_CurrentMoneyRec != value)
                 {
-                    SaveIniInt("Set_CurrentMoneyRec", (int)value);
+                    SaveIniInt(ResolveStringKey(2462), (int)value);
                     _CurrentMoneyRec = value;
                 }
             }
@@ -313,7 +313,7 @@ namespace GlobalParams
             {
                 if (_OCRX != value)
                 {
-                    SaveIniInt("Set_OCRX", value);
+                    SaveIniInt("OCRX", value);
                     _OCRX = value;
                 }
             }
@@ -329,7 +329,7 @@ namespace GlobalParams
             {
                 if (_OCRY != value)
                 {
-                    SaveIniInt("Set_OCRY", value);
+                    SaveIniInt("OCRY", value);
                     _OCRY = value;
                 }
             }
@@ -345,7 +345,7 @@ namespace GlobalParams
             {
                 if (_OCRWidth != value)
                 {
-                    SaveIniInt("Set_OCRWidth", value);
+                    SaveIniInt("OCRWidth", value);
                     _OCRWidth = value;
                 }
             }
@@ -361,7 +361,7 @@ namespace GlobalParams
             {
                 if (_OCRHeight != value)
                 {
-                    SaveIniInt("Set_OCRHeight", value);
+                    SaveIniInt("OCRHeight", value);
                     _OCRHeight = value;
                 }
             }
@@ -377,7 +377,7 @@ namespace GlobalParams
             {
                 if (_OCRMillSecond != value)
                 {
-                    SaveIniInt("Set_OCRMillSecond", value);
+                    SaveIniInt("OCRtimeSpanMilli", value);
                     _OCRMillSecond = value;
                 }
             }
@@ -393,7 +393,7 @@ namespace GlobalParams
             {
                 if (_LedSerialPortTimeOut != value)
                 {
-                    SaveIniString("Set_LedSerialPortTimeOut", value.ToString());
+                    SaveIniString("LedSerialPortTimeOut", value.ToString());
                 }
                 _LedSerialPortTimeOut = value;
             }
@@ -409,7 +409,7 @@ namespace GlobalParams
             {
                 if (_LedSerialPortMoney != value)
                 {
-                    SaveIniString("Set_LedSerialPortMoney", value);
+                    SaveIniString("LedSerialPortMoney", value);
                     _LedSerialPortMoney = value;
                 }
             }
@@ -425,7 +425,7 @@ namespace GlobalParams
             {
                 if (_SerailMoitorSRegex != value)
                 {
-                    SaveIniString("Set_SerailMoitorSRegex", value);
+                    SaveIniString("SerailMoitorSRegex", value);
                     _SerailMoitorSRegex = value;
                 }
             }
@@ -441,7 +441,7 @@ namespace GlobalParams
             {
                 if (_OCRWindowClassInfo != value)
                 {
-                    SaveIniString("Set_OCRWindowClassInfo", value);
+                    SaveIniString("OCRWindowClassInfo", value);
                     _OCRWindowClassInfo = value;
                 }
             }

@@ -70,7 +70,7 @@ namespace GlobalParams
                 {
                     _CodeReturnRegex = value;
 
-                    SaveIniString("_CodeReturnRegex", value);
+                    SaveIniString(ResolveStringKey(4012), value);
 
                 }
 
@@ -108,7 +108,7 @@ namespace GlobalParams
                 if (value != _IsUpdateNext)
                 {
                     _IsUpdateNext = value;
-                    SaveIniInt("IsUpdateNext", value?1:0);
+                    SaveIniString("IsUpdateNext", value ? ResolveStringKey(990) : ResolveStringKey(1066));
                 }
             }
         }
@@ -145,7 +145,7 @@ namespace GlobalParams
             set
             {
                 if (value != _LedReginizeMoneyCommand)
-                    SaveIniInt("April.LedReginizeMoneyCommand", value ? 1 : 0);
+                    SaveIniString("LedReginizeMoneyCommand", value ? ResolveStringKey(990) : ResolveStringKey(1066));
 
                 _LedReginizeMoneyCommand = value;
 
@@ -160,7 +160,7 @@ namespace GlobalParams
             set
             {
                 if (value != _KeyBoardDebug)
-                    SaveIniInt("FormHIDConfig.KeyBoardDebug", value ? 1 : 0);
+                    SaveIniString("KeyBoardDebug", value ? ResolveStringKey(990) : ResolveStringKey(1066));
 
                 _KeyBoardDebug = value;
 
@@ -250,7 +250,7 @@ namespace GlobalParams
             {
                 if (value != _TransPrinterEnable)
                 {
-                    SaveIniInt("April.TransPrinterEnable", value);
+                    SaveIniInt("TransPrinterEnable", value);
                     _TransPrinterEnable = value;
                 }
 
@@ -266,7 +266,7 @@ namespace GlobalParams
             {
                 if (value != _TransPrinterIPOrCom)
                 {
-                    SaveIniString("April.TransPrinterIPOrCom", value);
+                    SaveIniString(ResolveStringKey(4276), value);
                     _TransPrinterIPOrCom = value;
 
                 }
@@ -282,7 +282,7 @@ namespace GlobalParams
             set
             {
                 if (_TransBaurateOrPort != value)
-                    SaveIniInt("April.TransBaurateOrPort", value);
+                    SaveIniInt("TransBaurateOrPort", value);
 
                 _TransBaurateOrPort = value;
 
@@ -297,7 +297,7 @@ namespace GlobalParams
             set
             {
                 if (_FormReginzeMoneyExt != value)
-                    SaveIniInt("April.FormReginzeMoneyExt", value);
+                    SaveIniInt("FormReginzeMoneyExt", value);
 
                 _FormReginzeMoneyExt = value;
 
@@ -312,7 +312,7 @@ namespace GlobalParams
             set
             {
                 if (_ImageOCRDisturb != value)
-                    SaveIniString("April.ImageOCRDisturb", value.ToString());
+                    SaveIniString("ImageOCRDisturb", value.ToString());
 
                 _ImageOCRDisturb = value;
 
@@ -338,7 +338,7 @@ namespace GlobalParams
 
                 if (value != _isPayEnable)
                 {
-                    SaveIniInt("April.IsPayEnable", value ? 1 : 0);
+                    SaveIniString("isPayEnable", value ? ResolveStringKey(990) : ResolveStringKey(1066));
 
                     _isPayEnable = value;
 
@@ -392,7 +392,7 @@ namespace GlobalParams
             {
                 if (value != _IsChengyi6)
                 {
-                    SaveIniString("April.IsChengyi6", value ? "true" : "false");
+                    SaveIniString(ResolveStringKey(4424), value ? "true" : "false");
                     _IsChengyi6 = value;
                 }
             }
@@ -429,7 +429,7 @@ namespace GlobalParams
             {
                 if (_USBScanCodeAtPayment != value)
                 {
-                    SaveIniString("April.USBScanCodeAtPayment", value ? "true" : "false");
+                    SaveIniString("USBScanCodeAtPayment", value ? "true" : "false");
                     _USBScanCodeAtPayment = value;
                 }
             }
@@ -444,7 +444,7 @@ namespace GlobalParams
             {
                 if (value != _IgnoreScanCodeRegex)
                 {
-                    SaveIniString("April.IgnoreScanCodeRegex", value);
+                    SaveIniString(ResolveStringKey(4550), value);
                     _IgnoreScanCodeRegex = value;
 
                 }

@@ -319,7 +319,7 @@ namespace GlobalParams
 				if (value != _LoginInfo)
 				{
 					_LoginInfo = value;
-					GlobalStatic.SaveIniString("LoginStaus", value);
+					GlobalStatic.SaveIniString("LoginInfo", value);
 				}
 			}
 		}
