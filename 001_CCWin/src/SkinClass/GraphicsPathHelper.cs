@@ -21,7 +21,11 @@ namespace CCWin.SkinClass
             int diameter = radius * 2;
             if (diameter > rect.Width) diameter = rect.Width;
             if (diameter > rect.Height) diameter = rect.Height;
-            if (diameter < 1) style = RoundStyle.None;
+            if (diameter < 1 || style == RoundStyle.None)
+            {
+                path.AddRectangle(Rectangle.FromLTRB(rect.X, rect.Y, right, bottom));
+                return path;
+            }
             bool topLeft = style == RoundStyle.All || style == RoundStyle.Left || style == RoundStyle.Top;
             bool topRight = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Top;
             bool bottomRight = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Bottom;
