@@ -5,8 +5,6 @@ using Helper;
 using GlobalParams;
 using CommonHelper;
 using System.Threading;
-using VideoName;
-using MonitorName;
 using M_Model;
 
 namespace RecognizeMoney

@@ -136,7 +136,7 @@ namespace RecognizeMoney
                 Process process = new Process();
 
                 process.StartInfo = new ProcessStartInfo();
-                process.StartInfo.FileName = fi.Name;
+                process.StartInfo.FileName = fi.FullName;
                 process.StartInfo.WorkingDirectory = fi.DirectoryName;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;

@@ -19,8 +19,8 @@ namespace OcrInterop
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool InitializeModel()
 		{
-			byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U);
-			byte[] array = Encoding.UTF8.GetBytes(Global.IS);
+			byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U + "\0");
+			byte[] array = Encoding.UTF8.GetBytes(Global.IS + "\0");
 			inited = OcrInit(bytes, array);
 			return inited;
 		}
@@ -30,8 +30,8 @@ namespace OcrInterop
 		{
 			if (!inited)
 			{
-				byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U);
-				byte[] array = Encoding.UTF8.GetBytes(Global.IS);
+				byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U + "\0");
+				byte[] array = Encoding.UTF8.GetBytes(Global.IS + "\0");
 				inited = OcrInit(bytes, array);
 			}
 			return OcrPredict((Byte[])imgPath, orientation, (Byte[])Boxes, maxCount);
