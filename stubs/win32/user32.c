@@ -35,6 +35,7 @@ WINAPI BOOL IsWindowVisible(HWND hwnd) { return 0; }
 WINAPI BOOL SetWindowPos(HWND hwnd, HWND after, int x, int y, int cx, int cy, UINT flags) { return 1; }
 WINAPI BOOL RedrawWindow(HWND hwnd, const RECT *update, HANDLE region, UINT flags) { return 1; }
 WINAPI BOOL PtInRect(const RECT *rect, POINT pt) { return pt.x >= rect->left && pt.x < rect->right && pt.y >= rect->top && pt.y < rect->bottom; }
+WINAPI BOOL GetScrollBarInfo(HWND hwnd, LONG idObject, void *info) { return 0; }   /* no native scroll bar to skin */
 
 /* cursor and keyboard: at the origin, hidden, no key down */
 WINAPI BOOL GetCursorPos(POINT *pt) { pt->x = pt->y = 0; return 1; }

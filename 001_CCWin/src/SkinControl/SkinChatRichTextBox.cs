@@ -582,14 +582,14 @@ namespace CCWin.SkinControl
             // 
             this.pasteMenu.Name = "copyAllMenu";
             this.pasteMenu.Size = new System.Drawing.Size(124, 22);
-            this.pasteMenu.Text = "复制全部(&V)";
+            this.pasteMenu.Text = "粘贴(&V)";
             this.pasteMenu.Click += new System.EventHandler(this.pasteMenu_Click);
             // 
             // cleanMenu
             // 
             this.insertImageMenu.Name = "cleanMenu";
             this.insertImageMenu.Size = new System.Drawing.Size(124, 22);
-            this.insertImageMenu.Text = "清空(&L)";
+            this.insertImageMenu.Text = "插入图片(&I)";
             this.insertImageMenu.Click += new System.EventHandler(this.insertImageMenu_Click);
             // 
             // cmStripMenuPic
@@ -1038,10 +1038,7 @@ namespace CCWin.SkinControl
                 return;
             }
 
-            if (!(SelectControl is GifBox))
-                return;
-
-            GifBox gif = SelectControl == null ? null : (GifBox) SelectControl;
+            GifBox gif = q as GifBox;
 
             if (_ContextMenuMode == ChatBoxContextMenuMode.ForInput)
             {
