@@ -9,7 +9,7 @@ namespace CCWinExample
     /// <summary>
     /// CCWin 示例:一个窗体,用按钮打开库里的每个窗体、对话框与控件。
     /// </summary>
-    public class MainForm : Skin_Metro
+    public partial class MainForm : Skin_Metro
     {
         private FlowLayoutPanel panel;
         private SkinToolTip toolTip;
@@ -51,6 +51,7 @@ namespace CCWinExample
             resultLabel.AutoSize = true;
             resultLabel.BackColor = Color.Transparent;
             panel.Controls.Add(resultLabel);
+            AddTabs();
         }
 
         private void AddButton(string text, string tip, EventHandler click)

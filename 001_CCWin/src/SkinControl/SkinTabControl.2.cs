@@ -233,11 +233,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.EtuVOmueZL;
+                return this.pageDownTxtColor;
             }
             set
             {
-                this.EtuVOmueZL = value;
+                this.pageDownTxtColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -423,11 +423,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return (Image)GetBackgroundImage(this);
+                return base.BackgroundImage;
             }
             set
             {
-                SetBackgroundImage(this, value);
+                base.BackgroundImage = value;
             }
         }
 
@@ -437,11 +437,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return GetBackgroundImageLayout(this);
+                return base.BackgroundImageLayout;
             }
             set
             {
-                SetBackgroundImageLayout(this, value);
+                base.BackgroundImageLayout = value;
             }
         }
 
@@ -500,11 +500,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.zFGLLinaTD;
+                return this.borderColor;
             }
             set
             {
-                this.zFGLLinaTD = value;
+                this.borderColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -518,7 +518,7 @@ namespace CCWin.SkinControl
         {
             get
             {
-                Rectangle rectangle = GetDisplayRectangle(this);
+                Rectangle rectangle = base.DisplayRectangle;
                 return new Rectangle(rectangle.Left - 4, rectangle.Top - 4, rectangle.Width + 8, rectangle.Height + 8);
             }
         }

@@ -17,10 +17,10 @@ namespace CCWin.SkinControl
         {
             Graphics graphics = e.Graphics;
             System.Drawing.Rectangle rectangle = e.ClipRectangle;
-            Color upBaseColor = this.zFGLLinaTD;
+            Color upBaseColor = this.borderColor;
             Color upBorderColor = this.ButtonBorderColor;
             Color upArrowColor = this.ButtonHoverColor;
-            Color downBaseColor = this.zFGLLinaTD;
+            Color downBaseColor = this.borderColor;
             Color downBorderColor = this.ButtonBorderColor;
             Color downArrowColor = this.ButtonHoverColor;
             System.Drawing.Rectangle upRect = rectangle;
@@ -38,20 +38,20 @@ namespace CCWin.SkinControl
                     {
                         if (IsMouseInUpButton(e))
                         {
-                            upBaseColor = this.OffsetColor(this.zFGLLinaTD, 0, -35, -24, -9);
+                            upBaseColor = this.OffsetColor(this.borderColor, 0, -35, -24, -9);
                         }
                         else
                         {
-                            downBaseColor = this.OffsetColor(this.zFGLLinaTD, 0, -35, -24, -9);
+                            downBaseColor = this.OffsetColor(this.borderColor, 0, -35, -24, -9);
                         }
                     }
                     else if (IsMouseInUpButton(e))
                     {
-                        upBaseColor = this.OffsetColor(this.zFGLLinaTD, 0, 0x23, 0x18, 9);
+                        upBaseColor = this.OffsetColor(this.borderColor, 0, 0x23, 0x18, 9);
                     }
                     else
                     {
-                        downBaseColor = this.OffsetColor(this.zFGLLinaTD, 0, 0x23, 0x18, 9);
+                        downBaseColor = this.OffsetColor(this.borderColor, 0, 0x23, 0x18, 9);
                     }
                 }
             }
@@ -197,10 +197,15 @@ namespace CCWin.SkinControl
             }
             if (rectangle3.Contains(e.Location) && this.PageCloseVisble)
             {
-                RaiseTabPageClosing(this, new TabPageEventArgs(this.SelectedTab));
+                TabPageEventArgs closing = new TabPageEventArgs(this.SelectedTab);
+                this.OnTabePageClosing(closing);
+                if (closing.Cancel)
+                {
+                    return;
+                }
                 TabPage closedPage = (TabPage)CloneTabPage(this.SelectedTab);
                 this.TabPages.Remove(this.SelectedTab);
-                RaiseTabPageClosed(this, new TabPageEventArgs(closedPage));
+                this.OnTabePageClosed(new TabPageEventArgs(closedPage));
             }
             if (this.PageArrowRect.Contains(e.Location) && this.PageArrowVisble)
             {

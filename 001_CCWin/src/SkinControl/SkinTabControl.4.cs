@@ -14,7 +14,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
-            RaisePaint(this, e);
+            base.OnPaint(e);
             TabAlignment alignment = GetTabAlignment(this);
             if ((alignment == TabAlignment.Top || alignment == TabAlignment.Bottom) && ItemStretch && GetTabCount(this) != 0)
             {
@@ -42,7 +42,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnHandleCreated(EventArgs e)
         {
-            RaiseHandleCreated(this, e);
+            base.OnHandleCreated(e);
             if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
             {
                 tabStyle = new ResourceHolder(this);
@@ -52,7 +52,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnCreateControl()
         {
-            RaiseCreateControl(this);
+            base.OnCreateControl();
             if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
             {
                 tabStyle = new ResourceHolder(this);
@@ -82,7 +82,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnHandleDestroyed(EventArgs e)
         {
-            RaiseHandleDestroyed(this, e);
+            base.OnHandleDestroyed(e);
             if (tabStyle != null)
             {
                 DisposeHost(tabStyle);
@@ -93,7 +93,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            ReleaseTabControl(this, disposing);
+            base.Dispose(disposing);
             if (!disposing)
             {
                 return;

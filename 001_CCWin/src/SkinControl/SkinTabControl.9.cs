@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Text;
 using System.Windows.Forms;
 using CCWin.Win32;
 
@@ -41,6 +42,411 @@ namespace CCWin.SkinControl
         internal static void EndAnimatorUpdate(object animator, object control)
         {
             ((SkinAnimator)animator).EndUpdate((Control)control);
+        }
+
+        internal static Color GetControlColor()
+        {
+            return SystemColors.Control;
+        }
+
+        internal static Color GetControlDarkColor()
+        {
+            return SystemColors.ControlDark;
+        }
+
+        internal static bool IsButtonMouseOver(object e)
+        {
+            return ((UpDownButtonPaintEventArgs)e).MouseOver;
+        }
+
+        internal static bool IsButtonMousePressed(object e)
+        {
+            return ((UpDownButtonPaintEventArgs)e).MousePress;
+        }
+
+        internal static bool IsMouseInUpButton(object e)
+        {
+            return ((UpDownButtonPaintEventArgs)e).MouseInUpButton;
+        }
+
+        internal static bool IsSkinTabSelected(object page)
+        {
+            return ((SkinTabPage)page).IsSelectTab;
+        }
+
+        internal static object CloneTabPage(object page)
+        {
+            return page;
+        }
+
+        internal static void AddSizeChangedHandler(object control, EventHandler handler)
+        {
+            ((Control)control).SizeChanged += handler;
+        }
+
+        internal static void AddControlAddedHandler(object control, ControlEventHandler handler)
+        {
+            ((Control)control).ControlAdded += handler;
+        }
+
+        internal static void CollectGarbage()
+        {
+            GC.Collect();
+        }
+
+        internal static void DisposeComponent(object component)
+        {
+            ((IDisposable)component).Dispose();
+        }
+
+        internal static void DisposeHost(object host)
+        {
+            ((IDisposable)host).Dispose();
+        }
+
+        internal static void DisposeImage(object image)
+        {
+            ((Image)image).Dispose();
+        }
+
+        internal static bool IsNullObject(object obj)
+        {
+            return obj == null;
+        }
+
+        internal static Rectangle GetClientRectangle(object control)
+        {
+            return ((Control)control).ClientRectangle;
+        }
+
+        internal static int GetControlWidth(object control)
+        {
+            return ((Control)control).Width;
+        }
+
+        internal static int GetControlHeight(object control)
+        {
+            return ((Control)control).Height;
+        }
+
+        internal static IntPtr GetControlHandle(object control)
+        {
+            return ((Control)control).Handle;
+        }
+
+        internal static object GetImageByIndex(int id)
+        {
+            return Localization.ResourceLookup.D7AaofgQXX(id);
+        }
+
+        internal static Size GetItemSize(object control)
+        {
+            return ((TabControl)control).ItemSize;
+        }
+
+        internal static int GetTabCount(object control)
+        {
+            return ((TabControl)control).TabCount;
+        }
+
+        internal static bool IsControlEnabled(object control)
+        {
+            return ((Control)control).Enabled;
+        }
+
+        internal static bool IsHandleNotEqual(IntPtr a, IntPtr b)
+        {
+            return a != b;
+        }
+
+        internal static bool IsInDesignMode(object control)
+        {
+            return ((SkinTabControl)control).DesignMode;
+        }
+
+        internal static void RefreshControlStyles(object control)
+        {
+            ((SkinTabControl)control).UpdateStyles();
+        }
+
+        internal static void SetControlStyle(object control, ControlStyles styles, bool value)
+        {
+            ((SkinTabControl)control).SetStyle(styles, value);
+        }
+
+        internal static void SetInterpolationMode(object graphics, InterpolationMode mode)
+        {
+            ((Graphics)graphics).InterpolationMode = mode;
+        }
+
+        internal static void SetSmoothingMode(object graphics, SmoothingMode mode)
+        {
+            ((Graphics)graphics).SmoothingMode = mode;
+        }
+
+        internal static void SetMultiline(object control, bool value)
+        {
+            ((TabControl)control).Multiline = value;
+        }
+
+        internal static void FillRectangleWithBrush(object graphics, object brush, Rectangle rect)
+        {
+            SkinRendering2.SkinPainter.FillRectangleWithBrush(graphics, brush, rect);
+        }
+
+        internal static Rectangle GetDisplayRectangle2(object control)
+        {
+            return ((TabControl)control).DisplayRectangle;
+        }
+
+        internal static int GetControlWidthValue(object control)
+        {
+            return ((Control)control).Width;
+        }
+
+        internal static Rectangle CreateRectangleFromLTRB(int left, int top, int right, int bottom)
+        {
+            return Rectangle.FromLTRB(left, top, right, bottom);
+        }
+
+        internal static void DrawImageRect(object graphics, Bitmap image, Rectangle destRect, Rectangle margins, int index, int count)
+        {
+            ImageDrawRect.DrawRect((Graphics)graphics, image, destRect, margins, index, count);
+        }
+
+        internal static void SetTextRenderingHint(object graphics, TextRenderingHint hint)
+        {
+            ((Graphics)graphics).TextRenderingHint = hint;
+        }
+
+        internal static Point ConvertPointToClient(object control, Point point)
+        {
+            return ((Control)control).PointToClient(point);
+        }
+
+        internal static Point ConvertPointToScreen(object control, Point point)
+        {
+            return ((Control)control).PointToScreen(point);
+        }
+
+        internal static Point GetMousePosition()
+        {
+            return Control.MousePosition;
+        }
+
+        internal static Rectangle ConvertRectangleToClient(object control, Rectangle rect)
+        {
+            return ((Control)control).RectangleToClient(rect);
+        }
+
+        internal static void SetClipRegion(object graphics, Rectangle rect, CombineMode mode)
+        {
+            ((Graphics)graphics).SetClip(rect, mode);
+        }
+
+        internal static void ResetClipRegion(object graphics)
+        {
+            ((Graphics)graphics).ResetClip();
+        }
+
+        internal static void DrawImageInRect(object graphics, object image, Rectangle rect)
+        {
+            ((Graphics)graphics).DrawImage((Image)image, rect);
+        }
+
+        internal static object GetTabPageAt(object pages, int index)
+        {
+            return ((TabControl.TabPageCollection)pages)[index];
+        }
+
+        internal static Rectangle GetTabRectangle(object control, int index)
+        {
+            return ((TabControl)control).GetTabRect(index);
+        }
+
+        internal static int GetSelectedIndex(object control)
+        {
+            return ((TabControl)control).SelectedIndex;
+        }
+
+        internal static object GetContextMenuStrip(object control)
+        {
+            return ((Control)control).ContextMenuStrip;
+        }
+
+        internal static void RemoveClosedHandler(object menu, ToolStripDropDownClosedEventHandler handler)
+        {
+            ((ToolStripDropDown)menu).Closed -= handler;
+        }
+
+        internal static void AddClosedHandler(object menu, ToolStripDropDownClosedEventHandler handler)
+        {
+            ((ToolStripDropDown)menu).Closed += handler;
+        }
+
+        internal static Rectangle GetScreenWorkingArea(object screen)
+        {
+            return ((Screen)screen).WorkingArea;
+        }
+
+        internal static object GetPrimaryScreen()
+        {
+            return Screen.PrimaryScreen;
+        }
+
+        internal static void ShowAtPoint(object menu, Point point)
+        {
+            ((ToolStripDropDown)menu).Show(point);
+        }
+
+        internal static int GetImageWidth(object image)
+        {
+            return SkinRendering.SkinRenderer.GetImageWidth(image);
+        }
+
+        internal static void DrawTextWithFormat(object graphics, string text, Font font, Rectangle rect, Color color, TextFormatFlags flags)
+        {
+            TextRenderer.DrawText((Graphics)graphics, text, font, rect, color, flags);
+        }
+
+        internal static string GetControlText(object control)
+        {
+            return ((Control)control).Text;
+        }
+
+        internal static Font GetControlFont(object control)
+        {
+            return ((Control)control).Font;
+        }
+
+        internal static RightToLeft GetRightToLeft(object control)
+        {
+            return ((Control)control).RightToLeft;
+        }
+
+        internal static void DrawLinePoints(object graphics, Pen pen, Point point1, Point point2)
+        {
+            ((Graphics)graphics).DrawLine(pen, point1, point2);
+        }
+
+        internal static void DisposeObject(object obj)
+        {
+            SkinRendering.SkinRenderer.DisposeObject(obj);
+        }
+
+        internal static void InvalidateRegion(object control, Rectangle rect)
+        {
+            ((Control)control).Invalidate(rect);
+        }
+
+        internal static void DrawImageSection(object graphics, object image, Rectangle destRect, int srcX, int srcY, int srcWidth, int srcHeight, GraphicsUnit unit)
+        {
+            SkinRendering.SkinRenderer.DrawImageSection(graphics, image, destRect, srcX, srcY, srcWidth, srcHeight, unit, null);
+        }
+
+        internal static int GetImageHeight(object image)
+        {
+            return SkinRendering.SkinRenderer.GetImageHeight(image);
+        }
+
+        internal static void FillPolygonPoints(object graphics, object brush, object points)
+        {
+            SkinRendering.SkinRenderer.FillArrowPolygon(graphics, brush, points);
+        }
+
+        internal static void SetColorBlendPositions(object blend, object positions)
+        {
+            SkinRendering2.SkinPainter.SetColorBlendPositions(blend, positions);
+        }
+
+        internal static void SetColorBlendColors(object blend, object colors)
+        {
+            SkinRendering2.SkinPainter.SetColorBlendColors(blend, colors);
+        }
+
+        internal static void SetInterpolationColors(object brush, object blend)
+        {
+            SkinRendering.SkinRenderer.SetInterpolationColors(brush, blend);
+        }
+
+        internal static void DrawRectangleOutline(object graphics, object pen, Rectangle rect)
+        {
+            SkinRendering.SkinRenderer.DrawRectangleOutline(graphics, pen, rect);
+        }
+
+        internal static Color CreateColorFromArgb(int alpha, int red, int green, int blue)
+        {
+            return SkinRendering.SkinRenderer.MakeColor(alpha, red, green, blue);
+        }
+
+        internal static void FillGraphicsPath(object graphics, object brush, object path)
+        {
+            SkinRendering.SkinRenderer.FillGraphicsPath(graphics, brush, path);
+        }
+
+        internal static void DrawGraphicsPath(object graphics, object pen, object path)
+        {
+            SkinRendering.SkinRenderer.DrawGraphicsPath(graphics, pen, path);
+        }
+
+        internal static void DrawLinePointsF(object graphics, Pen pen, PointF[] points)
+        {
+            ((Graphics)graphics).DrawLines(pen, points);
+        }
+
+        internal static PointF[] GetPathPoints(object path)
+        {
+            return ((GraphicsPath)path).PathPoints;
+        }
+
+        internal static bool GetMultiline(object control)
+        {
+            return ((TabControl)control).Multiline;
+        }
+
+        internal static object GetImageList(object control)
+        {
+            return ((TabControl)control).ImageList;
+        }
+
+        internal static object GetImages(object imageList)
+        {
+            return ((ImageList)imageList).Images;
+        }
+
+        internal static object GetImageAt(object images, int index)
+        {
+            return ((ImageList.ImageCollection)images)[index];
+        }
+
+        internal static object GetImageByKey(object images, string key)
+        {
+            return ((ImageList.ImageCollection)images)[key];
+        }
+
+        internal static int GetTabImageIndex(object page)
+        {
+            return ((TabPage)page).ImageIndex;
+        }
+
+        internal static string GetTabImageKey(object page)
+        {
+            return ((TabPage)page).ImageKey;
+        }
+
+        internal static object GetTabItemImage(object page)
+        {
+            return ((SkinTabPage)page).TabItemImage;
+        }
+
+        internal static object CloneImage(object image)
+        {
+            return ((Image)image).Clone();
+        }
+
+        internal static object CreateGraphicsFromImage(object image)
+        {
+            return Graphics.FromImage((Image)image);
         }
 
         private partial class BlankPaintControl : Control

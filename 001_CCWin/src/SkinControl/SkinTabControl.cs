@@ -1,5 +1,4 @@
 using CCWin.SkinControl;
-using M_Model;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -3,7 +3,7 @@ namespace CCWin.SkinControl
     /// <summary>
     /// 关闭选项卡时的事件数据
     /// </summary>
-    public class TabPageEventArgs
+    public class TabPageEventArgs : System.ComponentModel.CancelEventArgs
     {
 
         /// <summary>
@@ -21,4 +21,8 @@ namespace CCWin.SkinControl
         }
 
     }
+
+    public delegate void ClosingTabePageHandler(object sender, TabPageEventArgs e);
+
+    public delegate void ClosedTabePageHandler(object sender, TabPageEventArgs e);
 }
