@@ -303,7 +303,7 @@ namespace CCWin
                 maximumSize.Width = 10;
             }
             TextFormatFlags flags = TextFormatFlags.HidePrefix | TextFormatFlags.WordBreak | TextFormatFlags.ExternalLeading | TextFormatFlags.EndEllipsis;
-            SizeF textSize = TextRenderer.MeasureText(this.Message.Text, new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))), maximumSize, flags);
+            SizeF textSize = TextRenderer.MeasureText(this.Message.Text, this.Font, maximumSize, flags);
             int width = (int)Math.Ceiling(textSize.Width);
             int maxHeight = maximumClientSize.Height;
             if (maxHeight <= 0)

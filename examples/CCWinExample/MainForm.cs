@@ -26,6 +26,7 @@ namespace CCWinExample
             Controls.Add(panel);
             toolTip = new SkinToolTip();
             toolTip.ToolTipTitle = "CCWin";
+            toolTip.ShowAlways = true;
 
             // 皮肤窗体与各个主题
             AddButton("TalteNiaMain", "无主题的皮肤窗体", delegate { Open(new TalteNiaMain()); });
