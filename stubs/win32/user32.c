@@ -14,9 +14,6 @@ WINAPI LONG SetWindowLong(HWND hwnd, int index, LONG value) { return 0; }
 WINAPI LONG GetWindowLong(HWND hwnd, int index) { return 0; }
 
 /* device contexts: one shared dummy handle, released without effect */
-WINAPI HDC GetDC(HWND hwnd) { return &fake_dc; }
-WINAPI HDC GetWindowDC(HWND hwnd) { return &fake_dc; }
-WINAPI int ReleaseDC(HWND hwnd, HDC hdc) { return 1; }
 WINAPI HDC BeginPaint(HWND hwnd, PAINTSTRUCT *ps) { memset(ps, 0, sizeof *ps); ps->hdc = &fake_dc; return ps->hdc; }
 WINAPI BOOL EndPaint(HWND hwnd, const PAINTSTRUCT *ps) { return 1; }
 WINAPI BOOL ValidateRect(HWND hwnd, const RECT *rect) { return 1; }

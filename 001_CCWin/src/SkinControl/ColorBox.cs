@@ -133,6 +133,8 @@ namespace CCWin.SkinControl
             }
         }
 
+        public delegate void ColorChangedHandler(object sender, ColorChangedEventArgs e);
+
         public event ColorChangedHandler ColorChanged;
 
         internal static bool IsColorDifferent(Color first, Color second)

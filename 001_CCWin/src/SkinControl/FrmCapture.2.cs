@@ -32,18 +32,18 @@ namespace CCWin.SkinControl
             try
             {
                 int w = 1;
-                if (brushButton.Checked)
+                if (brushButton.IsSelected)
                 {
                     w = 3;
                 }
-                if (eraserButton.Checked)
+                if (eraserButton.IsSelected)
                 {
                     w = 5;
                 }
-                Pen p = new Pen(colorBox.SelectColor, w);
+                Pen p = new Pen(colorBox.SelectedColor, w);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 Rectangle selection = imageBox.SelectedRectangle;
-                if (rectangleButton.Checked)
+                if (rectangleButton.IsSelected)
                 {
                     int x2 = e.X - lastMousePoint.X > 0 ? lastMousePoint.X : e.X;
                     int y2 = e.Y - lastMousePoint.Y > 0 ? lastMousePoint.Y : e.Y;
@@ -51,13 +51,13 @@ namespace CCWin.SkinControl
                     g.DrawRectangle(p, x2 - selection.Left, y2 - selection.Top, Math.Abs(e.X - lastMousePoint.X), Math.Abs(e.Y - lastMousePoint.Y));
                     imageBox.Invalidate();
                 }
-                if (selectButton.Checked)
+                if (selectButton.IsSelected)
                 {
                     g.Clear(Color.Transparent);
                     g.DrawEllipse(p, lastMousePoint.X - selection.Left, lastMousePoint.Y - selection.Top, e.X - lastMousePoint.X, e.Y - lastMousePoint.Y);
                     imageBox.Invalidate();
                 }
-                if (copyButton.Checked)
+                if (copyButton.IsSelected)
                 {
                     g.Clear(Color.Transparent);
                     AdjustableArrowCap lineArrow = new AdjustableArrowCap(5, 5, true);
@@ -65,7 +65,7 @@ namespace CCWin.SkinControl
                     g.DrawLine(p, new Point(lastMousePoint.X - selection.X, lastMousePoint.Y - selection.Y), new Point(anchorPoint.X - selection.X, anchorPoint.Y - selection.Y));
                     imageBox.Invalidate();
                 }
-                if (textButton.Checked)
+                if (textButton.IsSelected)
                 {
                     Point start = new Point(lastMousePoint.X - selection.X, lastMousePoint.Y - selection.Y);
                     p.LineJoin = LineJoin.Round;
@@ -123,7 +123,7 @@ namespace CCWin.SkinControl
             }
             Cursor.Clip = Rectangle.Empty;
             isSelecting = false;
-            if (e.Location != lastMousePoint || textButton.Checked)
+            if (e.Location != lastMousePoint || textButton.IsSelected)
             {
                 CaptureFrame();
             }
@@ -161,7 +161,7 @@ namespace CCWin.SkinControl
             try
             {
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                SolidBrush brush = new SolidBrush(colorBox.SelectColor); //画刷
+                SolidBrush brush = new SolidBrush(colorBox.SelectedColor); //画刷
                 graphics.DrawString(fontSizeBox.Text, fontSizeBox.Font, brush, fontSizeBox.Left - imageBox.SelectedRectangle.Left, fontSizeBox.Top - imageBox.SelectedRectangle.Top);
                 brush.Dispose();
                 fontSizeBox.Text = "";
@@ -178,15 +178,15 @@ namespace CCWin.SkinControl
         private void UpdateFontSize(object sender, EventArgs e)
         {
             int size = 10;
-            if (brushButton.Checked)
+            if (brushButton.IsSelected)
             {
                 size = 12;
             }
-            if (eraserButton.Checked)
+            if (eraserButton.IsSelected)
             {
                 size = 14;
             }
-            if (fontSizeBox.Font.Height != size)
+            if (fontSizeBox.Font.Size != size)
             {
                 fontSizeBox.Font = new Font(this.Font.FontFamily, size);
             }

@@ -79,7 +79,7 @@ namespace CCWin.SkinControl
         {
             if (Disposing) return;
             Point p = Control.MousePosition;
-            imageBox.SetLocation(p.X, p.Y);
+            imageBox.SetInfoPoint(p.X, p.Y);
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace CCWin.SkinControl
         private string BuildTimestampName()
         {
             DateTime now = DateTime.Now;
-            return now.Date.ToShortDateString() + " " + now.ToLongTimeString();
+            return now.ToString("yyyyMMdd HHmmss");
         }
 
         protected override void Dispose(bool disposing)

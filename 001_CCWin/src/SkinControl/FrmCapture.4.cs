@@ -240,8 +240,8 @@ namespace CCWin.SkinControl
             this.imageBox.Text = GetString(12460);
             this.imageBox.Paint += new PaintEventHandler(this.PaintImageBox);
             this.imageBox.DoubleClick += new EventHandler(this.ClearAllClick);
-            this.imageBox.MouseMove += new MouseEventHandler(this.OnImageMouseMove);
-            this.imageBox.MouseDown += new MouseEventHandler(this.DrawShapeOnMouse);
+            this.imageBox.MouseDown += new MouseEventHandler(this.OnImageMouseMove);
+            this.imageBox.MouseMove += new MouseEventHandler(this.DrawShapeOnMouse);
             this.imageBox.MouseUp += new MouseEventHandler(this.HandleImageMouseUp);
 
             this.AutoScaleDimensions = new SizeF(6F, 12F);

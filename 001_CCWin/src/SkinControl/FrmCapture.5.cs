@@ -315,7 +315,7 @@ namespace CCWin.SkinControl
 
         internal static ButtonStatus GetMouseButton(object args)
         {
-            return ((MHookEventArgs)args).MButton;
+            return ((MHookEventArgs)args).ButtonStatus;
         }
 
         internal static void SetControlEnabled(object control, bool value)

@@ -45,5 +45,11 @@ namespace CCWin.SkinControl
         {
             return ((ColorChangedEventArgs)a).Color;
         }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static string GetString(int a)
+        {
+            return (string)Localization.ResourceLookup.D7AaofgQXX(a);
+        }
     }
 }

@@ -27,7 +27,7 @@ namespace CCWin.SkinControl
         private ToolButton ellipseButton;
         private ToolButton penSizeButton;
         private ToolButton colorButton;
-        private ToolButton arrowButton;
+        private ToolButton saveImageButton;
         private ToolButton saveButton;
         private PictureBox previewBox;
         private PictureBox cursorBox;
@@ -50,8 +50,8 @@ namespace CCWin.SkinControl
             base.TopMost = true;
             base.ShowInTaskbar = false;
             this.mouseHook = new MouseHook();
-            base.FormClosing += new FormClosingEventHandler(this.OnFormClosing);
-            this.imageBox.Click += new EventHandler(this.OnImageBoxClick);
+            base.FormClosing += new FormClosingEventHandler(this.OnFormClosingReleaseHook);
+            this.imageBox.Click += new EventHandler(this.OnLoadSetDefaultCursor);
             this.bitmapHistory = new List<Bitmap>();
         }
 
@@ -65,8 +65,8 @@ namespace CCWin.SkinControl
             base.TopMost = true;
             base.ShowInTaskbar = false;
             this.mouseHook = new MouseHook();
-            base.FormClosing += new FormClosingEventHandler(this.OnTextBoxFormClosing);
-            this.imageBox.Click += new EventHandler(this.OnTextBoxImageBoxClick);
+            base.FormClosing += new FormClosingEventHandler(this.OnFormClosingUnhook);
+            this.imageBox.Click += new EventHandler(this.OnShownSetDefaultCursor);
             this.bitmapHistory = new List<Bitmap>();
         }
 
@@ -154,18 +154,18 @@ namespace CCWin.SkinControl
             this.toolPanel.Height = this.penSizeButton.Bottom + 3;
             this.toolPanel.Width = this.penSizeButton.Right + 3;
             this.colorPanel.Height = this.colorBox.Height;
-            this.toolPanel.Paint += new PaintEventHandler(this.OnToolPanelPaint);
-            this.colorPanel.Paint += new PaintEventHandler(this.OnColorPanelPaint);
+            this.toolPanel.Paint += new PaintEventHandler(this.PaintPreviewPanelBorder);
+            this.colorPanel.Paint += new PaintEventHandler(this.PaintOverlayPanelBorder);
             this.rectangleButton.Click += new EventHandler(this.OnToolButtonClick);
             this.selectButton.Click += new EventHandler(this.OnToolButtonClick);
             this.copyButton.Click += new EventHandler(this.OnToolButtonClick);
             this.textButton.Click += new EventHandler(this.OnToolButtonClick);
             this.ellipseButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.colorButton.Click += new EventHandler(this.OnColorButtonClick);
+            this.colorButton.Click += new EventHandler(this.OnCancelButtonClick);
             this.fontSizeBox.BorderStyle = BorderStyle.None;
             this.fontSizeBox.Visible = false;
             this.fontSizeBox.ForeColor = Color.Red;
-            this.colorBox.ColorChanged += new ColorBox.ColorChangedHandler(this.OnColorChanged);
+            this.colorBox.ColorChanged += new ColorBox.ColorChangedHandler(this.OnColorChangedUpdateText);
         }
 
         public Bitmap BmpLayerCurrent
@@ -183,11 +183,11 @@ namespace CCWin.SkinControl
         private void OnTimerTick(object sender, EventArgs e)
         {
             this.InitializeToolEvents();
-            this.imageBox.BaseImage = GetScreen(this.captureCursor, this.fromClipBoard);
+            this.imageBox.BaseImage = ComposeScreenshot(this.captureCursor, this.fromClipBoard);
             this.mouseHook.SetHook();
             this.mouseHook.MHookEvent += new MouseHook.MHookEventHandler(this.OnMouseHook);
             this.imageBox.CanReset = false;
-            base.Invoke(new MethodInvoker(this.ShowCapture));
+            base.Invoke(new MethodInvoker(this.DisableForm));
             this.refreshTimer.Interval = 500;
             this.refreshTimer.Enabled = true;
             this.LocateCaptureWindow();
@@ -206,7 +206,7 @@ namespace CCWin.SkinControl
             }
             if (e.ButtonStatus == ButtonStatus.RightUp && !this.imageBox.IsDrawed)
             {
-                base.Invoke(new MethodInvoker(this.CloseCapture));
+                base.Invoke(new MethodInvoker(this.OnCancelAction));
             }
             if (!base.IsDisposed)
             {
@@ -216,7 +216,8 @@ namespace CCWin.SkinControl
 
         private void OnToolButtonClick(object sender, EventArgs e)
         {
-            this.colorPanel.Visible = ((ToolButton)sender).Checked;
+            this.colorPanel.Visible = ((ToolButton)sender).IsSelected;
+            this.imageBox.IsDrawOperationDot = !this.AnyButtonChecked();
             this.LayoutToolbar();
         }
 
@@ -231,8 +232,9 @@ namespace CCWin.SkinControl
                 Rectangle rectangle = this.imageBox.SelectedRectangle;
                 if (rectangle.Contains(e.Location))
                 {
-                    if (this.ellipseButton.Checked)
+                    if (this.ellipseButton.IsSelected)
                     {
+                        this.UpdateFontSize(sender, e);
                         this.fontSizeBox.Location = e.Location;
                         this.fontSizeBox.Visible = true;
                         this.fontSizeBox.Focus();

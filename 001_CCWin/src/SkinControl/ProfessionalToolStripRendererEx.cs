@@ -63,7 +63,7 @@ namespace CCWin.SkinControl
             else
             {
                 LinearGradientMode mode = toolStrip.Orientation == Orientation.Horizontal ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal;
-                SkinPainter.GradientPanel(g, bounds, ColorTable.Base, ColorTable.ItemBorder, ColorTable.Back, ColorTable.RadiusStyle, ColorTable.BackRadius, 0.35f, false, false, mode);
+                SkinPainter.PaintGradientAtRatio(g, bounds, ColorTable.Base, ColorTable.ItemBorder, ColorTable.Back, ColorTable.RadiusStyle, ColorTable.BackRadius, 0.35f, false, false, mode);
             }
         }
         #endregion
@@ -208,11 +208,11 @@ namespace CCWin.SkinControl
 
                 if (item.Selected)
                 {
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.ItemHover, ColorTable.ItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, true, true, mode);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.ItemHover, ColorTable.ItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, true, true, mode);
                 }
                 else if (item.Pressed)
                 {
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.ItemPressed, ColorTable.ItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, true, true, mode);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.ItemPressed, ColorTable.ItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, true, true, mode);
                 }
                 else
                     base.OnRenderMenuItemBackground(e);
@@ -226,7 +226,7 @@ namespace CCWin.SkinControl
 
                 if (item.Selected)
                 {
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.ItemHover, ColorTable.ItemBorder, ColorTable.Back, ColorTable.ItemRadiusStyle, ColorTable.ItemRadius, ColorTable.ItemBorderShow, ColorTable.ItemAnamorphosis, LinearGradientMode.Vertical);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.ItemHover, ColorTable.ItemBorder, ColorTable.Back, ColorTable.ItemRadiusStyle, ColorTable.ItemRadius, ColorTable.ItemBorderShow, ColorTable.ItemAnamorphosis, LinearGradientMode.Vertical);
                 }
                 else
                     base.OnRenderMenuItemBackground(e);
@@ -390,6 +390,31 @@ namespace CCWin.SkinControl
 
             RenderSeparatorLine(graphics, bounds, ColorTable.BaseItemSplitter, ColorTable.Back, SystemColors.ControlLightLight, e.Vertical);
         }
+
+        /// <summary>
+        /// 画分隔线:中间一条 baseColor 线,旁边一条 shadowColor 亮线,两端渐隐到 backColor
+        /// </summary>
+        internal void RenderSeparatorLine(Graphics g, Rectangle bounds, Color baseColor, Color backColor, Color shadowColor, bool vertical)
+        {
+            Point start = vertical ? new Point(bounds.X + bounds.Width / 2, bounds.Y + 2) : new Point(bounds.X + 2, bounds.Y + bounds.Height / 2);
+            Point end = vertical ? new Point(start.X, bounds.Bottom - 3) : new Point(bounds.Right - 3, start.Y);
+            if (start == end)
+                return;
+            Blend blend = new Blend();
+            blend.Positions = new float[] { 0f, 0.2f, 0.5f, 0.8f, 1f };
+            blend.Factors = new float[] { 0f, 0.8f, 1f, 0.8f, 0f };
+            using (LinearGradientBrush brush = new LinearGradientBrush(start, end, backColor, baseColor))
+            using (LinearGradientBrush shadowBrush = new LinearGradientBrush(start, end, backColor, shadowColor))
+            {
+                brush.Blend = blend;
+                shadowBrush.Blend = blend;
+                using (Pen pen = new Pen(brush))
+                    g.DrawLine(pen, start, end);
+                Size offset = vertical ? new Size(1, 0) : new Size(0, 1);
+                using (Pen pen = new Pen(shadowBrush))
+                    g.DrawLine(pen, start + offset, end + offset);
+            }
+        }
         #endregion
 
         #region 绘制菜单单击按钮
@@ -438,7 +463,7 @@ namespace CCWin.SkinControl
                     }
                     else
                     {
-                        SkinPainter.GradientPanel(graphics, bounds, backColor, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                        SkinPainter.PaintGradientWithRadius(graphics, bounds, backColor, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
                     }
                 }
                 else if (item.Selected)
@@ -451,7 +476,7 @@ namespace CCWin.SkinControl
                     else
                     {
                         Color backColor = item.Pressed ? ColorTable.BaseItemPressed : ColorTable.BaseItemHover;
-                        SkinPainter.GradientPanel(graphics, bounds, backColor, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                        SkinPainter.PaintGradientWithRadius(graphics, bounds, backColor, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
                     }
                 }
                 else
@@ -496,7 +521,7 @@ namespace CCWin.SkinControl
                 {
                     if (ColorTable.BaseItemDown == null)
                     {
-                        SkinPainter.GradientPanel(graphics, bounds, ColorTable.BaseItemPressed, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                        SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.BaseItemPressed, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
                     }
                     else
                     {
@@ -507,7 +532,7 @@ namespace CCWin.SkinControl
                 {
                     if (ColorTable.BaseItemMouse == null)
                     {
-                        SkinPainter.GradientPanel(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                        SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
                     }
                     else
                     {
@@ -581,7 +606,7 @@ namespace CCWin.SkinControl
                     Padding padding = item.RightToLeft == RightToLeft.Yes ? new Padding(0, 1, 1, 1) : new Padding(1, 1, 0, 1);
                     buttonBounds = LayoutUtils.DeflateRect(buttonBounds, padding);
 
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
 
                     buttonBounds.Inflate(-1, -1);
                     graphics.SetClip(buttonBounds);
@@ -596,7 +621,7 @@ namespace CCWin.SkinControl
             {
                 if (ColorTable.BaseItemDown == null)
                 {
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.BaseItemPressed, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.BaseItemPressed, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
                 }
                 else
                 {
@@ -607,7 +632,7 @@ namespace CCWin.SkinControl
             {
                 if (ColorTable.BaseItemMouse == null)
                 {
-                    SkinPainter.GradientPanel(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
+                    SkinPainter.PaintGradientWithRadius(graphics, bounds, ColorTable.BaseItemHover, ColorTable.BaseItemBorder, ColorTable.Back, ColorTable.BaseItemRadiusStyle, ColorTable.BaseItemRadius, ColorTable.BaseItemBorderShow, ColorTable.BaseItemAnamorphosis, gm);
 
                     using (Pen pen = new Pen(ColorTable.BaseItemSplitter))
                         graphics.DrawLine(pen, item.SplitterBounds.Left, item.SplitterBounds.Top, item.SplitterBounds.Left, item.SplitterBounds.Bottom);
@@ -650,7 +675,7 @@ namespace CCWin.SkinControl
             Color arrowColor = toolStrip.Enabled ? ColorTable.Fore : SystemColors.ControlDark;
 
             using (Brush brush = new SolidBrush(arrowColor))
-                SkinPainter.RenderArrowInternal(graphics, arrowRect, direction, brush);
+                SkinPainter.DrawArrow(graphics, arrowRect, direction, brush);
 
             using (Pen pen = new Pen(arrowColor))
             {
@@ -723,7 +748,7 @@ namespace CCWin.SkinControl
             }
 
             LinearGradientMode mode = horizontal ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal;
-            SkinPainter.GradientPanel(graphics, overflowBoundsFill, backColor, ColorTable.ItemBorder, ColorTable.Back, RoundStyle.None, 0, 0.35f, false, false, mode);
+            SkinPainter.PaintGradientAtRatio(graphics, overflowBoundsFill, backColor, ColorTable.ItemBorder, ColorTable.Back, RoundStyle.None, 0, 0.35f, false, false, mode);
 
             if (!drawCurve)
                 return;

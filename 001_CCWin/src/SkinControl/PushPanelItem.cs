@@ -113,7 +113,7 @@ namespace CCWin.SkinControl
             }
             using (SmoothingModeGraphics smoothing = new SmoothingModeGraphics(gh))
             {
-                RenderHelper.RenderBackgroundInternal(gh, bounds, drawColor, ColorTable.Border, Color.White, style, Radius, true, true, mode);
+                SkinRendering.SkinRenderer.DrawGradientPanel(gh, bounds, drawColor, ColorTable.Border, Color.White, style, Radius, true, true, mode);
             }
             DrawText(gh, bounds);
             DrawBorder(gh, ClientRectangle);
@@ -196,7 +196,7 @@ namespace CCWin.SkinControl
                 using (SmoothingModeGraphics smoothing = new SmoothingModeGraphics(g))
                 using (Brush ab = new SolidBrush(ColorTable.CaptionFore))
                 {
-                    RenderHelper.RenderArrowInternal(g, iBounds, dir, ab);
+                    SkinRendering.SkinRenderer.DrawArrow(g, iBounds, dir, ab);
                 }
             }
         }

@@ -14,8 +14,8 @@ namespace CCWin.SkinControl
     {
         private Color _color = Color.White;
         private ColorSelectMode _selectMode;
-        private readonly HSL _hsl = new HSL(0, 1, 0.5);
-        private HSL _SelectedHsl = new HSL(0, 1, 1);
+        private readonly HslColor _hsl = new HslColor(0, 1, 0.5);
+        private HslColor _SelectedHsl = new HslColor(0, 1, 1);
         private bool CanDrag = true;
         private Bitmap imgColor;
         private readonly object EventSelectedColorChanged = new object();
@@ -59,7 +59,7 @@ namespace CCWin.SkinControl
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public HSL SelectedHsl
+        public HslColor SelectedHsl
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SelectedHsl; }
@@ -214,10 +214,10 @@ namespace CCWin.SkinControl
                 for (int i = 0; i < 360; i++)
                 {
                     _hsl.Hue = i;
-                    rt.X += width;
                     blend.Colors[1] = ColorConverterEx.HSLToColor(_hsl);
                     brush.InterpolationColors = blend;
                     graphics.FillRectangle(brush, rt);
+                    rt.X += width;
                 }
             }
             finally
@@ -275,7 +275,7 @@ namespace CCWin.SkinControl
             var hue = (int)(((double)p.X / Width) * hueFactor);
             var saturation = _hsl.Saturation;
             var luminance = luminanceFactor - ((double)p.Y / Height);
-            SelectedHsl = new HSL(hue, saturation, luminance);
+            SelectedHsl = new HslColor(hue, saturation, luminance);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
