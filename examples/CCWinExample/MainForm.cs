@@ -54,6 +54,7 @@ namespace CCWinExample
             panel.Controls.Add(resultLabel);
             AddTabs();
             AddChat();
+            AddTools();
         }
 
         private void AddButton(string text, string tip, EventHandler click)

@@ -14,6 +14,8 @@ using Xunit;
 namespace Tests.CCWin
 {
     // The skinned windows, the message box and the controls, shown under Xvfb; what they paint is read back with DrawToBitmap.
+    // Serialised with the screen capture's tests: Mono's clipboard, which all of them use, is not safe across threads.
+    [Collection("Screen")]
     public class CCWinTests
     {
         static Bitmap Snap(Control control)

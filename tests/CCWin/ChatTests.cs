@@ -10,6 +10,8 @@ using Xunit;
 namespace Tests.CCWin
 {
     // The chat list and the chat box under Xvfb; mouse events go through the controls' protected handlers, as WinForms calls them.
+    // Serialised with the screen capture's tests: Mono's clipboard, which all of them use, is not safe across threads.
+    [Collection("Screen")]
     public class ChatTests
     {
         static void Mouse(Control control, string handler, MouseButtons button, int x, int y, int clicks = 1)

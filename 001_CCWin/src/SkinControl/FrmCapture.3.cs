@@ -48,7 +48,7 @@ namespace CCWin.SkinControl
         {
             if (sourceImage != null)
             {
-                Clipboard.SetImage(sourceImage);
+                Clipboard.SetImage((Bitmap)sourceImage.Clone());
                 if (captureTextBox != null)
                     captureTextBox.Paste();
             }
@@ -67,7 +67,7 @@ namespace CCWin.SkinControl
         {
             if (sourceImage != null)
             {
-                Clipboard.SetImage(sourceImage);
+                Clipboard.SetImage((Bitmap)sourceImage.Clone());
                 if (captureTextBox != null)
                     captureTextBox.Paste();
             }
