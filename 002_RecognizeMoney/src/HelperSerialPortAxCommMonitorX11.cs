@@ -36,7 +36,7 @@ namespace RecognizeMoney
         #region 初始化
         public HelperSerialPortAxCommMonitorX11()
         {
-            this.regexStr = @"p\d{1,3}\.\d{2}";
+            this.regexStr = @"p(?<p>\d{1,3}\.\d{2})";
             this.PortName = "PortMonitor";
             this.mainForm = new Form();
             this.serialPort = new AxCCommMonitorX();

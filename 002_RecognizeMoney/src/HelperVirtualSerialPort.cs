@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.IO.Ports;
 using GlobalParams;
-using RecognizeHelper;
 using LogFileHelper;
 using CommonHelper;
 using System.Windows.Forms;
