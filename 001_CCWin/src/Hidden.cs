@@ -71,3 +71,11 @@ namespace ResizableControlDesigners
         internal static void InitializeDesigner(object designer) { }
     }
 }
+
+namespace CCWin.SkinControl
+{
+    public partial class SkinLabel
+    {
+        internal static void InitializeLabel(object instance) { }
+    }
+}

@@ -9,7 +9,7 @@ namespace CCWinExample
     /// <summary>
     /// CCWin 示例:一个窗体,用按钮打开库里的每个窗体、对话框与控件。
     /// </summary>
-    public class MainForm : Skin_Metro
+    public partial class MainForm : Skin_Metro
     {
         private FlowLayoutPanel panel;
         private SkinToolTip toolTip;
@@ -33,6 +33,7 @@ namespace CCWinExample
             AddButton("Skin_Mac", "Mac 主题", delegate { Open(new Skin_Mac()); });
             AddButton("Skin_Metro", "Metro 主题", delegate { Open(new Skin_Metro()); });
             AddButton("Skin_VS", "VS 主题", delegate { Open(new Skin_VS()); });
+            AddBasic();
 
             // 消息框:选按钮组合,显示点中的结果
             buttonsBox = new ComboBox();

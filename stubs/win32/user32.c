@@ -7,18 +7,13 @@ static int fake_dc;
 typedef struct { LONG x, y; } SIZE_;
 typedef struct { DWORD cbSize; RECT rcWindow, rcClient; DWORD dwStyle, dwExStyle, dwWindowStatus; UINT cxWindowBorders, cyWindowBorders; WORD atomWindowType, wCreatorVersion; } WINDOWINFO;
 typedef struct { DWORD cbSize, flags; HANDLE hCursor; POINT ptScreenPos; } CURSORINFO;
-typedef struct { HDC hdc; BOOL fErase; RECT rcPaint; BOOL fRestore, fIncUpdate; BYTE rgbReserved[32]; } PAINTSTRUCT;
 
 /* window styles: no window keeps any */
 WINAPI LONG SetWindowLong(HWND hwnd, int index, LONG value) { return 0; }
 WINAPI LONG GetWindowLong(HWND hwnd, int index) { return 0; }
 
-/* device contexts: one shared dummy handle, released without effect */
-WINAPI HDC GetDC(HWND hwnd) { return &fake_dc; }
+/* device contexts: a dummy handle for the window DC (GetDC, BeginPaint: user32.paint.c) */
 WINAPI HDC GetWindowDC(HWND hwnd) { return &fake_dc; }
-WINAPI int ReleaseDC(HWND hwnd, HDC hdc) { return 1; }
-WINAPI HDC BeginPaint(HWND hwnd, PAINTSTRUCT *ps) { memset(ps, 0, sizeof *ps); ps->hdc = &fake_dc; return ps->hdc; }
-WINAPI BOOL EndPaint(HWND hwnd, const PAINTSTRUCT *ps) { return 1; }
 WINAPI BOOL ValidateRect(HWND hwnd, const RECT *rect) { return 1; }
 
 /* layered windows: the shadow bitmap is accepted and not shown */

@@ -262,7 +262,8 @@ namespace CCWin.SkinControl
 
             smoothingModeGraphics.Dispose();
             var hdc = NativeMethods.GetDC(hWnd);
-            _graphics.Render(hdc);
+            using (var target = Graphics.FromHdc(hdc))
+                _graphics.Render(target);
             NativeMethods.ReleaseDC(hWnd, hdc);
         }
 
@@ -283,7 +284,7 @@ namespace CCWin.SkinControl
             var rect = new Rectangle(Point.Empty, Size);
             if ((rect != OldRect) || (Radius != OldRadius) || (RadiusStyle != OldRadiusStyle))
             {
-                SkinClass.SkinTools.CreateRegion(this, rect, _radius, RadiusStyle);
+                RegionHelper.CreateRegion(this, rect, _radius, RadiusStyle);
                 OldRect = rect;
                 OldRadius = Radius;
                 OldRadiusStyle = RadiusStyle;

@@ -265,6 +265,7 @@ namespace CCWin.SkinControl
                 this.Panel2MinSize = 0;
                 this.SplitterDistance = totalsize - this.SplitterWidth - this.Padding.Vertical;
             }
+            _CollapseState = PanelCollapseState.Collapsed;
             this.Invalidate(SplitterRectangle);
 
         }
@@ -288,6 +289,7 @@ namespace CCWin.SkinControl
             }
             
             this.SplitterDistance = _SplitterDistance;
+            _CollapseState = PanelCollapseState.Expanded;
             this.Invalidate(SplitterRectangle);
         }
 

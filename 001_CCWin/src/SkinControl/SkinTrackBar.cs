@@ -13,7 +13,7 @@ namespace CCWin.SkinControl
     [ToolboxBitmap(typeof(TrackBar))]
     public class SkinTrackBar : TrackBarBase
     {
-        private CCWin.Imaging.HSL _hsl;
+        private CCWin.Imaging.HslColor _hsl;
         private static readonly Color _lineHsiColor = Color.FromArgb(160,250,250,250);
         private System.Drawing.Drawing2D.ColorBlend _HSLColorScroll = null;
         private Color _baseColor = Color.Red;
@@ -21,6 +21,12 @@ namespace CCWin.SkinControl
         private Image _trackImg = null;
         private HSLTrackBarStyle _trackBarStyle = HSLTrackBarStyle.Saturation;
         private Rectangle _rect = new Rectangle(5, 5, 5, 5);
+
+        public SkinTrackBar()
+        {
+            this._hsl = CCWin.Imaging.ColorConverterEx.ColorToHSL(this._baseColor);
+            this.Initialize();
+        }
 
         [Category("Skin"), Description("非图片绘制时SkinTrackBar色调。"), DefaultValue(typeof(Color), "Red")]
         public Color BaseColor
@@ -34,7 +40,7 @@ namespace CCWin.SkinControl
                 if (this._baseColor != value)
                 {
                     this._baseColor = value;
-                    this._hsl = (CCWin.Imaging.HSL)CCWin.Imaging.ColorConverterEx.ColorToHSL(this._baseColor);
+                    this._hsl = (CCWin.Imaging.HslColor)CCWin.Imaging.ColorConverterEx.ColorToHSL(this._baseColor);
                     this.Initialize();
                     this.Refresh();
                 }
@@ -76,7 +82,7 @@ namespace CCWin.SkinControl
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
-        public CCWin.Imaging.HSL HSL
+        public CCWin.Imaging.HslColor HSL
         {
             get
             {

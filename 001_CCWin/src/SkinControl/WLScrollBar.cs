@@ -783,6 +783,26 @@ namespace CCWin.SkinControl
         {
         }
 
+        /// <summary>
+        /// 初始化指定方向的WLScrollBar的新实例
+        /// </summary>
+        /// <param name="owner"></param>
+        /// <param name="orientation"></param>
+        public WLScrollBar(System.Windows.Forms.Control owner, Orientation orientation)
+            : base(owner)
+        {
+            _Orientation = orientation;
+            _valuePresenter = new CutePointAndValuePresenter();
+            _Timer = new System.Windows.Forms.Timer();
+            _Timer.Interval = 400;
+            _Timer.Tick += new EventHandler(DoCheckTimer);
+            _maximum = 100;
+            _smallChange = 1;
+            _largeChange = 10;
+            _middleButtonLengthPercentage = 20;
+            AddControlsRelated();
+        }
+
         #region 向容器中添加可变的控件
 
         void AddControlsRelated()
