@@ -78,4 +78,9 @@ namespace CCWin.SkinControl
     {
         internal static void InitializeLabel(object instance) { }
     }
+
+    public partial class SkinTabControl
+    {
+        internal static void InitializeBase(object instance) { }
+    }
 }
