@@ -71,3 +71,16 @@ namespace ResizableControlDesigners
         internal static void InitializeDesigner(object designer) { }
     }
 }
+
+namespace CCWin.SkinControl
+{
+    public partial class SkinLabel
+    {
+        internal static void InitializeLabel(object instance) { }
+    }
+
+    public partial class SkinTabControl
+    {
+        internal static void InitializeBase(object instance) { }
+    }
+}

@@ -9,7 +9,7 @@ namespace CCWinExample
     /// <summary>
     /// CCWin 示例:一个窗体,用按钮打开库里的每个窗体、对话框与控件。
     /// </summary>
-    public class MainForm : Skin_Metro
+    public partial class MainForm : Skin_Metro
     {
         private FlowLayoutPanel panel;
         private SkinToolTip toolTip;
@@ -26,6 +26,7 @@ namespace CCWinExample
             Controls.Add(panel);
             toolTip = new SkinToolTip();
             toolTip.ToolTipTitle = "CCWin";
+            toolTip.ShowAlways = true;
 
             // 皮肤窗体与各个主题
             AddButton("TalteNiaMain", "无主题的皮肤窗体", delegate { Open(new TalteNiaMain()); });
@@ -33,6 +34,7 @@ namespace CCWinExample
             AddButton("Skin_Mac", "Mac 主题", delegate { Open(new Skin_Mac()); });
             AddButton("Skin_Metro", "Metro 主题", delegate { Open(new Skin_Metro()); });
             AddButton("Skin_VS", "VS 主题", delegate { Open(new Skin_VS()); });
+            AddBasic();
 
             // 消息框:选按钮组合,显示点中的结果
             buttonsBox = new ComboBox();
@@ -51,6 +53,8 @@ namespace CCWinExample
             resultLabel.AutoSize = true;
             resultLabel.BackColor = Color.Transparent;
             panel.Controls.Add(resultLabel);
+            AddTabs();
+            AddChat();
         }
 
         private void AddButton(string text, string tip, EventHandler click)
