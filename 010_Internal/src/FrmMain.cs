@@ -77,6 +77,10 @@ namespace Internal
             {
                 case M_RecoginzeMoneyType.WindowText:
                     return new HelpFormTwo();
+                case M_RecoginzeMoneyType.SerialPortMonitor:
+                    return new HelperSerialPortAxCommMonitorX11();
+                case M_RecoginzeMoneyType.VirtualSerialPort:
+                    return new HelperVirtualSerialPort();
                 case M_RecoginzeMoneyType.OCRNew:
                     return new HelperOCRNew3_4();
                 case M_RecoginzeMoneyType.OCR:
