@@ -14,6 +14,7 @@ using Xunit;
 namespace Tests.CCWin
 {
     // The skinned windows, the message box and the controls, shown under Xvfb; what they paint is read back with DrawToBitmap.
+    [Collection("Screen")]
     public class CCWinTests
     {
         static Bitmap Snap(Control control)
