@@ -14,10 +14,9 @@ namespace Internal
     /// <summary>
     /// 主窗口：显示最后识别到的金额，启动金额识别、语音、小票打印和透传打印
     /// </summary>
-    //CCWin 完成后：Form 换成 CCWin.TalteNiaMain，Label 换成 CCWin.SkinControl.SkinLabel
-    public class FrmMain : Form
+    public class FrmMain : CCWin.TalteNiaMain
     {
-        private readonly Label lblMoney = new Label();
+        private readonly CCWin.SkinControl.SkinLabel lblMoney = new CCWin.SkinControl.SkinLabel();
         private IMoney money;
         private SoundHelper sound;
         private IPrinterHelper printer;
