@@ -74,6 +74,11 @@ namespace ResizableControlDesigners
 
 namespace CCWin.SkinControl
 {
+    public partial class SkinLabel
+    {
+        internal static void InitializeLabel(object instance) { }
+    }
+
     public partial class SkinTabControl
     {
         internal static void InitializeBase(object instance) { }

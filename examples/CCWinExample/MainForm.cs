@@ -34,6 +34,7 @@ namespace CCWinExample
             AddButton("Skin_Mac", "Mac 主题", delegate { Open(new Skin_Mac()); });
             AddButton("Skin_Metro", "Metro 主题", delegate { Open(new Skin_Metro()); });
             AddButton("Skin_VS", "VS 主题", delegate { Open(new Skin_VS()); });
+            AddBasic();
 
             // 消息框:选按钮组合,显示点中的结果
             buttonsBox = new ComboBox();

@@ -1,6 +1,6 @@
-/* Stand-in for user32.dll's device contexts (GetDC, GetWindowDC, ReleaseDC), with the gdi32 stand-in's DCs (libgdiplus Graphics).
-   A window DC is a Graphics on the window's X window (Mono's windows are X windows; the handle Mono gives is the client window,
-   so the whole window, its parent, is drawn on), through an X connection of its own. The screen DC (GetDC) is a dummy. */
+/* Stand-in for user32.dll's window DC (GetWindowDC; ReleaseDC in user32.paint.c hands it back here), with the gdi32 stand-in's
+   DCs (libgdiplus Graphics). The DC of a window with its frame is a Graphics on its X window: the handle Mono gives is the client
+   window, so it is its parent, the whole window, that is drawn on, through an X connection of its own. */
 #include "win32.h"
 
 typedef struct _XDisplay Display;
@@ -12,15 +12,13 @@ extern int XSync(Display *display, int discard);
 extern int GdipCreateFromXDrawable_linux(XID drawable, Display *display, void **graphics);
 extern int GdipDeleteGraphics(void *graphics);
 
-static int fake_dc;
 static Display *display;
-
-WINAPI HDC GetDC(HWND hwnd) { return &fake_dc; }
+static HDC window_dcs[16];
 
 WINAPI HDC GetWindowDC(HWND hwnd)
 {
     XID root, parent, *children = NULL;
-    unsigned int count;
+    unsigned int count, i;
     void *graphics = NULL;
     if (!hwnd || (!display && !(display = XOpenDisplay(NULL))))
         return NULL;
@@ -28,14 +26,22 @@ WINAPI HDC GetWindowDC(HWND hwnd)
         return NULL;
     if (children)
         XFree(children);
-    return GdipCreateFromXDrawable_linux(parent, display, &graphics) == 0 ? graphics : NULL;
+    for (i = 0; i < 16 && window_dcs[i]; i++)
+        ;
+    if (i == 16 || GdipCreateFromXDrawable_linux(parent, display, &graphics) != 0)
+        return NULL;
+    return window_dcs[i] = graphics;
 }
 
-WINAPI int ReleaseDC(HWND hwnd, HDC hdc)
+/* ReleaseDC of a window DC: 1 if hdc was one */
+int release_window_dc(HDC hdc)
 {
-    if (!hdc || hdc == (HDC)&fake_dc)
-        return 1;
-    GdipDeleteGraphics(hdc);
-    XSync(display, 0);
-    return 1;
+    for (int i = 0; i < 16; i++)
+        if (hdc && window_dcs[i] == hdc) {
+            GdipDeleteGraphics(hdc);
+            XSync(display, 0);
+            window_dcs[i] = NULL;
+            return 1;
+        }
+    return 0;
 }
