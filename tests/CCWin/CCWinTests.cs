@@ -10,6 +10,7 @@ using CCWin.Imaging;
 using CCWin.SkinClass;
 using CCWin.SkinControl;
 using Xunit;
+using static Tests.CCWin.CaptureTests;
 
 namespace Tests.CCWin
 {
@@ -17,20 +18,6 @@ namespace Tests.CCWin
     [Collection("Screen")]
     public class CCWinTests
     {
-        static Bitmap Snap(Control control)
-        {
-            var bitmap = new Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-            return bitmap;
-        }
-
-        // What WinForms calls on a mouse event (the handlers are protected).
-        static void Call(object target, string method, params object[] args)
-        {
-            MethodInfo info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null);
-            info.Invoke(target, args);
-        }
-
         static void Click(Control control, Rectangle rect)
         {
             var e = new MouseEventArgs(MouseButtons.Left, 1, rect.X + rect.Width / 2, rect.Y + rect.Height / 2, 0);
@@ -60,7 +47,7 @@ namespace Tests.CCWin
                     form.BackColor = Color.FromArgb(0xF0, 0xF0, 0xF0);
                 form.Show();
                 Application.DoEvents();
-                using (Bitmap shot = Snap(form))
+                using (Bitmap shot = Shown.Draw(form))
                 {
                     Assert.True(Near(shot.GetPixel(form.Width / 3, 2), Color.FromArgb(caption)), "caption " + shot.GetPixel(form.Width / 3, 2));
                     Color inside = shot.GetPixel(form.Width / 2, form.CaptionHeight + 30);
@@ -152,7 +139,7 @@ namespace Tests.CCWin
                 string copied = null;
                 box.Shown += delegate
                 {
-                    shot = Snap(box);
+                    shot = Shown.Draw(box);
                     // Ctrl+C typed on the focused button reaches the box through KeyPreview.
                     Control button = box.Controls.OfType<SkinButton>().First();
                     Message m = Message.Create(button.Handle, 0x0102, (IntPtr)3, IntPtr.Zero);
@@ -182,10 +169,10 @@ namespace Tests.CCWin
                 form.Show();
                 Application.DoEvents();
                 Color normal, hover;
-                using (Bitmap shot = Snap(button))
+                using (Bitmap shot = Shown.Draw(button))
                     normal = shot.GetPixel(40, 22);
                 Call(button, "OnMouseEnter", EventArgs.Empty);
-                using (Bitmap shot = Snap(button))
+                using (Bitmap shot = Shown.Draw(button))
                     hover = shot.GetPixel(40, 22);
                 Assert.True(normal.R > normal.G + 60 && normal.R > normal.B + 60, "normal " + normal);
                 Assert.True(hover.G > normal.G && hover.R >= normal.R, "hover " + hover);

@@ -35,13 +35,6 @@ namespace Tests.CCWin
             Call(button, "OnClick", EventArgs.Empty);
         }
 
-        static Bitmap Snap(Control control)
-        {
-            var bitmap = new Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-            return bitmap;
-        }
-
         static bool Near(Color a, Color b, int tolerance = 40)
         {
             return Math.Abs(a.R - b.R) <= tolerance && Math.Abs(a.G - b.G) <= tolerance && Math.Abs(a.B - b.B) <= tolerance;
@@ -72,7 +65,7 @@ namespace Tests.CCWin
                 Mouse(box, "Move", MouseButtons.None, new Point(100, 30));
                 Call(box, "OnClick", EventArgs.Empty);
                 Assert.Equal(1, raised);
-                using (Bitmap shot = Snap(box))
+                using (Bitmap shot = Shown.Draw(box))
                     Assert.Equal(Color.Blue.ToArgb(), shot.GetPixel(20, 16).ToArgb());
             }
         }
@@ -97,7 +90,7 @@ namespace Tests.CCWin
                 panel.CanDragChangeColor = false;
                 Mouse(panel, "Move", MouseButtons.Left, new Point(60, 50));
                 Assert.Equal(3, raised);
-                using (Bitmap shot = Snap(panel))
+                using (Bitmap shot = Shown.Draw(panel))
                 {
                     Assert.True(Near(shot.GetPixel(0, 50), Color.Red), "hue 0 at the left " + shot.GetPixel(0, 50));
                     Assert.True(Near(shot.GetPixel(120, 50), Color.Lime), "hue 120 " + shot.GetPixel(120, 50));
@@ -186,7 +179,7 @@ namespace Tests.CCWin
                 Mouse(first, "Click", MouseButtons.Left, new Point(50, 10));
                 Assert.False(first.IsExpanded);
                 Assert.Equal(24, first.Height);
-                using (Bitmap shot = Snap(first))
+                using (Bitmap shot = Shown.Draw(first))
                 {
                     Color caption = shot.GetPixel(100, 12);
                     Assert.True(caption.B > caption.R + 30, "caption " + caption);
@@ -208,14 +201,14 @@ namespace Tests.CCWin
             using (Form form = Show(strip, new Size(200, 30)))
             using (menu)
             {
-                using (Bitmap shot = Snap(strip))
+                using (Bitmap shot = Shown.Draw(strip))
                 {
                     Color back = shot.GetPixel(180, 15);
                     Assert.True(back.B > back.R + 60, "strip " + back);
                 }
                 // laid out and drawn without being shown: a shown drop-down stays Mono's active menu after it is closed
                 menu.PerformLayout();
-                using (Bitmap shot = Snap(menu))
+                using (Bitmap shot = Shown.Draw(menu))
                 {
                     Assert.True(Near(shot.GetPixel(menu.Width - 20, menu.Items[0].Bounds.Y + 5), renderer.ColorTable.Back, 8), "drop-down");
                     Assert.True(Near(shot.GetPixel(12, menu.Items[0].Bounds.Y + 5), renderer.ColorTable.TitleColor), "image margin");

@@ -51,13 +51,6 @@ namespace Tests.CCWin
             return bitmap;
         }
 
-        Bitmap Capture(Control control)
-        {
-            var bitmap = new Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-            return bitmap;
-        }
-
         // Bounding box of the pixels of one colour inside an area of the control's picture.
         static Rectangle Find(Bitmap bitmap, Color color, Rectangle area)
         {
@@ -94,7 +87,7 @@ namespace Tests.CCWin
             tabs.PageDown = Solid(Color.Green, 20, 20);
             tabs.PageBaseColor = Color.FromArgb(200, 100, 50);
             ((SkinTabPage)tabs.TabPages[1]).TabItemImage = Solid(Color.Red, 20, 20);
-            using (Bitmap picture = Capture(tabs))
+            using (Bitmap picture = Shown.Draw(tabs))
             {
                 Rectangle selected = tabs.GetTabRectClient(0), other = tabs.GetTabRectClient(1);
                 Color top = picture.GetPixel(other.Right - 8, other.Y + 6), selectedTop = picture.GetPixel(selected.Right - 8, selected.Y + 6);
@@ -128,7 +121,7 @@ namespace Tests.CCWin
             tabs.ImgSize = new Size(12, 12);
             tabs.ImgTxtOffset = new Point(0, 1);
             ((SkinTabPage)tabs.TabPages[1]).TabItemImage = Solid(Color.Red, 24, 24);
-            using (Bitmap picture = Capture(tabs))
+            using (Bitmap picture = Shown.Draw(tabs))
             {
                 Rectangle tab = tabs.GetTabRectClient(1);
                 Rectangle icon = Find(picture, Color.Red, tab);
@@ -198,7 +191,7 @@ namespace Tests.CCWin
             tabs.TabePageClosing += (s, e) => { Assert.Null(closedPage); closingPage = e.ColseTabPage; e.Cancel = cancel; };
             tabs.TabePageClosed += (s, e) => closedPage = e.ColseTabPage;
             Rectangle button;
-            using (Bitmap picture = Capture(tabs))
+            using (Bitmap picture = Shown.Draw(tabs))
                 button = Find(picture, Color.Lime, tabs.GetTabRectClient(1));
             Assert.Equal(new Size(12, 12), button.Size);
             Rectangle tab = tabs.GetTabRectClient(1);
@@ -225,7 +218,7 @@ namespace Tests.CCWin
             tabs.PageArrowDown = Solid(Color.Orange, 10, 20);
             Cursor.Position = tabs.PointToScreen(Center(tabs.GetTabRectClient(0)));
             Rectangle arrow;
-            using (Bitmap picture = Capture(tabs))
+            using (Bitmap picture = Shown.Draw(tabs))
                 arrow = Find(picture, Color.Orange, tabs.GetTabRectClient(0));
             Assert.Equal(10, arrow.Width);
             tabs.Press(Center(arrow));
@@ -253,7 +246,7 @@ namespace Tests.CCWin
             {
                 Application.DoEvents();
                 if (!removed && cover.Width > 0)
-                    using (Bitmap frame = Capture(cover))
+                    using (Bitmap frame = Shown.Draw(cover))
                     {
                         Color left = frame.GetPixel(10, frame.Height / 2), right = frame.GetPixel(frame.Width - 10, frame.Height / 2);
                         sliding |= left.ToArgb() == Color.Red.ToArgb() && right.ToArgb() == Color.Blue.ToArgb();
@@ -290,7 +283,7 @@ namespace Tests.CCWin
         {
             var page = (SkinTabPage)tabs.TabPages[0];
             page.BorderColor = Color.FromName(border);
-            using (Bitmap picture = Capture(page))
+            using (Bitmap picture = Shown.Draw(page))
             {
                 Color frame = border == "Green" ? Color.Green : Color.White;
                 Assert.Equal(frame.ToArgb(), picture.GetPixel(0, 0).ToArgb());
