@@ -335,6 +335,8 @@ namespace CCWin
                 }
                 NativeMethods.ReleaseDC(IntPtr.Zero, screenDc);
                 NativeMethods.DeleteDC(memdc);
+                g.Dispose();
+                canvas.Dispose();
             }
         }
 

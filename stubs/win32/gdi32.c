@@ -2,7 +2,9 @@
    Mono maps gdi32.dll to libgdiplus, so CCWin.dll.config maps it here. A DC is a libgdiplus Graphics, the handle that
    Mono's Graphics.GetHdc gives and Graphics.FromHdc takes: a memory DC (CreateCompatibleDC) draws on a bitmap of a fixed
    screen size (MEMDC_WIDTH x MEMDC_HEIGHT; a bitmap selected into it only stands for that size), BitBlt draws a memory DC's
-   bitmap over the target DC, ExcludeClipRect clips the DC. The display DC and SetPixel are dummies. */
+   bitmap over the target DC, ExcludeClipRect clips the DC, SetPixel fills one pixel of it. A bitmap handle (Bitmap.GetHbitmap, a
+   libgdiplus image) is known once it is selected into a DC, and DeleteObject frees it; a handle already deleted is refused, as
+   Windows refuses it. The display DC is a dummy. */
 #include "win32.h"
 
 #define MEMDC_WIDTH 1600
@@ -18,11 +20,15 @@ extern int GdipCreateFromHDC(void *hdc, void **graphics);
 extern int GdipDeleteGraphics(void *graphics);
 extern int GdipDisposeImage(void *image);
 extern int GdipSetClipRectI(void *graphics, int x, int y, int width, int height, int combineMode);
+extern int GdipCreateSolidFill(DWORD argb, void **brush);
+extern int GdipDeleteBrush(void *brush);
+extern int GdipFillRectangleI(void *graphics, void *brush, int x, int y, int width, int height);
 extern int GdipDrawImageRectRectI(void *graphics, void *image, int dx, int dy, int dw, int dh, int sx, int sy, int sw, int sh,
     int unit, void *attributes, void *callback, void *data);
 
 static int fake_object;
 static struct memdc { HDC dc; void *bitmap; } memdcs[64];
+static HGDIOBJ bitmaps[64]; /* the bitmap handles selected into a DC and not yet deleted */
 
 static struct memdc *find_memdc(HDC dc)
 {
@@ -50,8 +56,31 @@ WINAPI HDC CreateCompatibleDC(HDC hdc)
 }
 
 WINAPI HGDIOBJ CreateCompatibleBitmap(HDC hdc, int width, int height) { return &fake_object; }
-WINAPI HGDIOBJ SelectObject(HDC hdc, HGDIOBJ obj) { return &fake_object; }
-WINAPI BOOL DeleteObject(HGDIOBJ obj) { return 1; }
+
+static HGDIOBJ *find_bitmap(HGDIOBJ obj)
+{
+    for (unsigned i = 0; i < sizeof bitmaps / sizeof bitmaps[0]; i++)
+        if (bitmaps[i] == obj)
+            return &bitmaps[i];
+    return NULL;
+}
+
+WINAPI HGDIOBJ SelectObject(HDC hdc, HGDIOBJ obj)
+{
+    HGDIOBJ *free_slot;
+    if (obj && obj != &fake_object && !find_bitmap(obj) && (free_slot = find_bitmap(NULL)))
+        *free_slot = obj;
+    return &fake_object;
+}
+
+WINAPI BOOL DeleteObject(HGDIOBJ obj)
+{
+    HGDIOBJ *known = obj ? find_bitmap(obj) : NULL;
+    if (!known)
+        return obj == &fake_object;
+    *known = NULL;
+    return GdipDisposeImage(obj) == 0;
+}
 
 WINAPI BOOL DeleteDC(HDC hdc)
 {
@@ -64,20 +93,36 @@ WINAPI BOOL DeleteDC(HDC hdc)
     return 1;
 }
 
+/* Runs draw on the DC's Graphics; one whose DC is out (Graphics.GetHdc) is busy, so draw then goes through a second Graphics
+   on the same surface. */
+static int draw_on_dc(HDC dc, int (*draw)(void *graphics, const void *what), const void *what)
+{
+    void *graphics = NULL;
+    int status = draw(dc, what);
+    if (status == OBJECT_BUSY && GdipCreateFromHDC(dc, &graphics) == 0) {
+        status = draw(graphics, what);
+        GdipDeleteGraphics(graphics);
+    }
+    return status;
+}
+
+struct blit { int x, y, width, height, sx, sy; void *bitmap; };
+
+static int draw_blit(void *graphics, const void *what)
+{
+    const struct blit *b = what;
+    return GdipDrawImageRectRectI(graphics, b->bitmap, b->x, b->y, b->width, b->height, b->sx, b->sy, b->width, b->height,
+        UNIT_PIXEL, NULL, NULL, NULL);
+}
+
 WINAPI BOOL BitBlt(HDC dst, int x, int y, int width, int height, HDC src, int sx, int sy, DWORD rop)
 {
     struct memdc *m = src ? find_memdc(src) : NULL;
-    void *graphics = NULL;
-    int status;
+    struct blit b = { x, y, width, height, sx, sy, NULL };
     if (!dst || !m || dst == (HDC)&fake_object)
         return 1;
-    status = GdipDrawImageRectRectI(dst, m->bitmap, x, y, width, height, sx, sy, width, height, UNIT_PIXEL, NULL, NULL, NULL);
-    if (status == OBJECT_BUSY && GdipCreateFromHDC(dst, &graphics) == 0) {
-        /* a Graphics whose DC is out (Graphics.GetHdc): draw through a second Graphics on the same surface */
-        status = GdipDrawImageRectRectI(graphics, m->bitmap, x, y, width, height, sx, sy, width, height, UNIT_PIXEL, NULL, NULL, NULL);
-        GdipDeleteGraphics(graphics);
-    }
-    return status == 0;
+    b.bitmap = m->bitmap;
+    return draw_on_dc(dst, draw_blit, &b) == 0;
 }
 
 WINAPI int ExcludeClipRect(HDC hdc, int left, int top, int right, int bottom)
@@ -87,4 +132,25 @@ WINAPI int ExcludeClipRect(HDC hdc, int left, int top, int right, int bottom)
     return 2; /* SIMPLEREGION */
 }
 
-WINAPI DWORD SetPixel(HDC hdc, int x, int y, DWORD color) { return color; }
+struct pixel { int x, y; DWORD argb; };
+
+static int draw_pixel(void *graphics, const void *what)
+{
+    const struct pixel *p = what;
+    void *brush = NULL;
+    int status = GdipCreateSolidFill(p->argb, &brush);
+    if (status == 0) {
+        status = GdipFillRectangleI(graphics, brush, p->x, p->y, 1, 1);
+        GdipDeleteBrush(brush);
+    }
+    return status;
+}
+
+/* color is a COLORREF, 0x00BBGGRR */
+WINAPI DWORD SetPixel(HDC hdc, int x, int y, DWORD color)
+{
+    struct pixel p = { x, y, 0xFF000000u | (color & 0xFF) << 16 | (color & 0xFF00) | (color >> 16 & 0xFF) };
+    if (!hdc || hdc == (HDC)&fake_object || draw_on_dc(hdc, draw_pixel, &p) != 0)
+        return (DWORD)-1;
+    return color & 0xFFFFFF;
+}

@@ -22,6 +22,8 @@ namespace Tests.CCWin
                 Shown.Pump(100);
                 var calendar = (MonthCalendar)typeof(SkinDateTimePicker).GetField("calendar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(picker);
                 Assert.True(calendar.Visible);
+                // the drop-down holds the whole calendar, at the size its font gave it once shown
+                Assert.Equal(new Rectangle(Point.Empty, calendar.Parent.ClientSize), calendar.Bounds);
                 Assert.Equal(new DateTime(2024, 5, 3), calendar.SelectionStart);
 
                 // click the 17th in the calendar that dropped down

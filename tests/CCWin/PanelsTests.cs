@@ -205,6 +205,8 @@ namespace Tests.CCWin
                 {
                     Color back = shot.GetPixel(180, 15);
                     Assert.True(back.B > back.R + 60, "strip " + back);
+                    Color dot = ControlPaint.Dark(renderer.ColorTable.Base, 0.3f);
+                    Assert.Contains(Enumerable.Range(0, 8 * 30).Select(i => shot.GetPixel(i % 8, i / 8)), c => Near(c, dot, 8));
                 }
                 // laid out and drawn without being shown: a shown drop-down stays Mono's active menu after it is closed
                 menu.PerformLayout();

@@ -16,7 +16,9 @@ namespace CCWin.SkinControl
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;
             host.AutoSize = false;
+            host.ControlAlign = ContentAlignment.TopLeft;
             host.Size = content.Size;
+            content.SizeChanged += delegate { host.Size = content.Size; };
             Items.Add(host);
         }
     }
