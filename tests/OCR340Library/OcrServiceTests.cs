@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using M_Model;
 using OCR340Library;
 using Xunit;
@@ -28,6 +31,32 @@ namespace Tests.OCR340Library
                 Color? color = moneyColor == null ? (Color?)null : Color.FromName(moneyColor);
                 Assert.Equal(36.80m, new OcrService().Read(r.X, r.Y, r.Width, r.Height, mode, false, color));
             }
+        }
+
+        // 黑底白字 clears white specks of up to 16 pixels to black; the saved picture shows what the engine was given.
+        [Fact]
+        public void BlackBackgroundModeClearsSmallSpecksToBlack()
+        {
+            Rectangle r = ScreenText.Area;
+            string img = Path.Combine(System.Environment.CurrentDirectory, "img");
+            using (new ScreenText(Color.Black, "36.80", Color.White))
+            using (var speck = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, ShowInTaskbar = false,
+                Bounds = new Rectangle(r.Right - 20, r.Bottom - 20, 3, 3), BackColor = Color.White })
+            {
+                speck.Show();
+                speck.Refresh();
+                Application.DoEvents();
+                string[] before = Directory.Exists(img) ? Directory.GetFiles(img) : new string[0];
+                Assert.Equal(36.80m, new OcrService().Read(r.X, r.Y, r.Width, r.Height, DisturbImage.黑底白字, true));
+                using (var saved = new Bitmap(Directory.GetFiles(img).Except(before).Single()))
+                    Assert.Equal(Color.Black.ToArgb(), saved.GetPixel(r.Width - 19, r.Height - 19).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void ReadOfAnEmptyAreaFails()
+        {
+            Assert.Equal(decimal.MinValue, new OcrService().Read(ScreenText.Area.X, ScreenText.Area.Y, 0, 0, DisturbImage.None, false));
         }
     }
 }

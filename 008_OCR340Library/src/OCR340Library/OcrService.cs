@@ -315,7 +315,7 @@ namespace OCR340Library
                                             {
                                                 for (int k = 0; k < visited.Count; k++)
                                                 {
-                                                    pixels[visited[k]] = pixels[visited[k] + 1] = pixels[visited[k] + 2] = 0;
+                                                    pixels[visited[k] - 1] = pixels[visited[k]] = pixels[visited[k] + 1] = 0;
                                                 }
                                             }
                                         }
@@ -362,7 +362,7 @@ namespace OCR340Library
                         LogFile.WriteLog("百度OCR参数识别已开始");
                     }
 
-                    imageBytes = m.GetBuffer();
+                    imageBytes = m.ToArray();
 
                     if (lastImageBytes.Length == imageBytes.Length)
                     {
@@ -416,7 +416,7 @@ namespace OCR340Library
                     LogFile.WriteLog("OCR截图Error", ex);
                 }
             }
-            return 0;
+            return decimal.MinValue;
         }
         public bool OcrInit { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
         private static DateTime lastCleanupTime;

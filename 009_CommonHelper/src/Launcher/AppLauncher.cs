@@ -47,7 +47,7 @@ namespace Launcher
 
                 if (IsRunningAsAdmin())
                 {
-                    StartProcess(Application.ExecutablePath, isSlient, "");
+                    StartProcess(Application.ExecutablePath, isSlient, "runas");
                 }
                 else
                 {
