@@ -24,6 +24,7 @@ namespace RecognizeMoney
         {
             int lastTime = System.Environment.TickCount;
             isStarted = true;
+            isStopped = false;
             if (workThread != null)
                 return;
             workThread = new Thread(() =>

@@ -90,7 +90,7 @@ namespace RecognizeMoney
                 Process[] processes = Process.GetProcesses();
                 foreach (var item in processes)
                 {
-                    if (item.StartInfo != null && item.ProcessName.Contains("NewOCR"))
+                    if (item.StartInfo != null && item.ProcessName == "OCR")
                     {
                         try
                         {

@@ -82,6 +82,7 @@ namespace RecognizeMoney
                     {
                         LogFileHelper.LoggerManagerHelp.AddFatal("注册串口控件失败，原因：", regEx);
                     }
+                    this.serialPort.OnMonitor -= new ICommMonitorXEvents_OnMonitorEventHandler(this.MonitorX_OnMonitor);
                     this.mainForm.Controls.Remove(this.serialPort);
                     this.InitSerialPort(false);
                 }

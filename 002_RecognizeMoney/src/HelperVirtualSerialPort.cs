@@ -107,6 +107,12 @@ namespace RecognizeMoney
                 port.PortName = portName;
                 port.BaudRate = baurate;
                 port.Open();
+                //停止原来的定时器
+                if (timer != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                }
                 //激活触发
                 timer = new System.Timers.Timer(100);
                 timer.Elapsed += new ElapsedEventHandler(TimeOutEvent);
@@ -198,8 +204,9 @@ namespace RecognizeMoney
                         }
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    LoggerManagerHelp.AddFatal("虚拟协议识别钞票机转发异常", exception);
                 }
 
                 decimal money = 0;
@@ -306,8 +313,9 @@ namespace RecognizeMoney
                         }
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    LoggerManagerHelp.AddFatal("虚拟协议识别钞票机转发异常", exception);
                 }
 
                 decimal money = 0;

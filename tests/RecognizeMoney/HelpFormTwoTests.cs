@@ -21,6 +21,17 @@ namespace Tests.RecognizeMoney
             Assert.True(elapsed >= 6 * GlobalStatic.FormTimeRead - 100, "0 came after " + elapsed + " ms");
         }
 
+        // Stopped and started again, it reads again.
+        [Fact]
+        public void ReadsAgainAfterARestart()
+        {
+            var recogniser = new HelpFormTwo();
+            recogniser.StartService();
+            recogniser.StopService();
+            long elapsed;
+            Assert.Equal(0m, Recognisers.FirstAmount(recogniser, 6 * GlobalStatic.FormTimeRead + 3000, out elapsed));
+        }
+
         [Fact]
         public void FindTextSearchesWindowTextsOnlyForAWindowText()
         {

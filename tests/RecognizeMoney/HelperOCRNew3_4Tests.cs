@@ -29,7 +29,7 @@ namespace Tests.RecognizeMoney
         }
 
         // The recogniser keeps <AppStartPath>/4.4/OCR.exe running (started again after it ends) and looks for its window,
-        // which this machine does not have, so no amount comes.
+        // which this machine does not have, so no amount comes; StopService ends the program.
         [Fact]
         public void KeepsTheOcrProgramRunning()
         {
@@ -57,6 +57,10 @@ namespace Tests.RecognizeMoney
                 Assert.NotNull(second);
                 Assert.NotEqual(first.Id, second.Id);
                 Assert.Equal(0, amounts);
+                recogniser.StopService();
+                for (int waited = 0; Running().Length > 0 && waited < 2000; waited += 100)
+                    Thread.Sleep(100);
+                Assert.Empty(Running());
             }
             finally
             {
