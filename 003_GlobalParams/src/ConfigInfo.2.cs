@@ -284,7 +284,7 @@ namespace GlobalParams
             {
                 SetSetUpIni2(LookupString(3606), "");
             }
-            GlobalStatic._IgnoreVersion = "";
+            GlobalStatic._IgnoreVersion = ignoreVersion ?? "";
             GlobalStatic._FormControlRectangleNew = RectangleHelper.StringToRectangle(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlRectangleNew")));
             GlobalStatic._FormControlClassNameNew = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlClassNameNew"));
             GlobalStatic._FormControlPatrentRectangleNew = RectangleHelper.StringToRectangle(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlPatrentRectangleNew")));

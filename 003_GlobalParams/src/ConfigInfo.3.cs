@@ -80,42 +80,45 @@ namespace GlobalParams
         public static void SetSetClearTable(List<M_ClearTable> list, string nodeName)
         {
             XmlDocument xml = GetAllSetUpIni;
-            XmlNode rootNode = xml.SelectSingleNode(LookupString(256));
-            XmlNode newNode = GetSetUpNode(nodeName);
-            if (null == newNode)
+            lock (clearLock)
             {
-                newNode = xml.CreateElement(nodeName);
-                rootNode.AppendChild(newNode);
-            }
-            else
-            {
-                while (null != newNode.ChildNodes && newNode.ChildNodes.Count > 0)
+                XmlNode rootNode = xml.SelectSingleNode(LookupString(256));
+                XmlNode newNode = GetSetUpNode(nodeName);
+                if (null == newNode)
                 {
-                    XmlNode child = newNode.ChildNodes[0];
-                    newNode.RemoveChild(child);
+                    newNode = xml.CreateElement(nodeName);
+                    rootNode.AppendChild(newNode);
                 }
-            }
-
-            if (null != list)
-            {
-                foreach (var item in list)
+                else
                 {
-                    XmlElement node = xml.CreateElement("wetData");
-                    node.SetAttribute("Index", item.Index.ToString());
-                    node.SetAttribute("TimeSpan", item.TimeSpan.ToString());
-                    node.SetAttribute("Way", item.Way.ToString());
-                    node.SetAttribute("Step", item.Step.ToString());
-                    node.SetAttribute("KeyGroup", (int)item.KeyGroup.RealKeyModifier + ";" + (int)item.KeyGroup.Key);
-                    if (null != item.Location)
+                    while (null != newNode.ChildNodes && newNode.ChildNodes.Count > 0)
                     {
-                        node.SetAttribute("Location", item.Location.Value.X + ";" + item.Location.Value.Y);
+                        XmlNode child = newNode.ChildNodes[0];
+                        newNode.RemoveChild(child);
                     }
-                    node.SetAttribute("Enablehuitian", item.EnableHuitian ? "1" : "0");
-                    newNode.AppendChild(node);
                 }
+
+                if (null != list)
+                {
+                    foreach (var item in list)
+                    {
+                        XmlElement node = xml.CreateElement("wetData");
+                        node.SetAttribute("Index", item.Index.ToString());
+                        node.SetAttribute("TimeSpan", item.TimeSpan.ToString());
+                        node.SetAttribute("Way", item.Way.ToString());
+                        node.SetAttribute("Step", item.Step.ToString());
+                        node.SetAttribute("KeyGroup", (int)item.KeyGroup.RealKeyModifier + ";" + (int)item.KeyGroup.Key);
+                        if (null != item.Location)
+                        {
+                            node.SetAttribute("Location", item.Location.Value.X + ";" + item.Location.Value.Y);
+                        }
+                        node.SetAttribute("Enablehuitian", item.EnableHuitian ? "1" : "0");
+                        newNode.AppendChild(node);
+                    }
+                }
+                bool flag = Save(xml);
+                LogFileHelper.LoggerManagerHelp.AddInfo("pid:["+Process.GetCurrentProcess().Id+"]保存快捷灌溉:"+ nodeName+"数值:"+(flag?"成功":"失败")+"操作窗体:");
             }
-            bool flag = Save(xml);
-            LogFileHelper.LoggerManagerHelp.AddInfo("pid:["+Process.GetCurrentProcess().Id+"]保存快捷灌溉:"+ nodeName+"数值:"+(flag?"成功":"失败")+"操作窗体:");
         }
 
         /// <summary>

@@ -40,37 +40,40 @@ namespace GlobalParams
         public static void SetM_HotKey_Maps(List<M_HotKey_Map> list)
         {
             System.Xml.XmlDocument doc = GetAllSetUpIni;
-            System.Xml.XmlNode SetupNode = doc.SelectSingleNode(StringTable.LookupStrings.GetString(256));
-            System.Xml.XmlNode KeyBoardMapNode = doc.SelectSingleNode(StringTable.LookupStrings.GetString(5962));
-
-            if (KeyBoardMapNode == null)
+            lock (clearLock)
             {
-                KeyBoardMapNode = doc.CreateElement(StringTable.LookupStrings.GetString(6004));
-                SetupNode.AppendChild(KeyBoardMapNode);
-            }
-            else while (KeyBoardMapNode.ChildNodes != null && KeyBoardMapNode.ChildNodes.Count > 0)
+                System.Xml.XmlNode SetupNode = doc.SelectSingleNode(StringTable.LookupStrings.GetString(256));
+                System.Xml.XmlNode KeyBoardMapNode = doc.SelectSingleNode(StringTable.LookupStrings.GetString(5962));
+
+                if (KeyBoardMapNode == null)
                 {
-                    System.Xml.XmlNode node = KeyBoardMapNode.ChildNodes[0];
-                    KeyBoardMapNode.RemoveChild(node);
+                    KeyBoardMapNode = doc.CreateElement(StringTable.LookupStrings.GetString(6004));
+                    SetupNode.AppendChild(KeyBoardMapNode);
+                }
+                else while (KeyBoardMapNode.ChildNodes != null && KeyBoardMapNode.ChildNodes.Count > 0)
+                    {
+                        System.Xml.XmlNode node = KeyBoardMapNode.ChildNodes[0];
+                        KeyBoardMapNode.RemoveChild(node);
+                    }
+
+                if (list != null)
+                {
+                    foreach (M_HotKey_Map item in list)
+                    {
+                        System.Xml.XmlElement KeyBoardNode = doc.CreateElement(StringTable.LookupStrings.GetString(5676));
+
+                        KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6034), (int)item.yuan.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.yuan.Key);
+                        KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6046), (int)item.to1.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.to1.Key);
+                        KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6056), (int)item.to2.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.to2.Key);
+
+                        KeyBoardMapNode.AppendChild(KeyBoardNode);
+                    }
                 }
 
-            if (list != null)
-            {
-                foreach (M_HotKey_Map item in list)
-                {
-                    System.Xml.XmlElement KeyBoardNode = doc.CreateElement(StringTable.LookupStrings.GetString(5676));
-
-                    KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6034), (int)item.yuan.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.yuan.Key);
-                    KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6046), (int)item.to1.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.to1.Key);
-                    KeyBoardNode.SetAttribute(StringTable.LookupStrings.GetString(6056), (int)item.to2.RealKeyModifier + StringTable.LookupStrings.GetString(82) + (int)item.to2.Key);
-
-                    KeyBoardMapNode.AppendChild(KeyBoardNode);
-                }
+                bool save = Save(doc);
+                string str = StringTable.LookupStrings.GetString(126) + System.Diagnostics.Process.GetCurrentProcess().Id + StringTable.LookupStrings.GetString(6066) + ((save == true) ? StringTable.LookupStrings.GetString(352) : StringTable.LookupStrings.GetString(344)) + StringTable.LookupStrings.GetString(360);
+                LogFileHelper.LoggerManagerHelp.AddInfo(str);
             }
-
-            bool save = Save(doc);
-            string str = StringTable.LookupStrings.GetString(126) + System.Diagnostics.Process.GetCurrentProcess().Id + StringTable.LookupStrings.GetString(6066) + ((save == true) ? StringTable.LookupStrings.GetString(352) : StringTable.LookupStrings.GetString(344)) + StringTable.LookupStrings.GetString(360);
-            LogFileHelper.LoggerManagerHelp.AddInfo(str);
         }
 
         /// <summary>

@@ -126,8 +126,9 @@ namespace GlobalParams
                     {
                         try
                         {
-                            setUpDocument = new XmlDocument();
-                            setUpDocument.Load(configFilePath);
+                            XmlDocument _doc = new XmlDocument();
+                            _doc.Load(configFilePath);
+                            setUpDocument = _doc;
                         }
                         catch (Exception ex)
                         {
@@ -139,8 +140,9 @@ namespace GlobalParams
                                 try
                                 {
                                     File.Copy(backupPath, configFilePath, true);
-                                    setUpDocument = new XmlDocument();
-                                    setUpDocument.Load(configFilePath);
+                                    XmlDocument _doc = new XmlDocument();
+                                    _doc.Load(configFilePath);
+                                    setUpDocument = _doc;
                                 }
                                 catch
                                 {
@@ -165,9 +167,10 @@ namespace GlobalParams
 
         private static void InitSetUpDocument()
         {
-            setUpDocument = new XmlDocument();
-            XmlNode menu = setUpDocument.CreateElement(LookupString(186));
-            setUpDocument.AppendChild(menu);
+            XmlDocument _doc = new XmlDocument();
+            XmlNode menu = _doc.CreateElement(LookupString(186));
+            _doc.AppendChild(menu);
+            setUpDocument = _doc;
             Save(setUpDocument);
 
             LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(198));
@@ -182,17 +185,20 @@ namespace GlobalParams
         {
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
 
-            XmlNode _setupNode1 = _doc.SelectSingleNode(LookupString(240) + nodeName);
-            if (_setupNode1 == null)
+            lock (clearLock)
             {
-                XmlNode _setupNode = _doc.SelectSingleNode(LookupString(256));
-                _setupNode1 = _doc.CreateElement(nodeName);
-                _setupNode.AppendChild(_setupNode1);
-            }
-            _setupNode1.InnerText = nodeValue;
+                XmlNode _setupNode1 = _doc.SelectSingleNode(LookupString(240) + nodeName);
+                if (_setupNode1 == null)
+                {
+                    XmlNode _setupNode = _doc.SelectSingleNode(LookupString(256));
+                    _setupNode1 = _doc.CreateElement(nodeName);
+                    _setupNode.AppendChild(_setupNode1);
+                }
+                _setupNode1.InnerText = nodeValue;
 
-            bool saved = Save(_doc);
-            LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(270) + nodeValue + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+                bool saved = Save(_doc);
+                LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(270) + nodeValue + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+            }
         }
 
         /**
@@ -233,28 +239,31 @@ namespace GlobalParams
         {
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
 
-            XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
-            //默认节点.
-            XmlNode menu1 = _doc.SelectSingleNode(LookupString(382));
-            if (menu1 == null)
+            lock (clearLock)
             {
-                //否则新建节点
-                menu1 = _doc.CreateElement(LookupString(410));
-                rootNode.AppendChild(menu1);
-            }
+                XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
+                //默认节点.
+                XmlNode menu1 = _doc.SelectSingleNode(LookupString(382));
+                if (menu1 == null)
+                {
+                    //否则新建节点
+                    menu1 = _doc.CreateElement(LookupString(410));
+                    rootNode.AppendChild(menu1);
+                }
 
-            XmlElement menu4 = (XmlElement)menu1.SelectSingleNode(nodeName);
-            if (menu4 == null)
-            {
-                menu4 = _doc.CreateElement(nodeName);
-                menu1.AppendChild(menu4);
-            }
-            menu4.SetAttribute(LookupString(426), fileName);
-            menu4.SetAttribute(LookupString(446), payName);
-            menu4.InnerText = nodeValue;
+                XmlElement menu4 = (XmlElement)menu1.SelectSingleNode(nodeName);
+                if (menu4 == null)
+                {
+                    menu4 = _doc.CreateElement(nodeName);
+                    menu1.AppendChild(menu4);
+                }
+                menu4.SetAttribute(LookupString(426), fileName);
+                menu4.SetAttribute(LookupString(446), payName);
+                menu4.InnerText = nodeValue;
 
-            bool saved = Save(_doc);
-            LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(458) + payName + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+                bool saved = Save(_doc);
+                LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(458) + payName + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
+            }
         }
 
 

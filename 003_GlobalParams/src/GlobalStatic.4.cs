@@ -436,7 +436,7 @@ namespace GlobalParams
             }
             catch
             {
-
+                payTicketSet = null;
             }
             return payTicketSet;
         }

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using GlobalParams;
 using M_Model;
@@ -63,7 +66,31 @@ namespace Tests.GlobalParams
         [Fact]
         public void SettingsFileFailsOnHiddenNamesAndDefaultsStay()
         {
-            Assert.Equal("ArgumentException|XPathException|9100|F1", Start(LoadSettings, NewDir()));
+            Assert.Equal("ArgumentException|ArgumentException|9100|F1", Start(LoadSettings, NewDir()));
+        }
+
+        static void ReadWhileLoading()
+        {
+            string file = Path.Combine(Dir, "setup.xml");
+            Process.Start("mkfifo", file).WaitForExit();
+            typeof(ConfigInfo).GetField("configFilePath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, file);
+            Thread loader = new Thread(() => ConfigInfo.GetAllSetUpIni.ToString());
+            loader.Start();
+            Thread.Sleep(500);
+            string read = null;
+            Thread reader = new Thread(() => read = ConfigInfo.GetSetUpIni("a"));
+            reader.Start();
+            Thread.Sleep(200);
+            Process.Start("sh", "-c \"echo '<a>1</a>' > " + file + "\"").WaitForExit();
+            loader.Join();
+            reader.Join();
+            Result(new object[] { read });
+        }
+
+        [Fact]
+        public void SettingsReadWhileTheFileLoadsWaitForIt()
+        {
+            Assert.Equal("1", Start(ReadWhileLoading, NewDir()));
         }
 
         static void ReadPaths()
