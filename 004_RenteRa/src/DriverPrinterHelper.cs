@@ -80,17 +80,20 @@ namespace RenteRa
                 // 取本地打印机   
                 ManagementScope scope = new ManagementScope(@"\root\cimv2");
                 scope.Connect();
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * From Win32_Printer");
-                foreach (ManagementObject printer in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * From Win32_Printer"))
+                using (ManagementObjectCollection printers = searcher.Get())
                 {
-                    if (printerName.ToUpper().Trim() != printer["Name"].ToStringNew().ToUpper().Trim())
+                    foreach (ManagementObject printer in printers)
                     {
-                        continue;
-                    }
-                    else
-                    {
-                        status = printer["PrinterState"].ToString().ToLower();
-                        break;
+                        if (printerName.ToUpper().Trim() != printer["Name"].ToStringNew().ToUpper().Trim())
+                        {
+                            continue;
+                        }
+                        else
+                        {
+                            status = printer["PrinterState"].ToString().ToLower();
+                            break;
+                        }
                     }
                 }
 

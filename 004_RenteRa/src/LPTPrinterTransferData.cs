@@ -327,7 +327,7 @@ namespace RenteRa
                             break;
                         }
 
-                        if (produceTask.Status == TaskStatus.Canceled)
+                        if (produceTask.Status == TaskStatus.Canceled || produceTask.Status == TaskStatus.RanToCompletion)
                         {
                             isSucc = true;
                             break;
@@ -338,7 +338,7 @@ namespace RenteRa
                             break;
                         }
 
-                        Thread.Sleep(10);
+                        Thread.Sleep(sleepTime / 4);
                     }
                 }
                 produceTask = null;

@@ -20,7 +20,10 @@ namespace RenteRa
             {
                 if (this._socket != null)
                 {
-                    this._socket.Disconnect(true);
+                    if (this._socket.Connected)
+                    {
+                        this._socket.Disconnect(true);
+                    }
                     this._socket.Close();
                     this._socket.Dispose();
                     this._socket = null;
@@ -72,8 +75,7 @@ namespace RenteRa
                 }
                 this._socket = null;
                 this._socket = this.GetSocket();
-                this.PrintNew(data);
-                return true;
+                return this.PrintNew(data);
             }
             catch (Exception exception)
             {
@@ -116,8 +118,9 @@ namespace RenteRa
         {
             if ((this._socket == null) && (this._NetPrinter != null))
             {
-                this._socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                this._socket.Connect(IPAddress.Parse(this._NetPrinter.IP), this._NetPrinter.RemotePort);
+                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket.Connect(IPAddress.Parse(this._NetPrinter.IP), this._NetPrinter.RemotePort);
+                this._socket = socket;
             }
             return this._socket;
         }

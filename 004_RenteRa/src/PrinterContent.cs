@@ -21,6 +21,7 @@ namespace RenteRa
 
             string head;
             string qrText;
+            string middle = null;
             string barText;
             string tail;
             List<byte> list = new List<byte>();
@@ -31,6 +32,10 @@ namespace RenteRa
                 qrText = _content.Substring(qrStart + 15, (qrEnd - qrStart) - 15);
                 if (barStart > 0)
                 {
+                    if (barStart > qrEnd)
+                    {
+                        middle = _content.Substring(qrEnd + 15, (barStart - qrEnd) - 15);
+                    }
                     barText = _content.Substring(barStart + 16, (barEnd - barStart) - 16);
                     tail = _content.Substring(barEnd + 16);
                 }
@@ -64,6 +69,10 @@ namespace RenteRa
             if (!string.IsNullOrWhiteSpace(qrText))
             {
                 list.AddRange(CommonHelper.BarCodes.GetQrCode(qrText, 25));
+            }
+            if (!string.IsNullOrWhiteSpace(middle))
+            {
+                list.AddRange(_Encode.GetBytes(Regex.Unescape(middle)));
             }
             if (!string.IsNullOrWhiteSpace(barText))
             {

@@ -107,6 +107,7 @@ namespace RenteRa
                 lptSerial.PortName = com;
                 lptSerial.Open();
 
+                cancelSource = new CancellationTokenSource();
                 task = new Task(() => DataReceive(hostSerial, lptSerial, cancelSource.Token), cancelSource.Token);
                 task.Start();
                 return true;
@@ -114,6 +115,11 @@ namespace RenteRa
             catch (Exception exp)
             {
                 LoggerManagerHelp.AddFatal($"打印机[{exp.StackTrace}]启动失败！", exp);
+                if (hostSerial != null)
+                {
+                    hostSerial.Close();
+                    hostSerial.Dispose();
+                }
                 return false;
             }
         }
@@ -308,7 +314,7 @@ namespace RenteRa
                             break;
                         }
 
-                        if (task.Status == TaskStatus.Canceled)
+                        if (task.Status == TaskStatus.Canceled || task.Status == TaskStatus.RanToCompletion)
                         {
                             isStop = true;
                             break;
@@ -320,7 +326,7 @@ namespace RenteRa
                             break;
                         }
 
-                        Thread.Sleep(10);
+                        Thread.Sleep(receiveTimeOut / 4);
                     }
                 }
 

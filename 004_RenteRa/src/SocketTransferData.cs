@@ -44,6 +44,7 @@ namespace RenteRa
                 if (TargetIP.CheckIPValidate())
                 {
                     CloseListening();
+                    _isStop = false;
                     _socketServer = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     _socketEndPotintListen = new IPEndPoint(IPAddress.Any, ListenPort);
                     _socketServer.Bind(_socketEndPotintListen);
@@ -276,9 +277,11 @@ namespace RenteRa
 
         void taskSocketTransfingFunc()
         {
-
-            CloseTransing();
-            StartTransing();
+            lock (_lock_SendByteTransfing)
+            {
+                CloseTransing();
+                StartTransing();
+            }
         }
 
         public bool WriteByte(byte[] bs, bool isCloseStream = true)

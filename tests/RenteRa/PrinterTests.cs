@@ -65,6 +65,24 @@ namespace Tests.RenteRa
         }
 
         [Fact]
+        public void NetworkPrinterConnectsOnceReachableAndReportsDataThatItDrops()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            IPrinterHelper printer = new NetPrinterHelper { Model = new M_NetPrinter { IP = "127.0.0.1", RemotePort = port } };
+            Assert.False(printer.Print(TicketBytes));
+            listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            // A printer that takes the two connections (Open's and the retry's) and closes them unread: both sends fail.
+            new System.Threading.Thread(() => { for (int i = 0; i < 2; i++) listener.AcceptSocket().Close(); }) { IsBackground = true }.Start();
+            Assert.True(printer.Open());
+            Assert.False(printer.Print(new byte[16 << 20]));
+            listener.Stop();
+        }
+
+        [Fact]
         public void SerialPrinterGetsTextAndBytesAndPrintFailsWithoutPort()
         {
             using (var pty = new Pty())

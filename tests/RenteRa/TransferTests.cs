@@ -126,6 +126,15 @@ namespace Tests.RenteRa
             }
             Assert.True(stopped);
             Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", GlobalStatic.TransBaurateOrPort));
+            // Started again, it forwards as before.
+            Assert.True(proxy.Start());
+            using (var pos = new TcpClient("127.0.0.1", GlobalStatic.TransBaurateOrPort))
+            {
+                pos.GetStream().ReadTimeout = 5000;
+                pos.GetStream().Write(new byte[] { 0x43 }, 0, 1);
+                Assert.Equal(0x12, pos.GetStream().ReadByte());
+            }
+            proxy.Stop();
         }
 
         [Fact]
@@ -143,6 +152,10 @@ namespace Tests.RenteRa
                 Assert.Equal(new[] { "1B-40-41 SerialPort" }, seen);
                 Assert.True(transfer.WriteByte("票\n", Gbk));
                 Assert.Equal("C6-B1-0A", BitConverter.ToString(printer.Read(3)));
+                transfer.Stop();
+                Assert.True(transfer.Start());
+                host.Write(0x42);
+                Assert.Equal("42", BitConverter.ToString(printer.Read(1)));
                 transfer.Stop();
             }
         }
