@@ -51,6 +51,17 @@ namespace Tests.CCWin
             }
         }
 
+        // The progress timer ticks on a thread-pool thread, where a throw would end the program.
+        [Fact]
+        public void TheProgressTimerTicksBeforeTheWindowExistsAndAfterDispose()
+        {
+            var item = new SkinFileTransfersItem();
+            Shown.Invoke(item, "Timer_Callback", (object)null);
+            using (new Shown(item))
+                Shown.Invoke(item, "Timer_Callback", (object)null);
+            Shown.Invoke(item, "Timer_Callback", (object)null);
+        }
+
         [Fact]
         public void TheContainerAddsFindsAndRemovesItems()
         {

@@ -147,8 +147,9 @@ namespace Tests.CCWin
                 Assert.Equal(new Size(192, 112), panel.ClientSize);
                 using (Graphics g = Graphics.FromImage(shot))
                     g.CopyFromScreen(form.PointToScreen(panel.Location), Point.Empty, shot.Size);
-                Color line = shot.GetPixel(100, 0), band = shot.GetPixel(100, 2), corner = shot.GetPixel(1, 1);
+                Color line = shot.GetPixel(100, 0), band = shot.GetPixel(100, 2), corner = shot.GetPixel(1, 1), client = shot.GetPixel(100, 60);
                 Assert.True(line.R < 100 && line.G < 100, "border " + line);
+                Assert.True(Near(client, Color.LightGreen, 8), "client area " + client);
                 Assert.True(Near(band, Color.LightGreen, 8), "border band " + band);
                 Assert.False(Near(corner, Color.LightGreen, 8), "corner " + corner);
             }

@@ -106,7 +106,10 @@ namespace CCWin.SkinControl
             Graphics graphics = e.Graphics;
             graphics.DrawImage(this.image, new Rectangle(0, 0, 0xa5, 0x23));
             graphics.DrawRectangle(Pens.SteelBlue, 0, 0, 0xa4, 0x22);
-            graphics.FillRectangle(new SolidBrush(this.selectedColor), 9, 5, 0x18, 0x18);
+            using (SolidBrush brush = new SolidBrush(this.selectedColor))
+            {
+                graphics.FillRectangle(brush, 9, 5, 0x18, 0x18);
+            }
             graphics.DrawRectangle(Pens.DarkCyan, this.rectangle);
             base.OnPaint(e);
         }

@@ -188,7 +188,12 @@ namespace CCWin.SkinControl
             }
             if (fontSizeBox.Font.Size != size)
             {
+                Font oldFont = fontSizeBox.Font;
                 fontSizeBox.Font = new Font(this.Font.FontFamily, size);
+                if (oldFont != this.Font)
+                {
+                    oldFont.Dispose();
+                }
             }
         }
 

@@ -80,6 +80,10 @@ namespace CCWin.SkinControl
             {
                 this.baseLayer.Dispose();
             }
+            foreach (Bitmap bitmap in this.bitmapHistory)
+            {
+                bitmap.Dispose();
+            }
             this.bitmapHistory.Clear();
             this.imageBox.Dispose();
             GC.Collect();

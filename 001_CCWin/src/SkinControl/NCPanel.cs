@@ -160,7 +160,7 @@ namespace CCWin.SkinControl
                     g.ReleaseHdc(hDC);
                 }
             }
-            else if (this.BackColor != Color.Transparent)
+            else if (this.BackColor == Color.Transparent)
             {
                 Graphics g2 = e.Graphics;
                 IntPtr hDC = g2.GetHdc();

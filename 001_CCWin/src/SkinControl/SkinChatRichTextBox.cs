@@ -439,7 +439,7 @@ namespace CCWin.SkinControl
 
                     this.AppendText(textContent);//改变文本值
                 }
-                this.Select(i, textContent.Length);//选中追加的文本
+                this.Select(i, textContent == null ? 0 : textContent.Length);//选中追加的文本
                 this.SelectionColor = color;//文本颜色
                 if (font != null)
                     this.SelectionFont = font;//字体
@@ -796,7 +796,7 @@ namespace CCWin.SkinControl
         /// </summary>
         private void OnKeyDownPaste(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode == Keys.V && Clipboard.ContainsImage())
+            if (!this.ReadOnly && e.Control && e.KeyCode == Keys.V && Clipboard.ContainsImage())
             {
                 Image img = Clipboard.GetImage();
                 if (img != null)

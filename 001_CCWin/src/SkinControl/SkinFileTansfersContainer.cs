@@ -117,6 +117,7 @@ namespace CCWin.SkinControl
 					if (match((SkinFileTransfersItem)current))
 					{
 						skinFileTransfersItem = (SkinFileTransfersItem)current;
+						break;
 					}
 				}
 			}

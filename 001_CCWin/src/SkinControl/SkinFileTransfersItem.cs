@@ -1005,7 +1005,14 @@ namespace CCWin.SkinControl
 
         private void Timer_Callback(object state)
         {
-            BeginInvoke(new MethodInvoker(Timer_Invoke));
+            try
+            {
+                BeginInvoke(new MethodInvoker(Timer_Invoke));
+            }
+            catch (InvalidOperationException)
+            {
+                // 句柄尚未创建或控件已释放,无需刷新
+            }
         }
 
         private void Timer_Invoke()

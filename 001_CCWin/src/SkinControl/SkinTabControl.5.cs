@@ -31,12 +31,18 @@ namespace CCWin.SkinControl
                 {
                     if (this.ImageList != null)
                     {
-                        pageImage = this.ImageList.Images[Ref__page.ImageIndex] != null ? (Image)this.ImageList.Images[Ref__page.ImageIndex].Clone() : null;
+                        using (Image listImage = this.ImageList.Images[Ref__page.ImageIndex])
+                        {
+                            pageImage = listImage;
+                        }
                     }
                 }
                 else if (Ref__page.ImageKey != null && this.ImageList != null)
                 {
-                    pageImage = this.ImageList.Images[Ref__page.ImageKey] != null ? (Image)this.ImageList.Images[Ref__page.ImageKey].Clone() : null;
+                    using (Image listImage = this.ImageList.Images[Ref__page.ImageKey])
+                    {
+                        pageImage = listImage;
+                    }
                 }
             }
             if (pageImage == null)

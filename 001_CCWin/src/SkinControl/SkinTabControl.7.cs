@@ -58,6 +58,10 @@ namespace CCWin.SkinControl
             {
                 result = TextFormatFlags.Default;
             }
+            if (image != null)
+            {
+                DisposeObject(image);
+            }
             return result;
         }
 
@@ -251,7 +255,10 @@ namespace CCWin.SkinControl
                     {
                         DrawGraphicsPath(g, pen, graphicsPath);
                     }
-                    DrawLinePointsF(g, pen, GetPathPoints(graphicsPath));
+                    else
+                    {
+                        DrawLinePointsF(g, pen, GetPathPoints(graphicsPath));
+                    }
                 }
             }
         }

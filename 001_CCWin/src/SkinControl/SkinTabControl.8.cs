@@ -28,22 +28,19 @@ namespace CCWin.SkinControl
                     image = (Image)GetTabItemImage(skinTabPage);
                 }
             }
+            Image itemImage = image;
             if (image == null)
             {
                 if (GetTabImageIndex(page) != -1)
                 {
                     if (GetImageList(this) != null)
                     {
-                        image = GetImageAt(GetImages(GetImageList(this)), GetTabImageIndex(page)) != null
-                            ? (Image)CloneImage(GetImageAt(GetImages(GetImageList(this)), GetTabImageIndex(page)))
-                            : null;
+                        image = (Image)GetImageAt(GetImages(GetImageList(this)), GetTabImageIndex(page));
                     }
                 }
                 else if (GetTabImageKey(page) != null && GetImageList(this) != null)
                 {
-                    image = GetImageByKey(GetImages(GetImageList(this)), GetTabImageKey(page)) != null
-                        ? (Image)CloneImage(GetImageByKey(GetImages(GetImageList(this)), GetTabImageKey(page)))
-                        : null;
+                    image = (Image)GetImageByKey(GetImages(GetImageList(this)), GetTabImageKey(page));
                 }
             }
             if (image == null)
@@ -52,7 +49,7 @@ namespace CCWin.SkinControl
             }
             if (IcoStateSwitch)
             {
-                Bitmap bitmap = new Bitmap((Image)CloneImage(image));
+                Bitmap bitmap = new Bitmap(image);
                 int num = GetImageWidth(bitmap) / 3;
                 int num2 = GetImageHeight(bitmap);
                 Bitmap bitmap2 = new Bitmap(num, num2);
@@ -72,9 +69,18 @@ namespace CCWin.SkinControl
                         DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(0, 0, num, num2), GraphicsUnit.Pixel);
                     }
                 }
+                DisposeObject(bitmap);
+                if (image != itemImage)
+                {
+                    DisposeObject(image);
+                }
                 image = bitmap2;
             }
             DrawImageInRect(g, image, rect);
+            if (image != itemImage)
+            {
+                DisposeObject(image);
+            }
             if (!IsInDesignMode(this))
             {
                 CollectGarbage();

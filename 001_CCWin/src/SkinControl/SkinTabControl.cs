@@ -435,7 +435,7 @@ namespace CCWin.SkinControl
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (((base.Alignment != TabAlignment.Top) && (base.Alignment != TabAlignment.Bottom)) && !this.ItemStretch)
+                if (((base.Alignment != TabAlignment.Top) && (base.Alignment != TabAlignment.Bottom)) && value)
                 {
                     MessageBox.Show("只支持Top 和 Bottom 对齐方式，该属性无效！", "注意", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }

@@ -83,11 +83,13 @@ namespace CCWin.SkinControl
                 Graphics g = e.Graphics;
                 if (BorderColor != Color.Transparent)
                 {
-                    Pen newPen = new Pen(BorderColor);
-                    Rectangle rect = this.ClientRectangle;
-                    rect.Width -= 1;
-                    rect.Height -= 1;
-                    g.DrawRectangle(newPen, rect);
+                    using (Pen newPen = new Pen(BorderColor))
+                    {
+                        Rectangle rect = this.ClientRectangle;
+                        rect.Width -= 1;
+                        rect.Height -= 1;
+                        g.DrawRectangle(newPen, rect);
+                    }
                 }
             }
         }
