@@ -26,10 +26,10 @@ namespace CCWin
                 //获取锁定图像的地址
                 byte* bBits = (byte*)data.Scan0.ToPointer();
                 int offset = data.Stride - data.Width * 4;
-                int sumRed = 0;//Red像素值总数
-                int sumGreen = 0;//Green像素值总数
-                int sumBlue = 0;//Blue像素值总数
-                int sumAlpha = 0;//Alpha像素值总数
+                long sumRed = 0;//Red像素值总数
+                long sumGreen = 0;//Green像素值总数
+                long sumBlue = 0;//Blue像素值总数
+                long sumAlpha = 0;//Alpha像素值总数
                 int count = width * height;//像素点总数
 
                 for (int x = 0; x < height; x++) {
@@ -49,10 +49,10 @@ namespace CCWin
 
                 bitmap.UnlockBits(data);
                 //获取相应色彩通道的平均值
-                int avgRed = sumRed / count;
-                int avgGreen = sumGreen / count;
-                int avgBlue = sumBlue / count;
-                int avgAlpha = sumAlpha / count;
+                int avgRed = (int)(sumRed / count);
+                int avgGreen = (int)(sumGreen / count);
+                int avgBlue = (int)(sumBlue / count);
+                int avgAlpha = (int)(sumAlpha / count);
 
                 return Color.FromArgb(255, avgRed, avgGreen, avgBlue);
             }

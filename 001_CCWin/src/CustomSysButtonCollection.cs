@@ -151,7 +151,7 @@ namespace CCWin
         /// </summary>
         public void Insert(int index, CmSysButton item)
         {
-            if (index < 0 || index >= m_count)
+            if (index < 0 || index > m_count)
                 throw new IndexOutOfRangeException(AddButtonFlag.RangeMsg);
 
             if (item == null)

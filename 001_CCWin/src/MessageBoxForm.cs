@@ -310,7 +310,7 @@ namespace CCWin
             {
                 maxHeight = workingArea.Height;
             }
-            maxHeight -= base.BorderPadding.Horizontal + base.CaptionHeight + top + 12 + this.m_buttons[0].Height;
+            maxHeight -= base.BorderPadding.Vertical + base.CaptionHeight + top + 12 + this.m_buttons[0].Height;
             if (maxHeight < 10)
             {
                 maxHeight = 10;

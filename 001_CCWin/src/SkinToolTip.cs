@@ -408,6 +408,7 @@ namespace CCWin
             {
                 int tipX = iconRect.IsEmpty ? rect.X + textX : iconRect.Right + 3;
                 Rectangle tipRect = new Rectangle(tipX, rect.Y + textY, rect.Width - textX * 2, rect.Height - textY);
+                sf.Dispose();
                 sf = StringFormat.GenericTypographic;
 
                 //提示。
@@ -423,6 +424,7 @@ namespace CCWin
                         br.Dispose();
                 }
             }
+            sf.Dispose();
         }
 
         private void BackImage()

@@ -104,6 +104,7 @@ namespace CCWin
                     g.DrawRectangle(p1, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
                     //绘制内部背景蒙版
                     g.FillRectangle(b, 8, 30, f.Width - 16, f.Height - 30 - 8);
+                    b.Dispose();
                 }
             }
             else
@@ -112,7 +113,9 @@ namespace CCWin
                 g.DrawRectangle(p1, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
                 //绘制内部背景蒙版
                 g.FillRectangle(b, 8, 30, f.Width - 16, f.Height - 30 - 8);
+                b.Dispose();
             }
+            p1.Dispose();
             base.SkinPaint(g, f);
         }
         #endregion

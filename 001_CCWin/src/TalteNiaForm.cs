@@ -298,6 +298,8 @@ namespace CCWin
                 }
                 else if (mySkinForm.IsShadowStraight)
                 {
+                    g.Dispose();
+                    canvas.Dispose();
                     canvas = SetRoundedRectBitMap();
                 }
                 else

@@ -35,6 +35,17 @@ namespace Tests.CCWin
             }
         }
 
+        [Fact]
+        public void HslKeepsTheSaturationOfTheColourSet()
+        {
+            var hsl = new global::CCWin.Imaging.HslColor(200, 0.5, 0.5);
+            var bar = new SkinTrackBar { BaseColor = Color.Blue };
+            Assert.Equal(1.0, bar.HSL.Saturation);
+            bar.HSL = hsl;
+            Assert.Same(hsl, bar.HSL);
+            Assert.Equal(0.5, hsl.Saturation);
+        }
+
         [Theory]
         [InlineData(5, 0)]
         [InlineData(98, 100)]

@@ -150,7 +150,7 @@ namespace CCWin.SkinClass
             lockedData = bitmap.LockBits(
                 new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                 System.Drawing.Imaging.ImageLockMode.ReadWrite,
-                bitmap.PixelFormat);
+                bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppPArgb || bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppRgb ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : bitmap.PixelFormat);
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace CCWin.SkinClass
         public void Dispose()
         {
             this.graphics.Clip = this.oldClip;
+            this.oldClip.Dispose();
             if (this.disposeNewClip)
             {
                 this.newClip.Dispose();

@@ -582,7 +582,7 @@ namespace CCWin.SkinControl
             LinearGradientMode gm = toolStrip.Orientation == Orientation.Horizontal ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal;
 
             Rectangle bounds = new Rectangle(Point.Empty, item.Size);
-            new SmoothingModeGraphics(graphics);
+            SmoothingModeGraphics sg = new SmoothingModeGraphics(graphics);
 
             Color arrowColor = toolStrip.Enabled ? ColorTable.Fore : SystemColors.ControlDark;
             Rectangle backRect = ColorTable.BackRectangle;
@@ -648,6 +648,7 @@ namespace CCWin.SkinControl
             }
 
             DrawArrow(new ToolStripArrowRenderEventArgs(graphics, item, item.DropDownButtonBounds, arrowColor, ArrowDirection.Down));
+            sg.Dispose();
         }
         #endregion
 
@@ -660,7 +661,7 @@ namespace CCWin.SkinControl
             graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
             bool rightToLeft = item.RightToLeft == RightToLeft.Yes;
-            new SmoothingModeGraphics(graphics);
+            SmoothingModeGraphics sg = new SmoothingModeGraphics(graphics);
             RenderOverflowBackground(e, rightToLeft);
 
             bool horizontal = toolStrip.Orientation == Orientation.Horizontal;
@@ -690,6 +691,7 @@ namespace CCWin.SkinControl
                     graphics.DrawLine(pen, arrowRect.X, arrowRect.Y + 1, arrowRect.X, arrowRect.Bottom);
                 }
             }
+            sg.Dispose();
         }
 
         public void RenderOverflowBackground(ToolStripItemRenderEventArgs e, bool rightToLeft)

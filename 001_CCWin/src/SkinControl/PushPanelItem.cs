@@ -176,6 +176,7 @@ namespace CCWin.SkinControl
                     g.DrawString(Text, CaptionFont, textBrush, textRect, format);
                 }
             }
+            format.Dispose();
 
             if (!hasImage)
             {

@@ -10,11 +10,14 @@ namespace CCWin.SkinControl {
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing) {
-            if (disposing && (components != null)) {
-                components.Dispose();
+            if (disposing) {
+                if (components != null)
+                    components.Dispose();
                 ArrowBitmap.Dispose();
-                DrownControl.Dispose();
-                calendar.Dispose();
+                if (DrownControl != null)
+                    DrownControl.Dispose();
+                if (calendar != null)
+                    calendar.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -219,6 +219,7 @@ namespace CCWin.SkinControl
             {
                 g.DrawString(Text, Font, textBrush, rect, format);
             }
+            format.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -241,6 +242,7 @@ namespace CCWin.SkinControl
             {
                 g.DrawString(Text, Font, textBrush, rect, format);
             }
+            format.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -265,14 +267,17 @@ namespace CCWin.SkinControl
             {
                 g.DrawString(Text, Font, textBrush, rect, format);
             }
+            format.Dispose();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwAnamorphosis(Graphics g, PointF Xy, Color nForceColor, Color bordColor)
         {
             Rectangle rect = new Rectangle(new Point(Convert.ToInt32(Xy.X), Convert.ToInt32(Xy.Y)), ClientRectangle.Size);
-            Image image = SkinTools.ImageLightEffect(Text, Font, nForceColor, bordColor, BorderSize, rect, !AutoSize);
-            g.DrawImage(image, Xy.X - BorderSize / 2, Xy.Y - BorderSize / 2);
+            using (Image image = SkinTools.ImageLightEffect(Text, Font, nForceColor, bordColor, BorderSize, rect, !AutoSize))
+            {
+                g.DrawImage(image, Xy.X - BorderSize / 2, Xy.Y - BorderSize / 2);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

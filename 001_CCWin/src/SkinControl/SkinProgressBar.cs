@@ -68,7 +68,8 @@ namespace CCWin.SkinControl
         {
             _context = BufferedGraphicsManager.Current;
             _context.MaximumBuffer = new Size(Width + 1, Height + 1);
-            _graphics = _context.Allocate(CreateGraphics(), new Rectangle(Point.Empty, Size));
+            using (var target = CreateGraphics())
+                _graphics = _context.Allocate(target, new Rectangle(Point.Empty, Size));
             ForeColor = Color.Red;
             SetStyle(ControlStyles.ResizeRedraw, true);
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
@@ -101,7 +102,8 @@ namespace CCWin.SkinControl
                 _graphics.Dispose();
                 _graphics = null;
             }
-            _graphics = _context.Allocate(CreateGraphics(), new Rectangle(Point.Empty, Size));
+            using (var target = CreateGraphics())
+                _graphics = _context.Allocate(target, new Rectangle(Point.Empty, Size));
         }
 
         /// <summary>
@@ -195,6 +197,7 @@ namespace CCWin.SkinControl
                     RenderRegion(backImage);
                 }
                 graphics.DrawImage(Back, rect);
+                backImage.Dispose();
             }
             var barRect = rect;
             barRect.Inflate(-BarMinusSize.Width, -BarMinusSize.Height);

@@ -263,7 +263,7 @@ namespace CCWin.SkinControl
             {
                 _PanelMinSize = this.Panel2MinSize;
                 this.Panel2MinSize = 0;
-                this.SplitterDistance = totalsize - this.SplitterWidth - this.Padding.Vertical;
+                this.SplitterDistance = totalsize - this.SplitterWidth - (this.Orientation == System.Windows.Forms.Orientation.Horizontal ? this.Padding.Vertical : this.Padding.Horizontal);
             }
             _CollapseState = PanelCollapseState.Collapsed;
             this.Invalidate(SplitterRectangle);
@@ -518,7 +518,8 @@ namespace CCWin.SkinControl
                     arrowsdirection = (this.Orientation == System.Windows.Forms.Orientation.Horizontal) ? ArrowDirection.Down : ArrowDirection.Right;
 
             }
-            SkinRenderer.DrawArrow(g, rect, arrowsdirection, new SolidBrush(ControlState == ControlState.Normal ? _ArroColor : _ArroHoverColor));
+            using (Brush arrowBrush = new SolidBrush(ControlState == ControlState.Normal ? _ArroColor : _ArroHoverColor))
+                SkinRenderer.DrawArrow(g, rect, arrowsdirection, arrowBrush);
 
 
 

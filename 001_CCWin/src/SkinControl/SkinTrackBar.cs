@@ -332,12 +332,13 @@ namespace CCWin.SkinControl
                 this._HSLColorScroll = new System.Drawing.Drawing2D.ColorBlend();
             }
             Color[] sdColors = new Color[3];
-            this._hsl.Saturation = 1.0;
-            sdColors[2] = CCWin.Imaging.ColorConverterEx.HSLToColor(this._hsl);
-            this._hsl.Saturation = 0.5;
-            sdColors[1] = CCWin.Imaging.ColorConverterEx.HSLToColor(this._hsl);
-            this._hsl.Saturation = 0.0;
-            sdColors[0] = CCWin.Imaging.ColorConverterEx.HSLToColor(this._hsl);
+            CCWin.Imaging.HslColor scroll = new CCWin.Imaging.HslColor(this._hsl.Hue, this._hsl.Saturation, this._hsl.Luminance);
+            scroll.Saturation = 1.0;
+            sdColors[2] = CCWin.Imaging.ColorConverterEx.HSLToColor(scroll);
+            scroll.Saturation = 0.5;
+            sdColors[1] = CCWin.Imaging.ColorConverterEx.HSLToColor(scroll);
+            scroll.Saturation = 0.0;
+            sdColors[0] = CCWin.Imaging.ColorConverterEx.HSLToColor(scroll);
             this._HSLColorScroll.Colors = sdColors;
             this._HSLColorScroll.Positions = new float[] { 0f, 0.5f, 1f };
         }

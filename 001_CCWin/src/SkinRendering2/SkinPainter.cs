@@ -250,6 +250,7 @@ namespace SkinRendering2
 						}
 					}
 				}
+				SkinPainter.DisposeObject(solidBrush);
 			}
 			finally
 			{
