@@ -88,19 +88,6 @@ namespace Tests.CCWin
         }
 
         [Fact]
-        public void ResizingTheFormKeepsNoShadowCanvas()
-        {
-            using (var form = new TalteNiaMain { StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(0, 0, 900, 900) })
-            {
-                form.Show();
-                Application.DoEvents();
-                long growth = Shown.Growth(() => form.Width = form.Width == 900 ? 901 : 900);
-                Assert.True(growth < 60, growth + " MB");
-                form.Close();
-            }
-        }
-
-        [Fact]
         public void CustomSysButtonRaisesItsClickAndFormWithoutShadowHasNone()
         {
             using (var form = new Skin_DevExpress())

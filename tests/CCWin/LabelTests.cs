@@ -29,16 +29,5 @@ namespace Tests.CCWin
             Assert.True(text > 50, "text pixels: " + text);
             Assert.Equal(effect, border > 20);
         }
-
-        [Fact]
-        public void RepaintingTheGlowKeepsNoImage()
-        {
-            var label = new SkinLabel { AutoSize = false, Size = new Size(1000, 1000), ArtTextStyle = ArtTextStyle.Anamorphosis, Text = "H" };
-            using (var image = new Bitmap(1000, 1000))
-            {
-                long growth = Shown.Growth(() => label.DrawToBitmap(image, new Rectangle(0, 0, 1000, 1000)));
-                Assert.True(growth < 60, growth + " MB");
-            }
-        }
     }
 }

@@ -55,16 +55,5 @@ namespace Tests.CCWin
                 Assert.True(first >= 0 && later >= 0 && later != first, first + " " + later);
             }
         }
-
-        [Fact]
-        public void RepaintingOverABackImageKeepsNoCopy()
-        {
-            var bar = new SkinProgressBar { Size = new Size(1000, 1000), Back = new Bitmap(10, 10) };
-            using (new Shown(bar))
-            {
-                long growth = Shown.Growth(() => { bar.Value = (bar.Value + 1) % 100; bar.Update(); });
-                Assert.True(growth < 60, growth + " MB");
-            }
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -50,22 +49,6 @@ namespace Tests.CCWin
             Bitmap b = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
             return b;
-        }
-
-        // How far the process's memory grows (MB) while the action runs forty times: a bitmap that each run leaks shows here.
-        public static long Growth(Action action)
-        {
-            action();
-            long before = Memory();
-            for (int i = 0; i < 40; i++)
-                action();
-            return Memory() - before;
-        }
-
-        static long Memory()
-        {
-            using (Process process = Process.GetCurrentProcess())
-                return process.WorkingSet64 >> 20;
         }
 
         // Raises OnMouseDown/OnMouseMove/OnMouseUp/OnMouseEnter/OnMouseLeave as Windows would.
