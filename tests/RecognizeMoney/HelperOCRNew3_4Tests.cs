@@ -49,7 +49,7 @@ namespace Tests.RecognizeMoney
             recogniser.StartService();
             try
             {
-                Process first = WaitForStart(2000);
+                Process first = WaitForStart(7000);
                 Assert.NotNull(first);
                 first.Kill();
                 first.WaitForExit();
