@@ -439,11 +439,6 @@ namespace CCWin.SkinControl
             return ((SkinTabPage)page).TabItemImage;
         }
 
-        internal static object CloneImage(object image)
-        {
-            return ((Image)image).Clone();
-        }
-
         internal static object CreateGraphicsFromImage(object image)
         {
             return Graphics.FromImage((Image)image);
