@@ -247,7 +247,7 @@ namespace GlobalParams
                 }
                 else if (Keys.Alt == k)
                 {
-                    key.AtLeftKey = true;
+                    key.AltKey = true;
                 }
                 else
                 {

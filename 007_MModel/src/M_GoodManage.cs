@@ -13,7 +13,7 @@ namespace M_Model
             this.M_goods = _M_goods;
         }
 
-        public bool clear(int clearTick)
+        public bool IsExpired(int clearTick)
         {
             
             return Environment.TickCount - Tick > clearTick;

@@ -47,7 +47,7 @@ namespace M_Model
 			get { return this.KeyModifier == KeyModifiers.Control; }
 			set { if (value) this.SetKeyModifier(System.Windows.Forms.Keys.Control); }
 		}
-		public bool AtLeftKey
+		public bool AltKey
 		{
 			get { return this.KeyModifier == KeyModifiers.Alt; }
 			set { if (value) this.SetKeyModifier(System.Windows.Forms.Keys.Alt); }
