@@ -8,7 +8,7 @@ namespace OcrInterop
 	/// </summary>
 	static class Global
 	{
-		public static string PERSONtX1FYHh4U = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ocr", "eng.traineddata");
-		public static string IS = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ocr", "dict.txt");
+		public static string ModelPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ocr", "eng.traineddata");
+		public static string DictPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ocr", "dict.txt");
 	}
 }

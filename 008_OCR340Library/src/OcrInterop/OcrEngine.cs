@@ -8,10 +8,10 @@ namespace OcrInterop
 	class OcrEngine
 	{
 		[DllImport("opencv_lite340.dll", EntryPoint = "ocrInit", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
-		private static extern bool OcrInit(Byte[] dst_path, Byte[] dict_path);
+		private static extern bool OcrInit(Byte[] modelPath, Byte[] dictPath);
 
 		[DllImport("opencv_lite340.dll", EntryPoint = "ocrPredict", CharSet = CharSet.Auto, CallingConvention = CallingConvention.Cdecl)]
-		private extern static int OcrPredict(Byte[] imgPath, int orientation, Byte[] Boxes, int maxCount);
+		private extern static int OcrPredict(Byte[] image, int length, Byte[] result, int resultSize);
 
 		static bool inited = false;
         private static IntPtr modelHandle = IntPtr.Zero;
@@ -19,22 +19,22 @@ namespace OcrInterop
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool InitializeModel()
 		{
-			byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U + "\0");
-			byte[] array = Encoding.UTF8.GetBytes(Global.IS + "\0");
-			inited = OcrInit(bytes, array);
+			byte[] modelPath = Encoding.UTF8.GetBytes(Global.ModelPath + "\0");
+			byte[] dictPath = Encoding.UTF8.GetBytes(Global.DictPath + "\0");
+			inited = OcrInit(modelPath, dictPath);
 			return inited;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static int Predict(object imgPath, int orientation, object Boxes, int maxCount)
+		public static int Predict(byte[] image, int length, byte[] result, int resultSize)
 		{
 			if (!inited)
 			{
-				byte[] bytes = Encoding.UTF8.GetBytes(Global.PERSONtX1FYHh4U + "\0");
-				byte[] array = Encoding.UTF8.GetBytes(Global.IS + "\0");
-				inited = OcrInit(bytes, array);
+				byte[] modelPath = Encoding.UTF8.GetBytes(Global.ModelPath + "\0");
+				byte[] dictPath = Encoding.UTF8.GetBytes(Global.DictPath + "\0");
+				inited = OcrInit(modelPath, dictPath);
 			}
-			return OcrPredict((Byte[])imgPath, orientation, (Byte[])Boxes, maxCount);
+			return OcrPredict(image, length, result, resultSize);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
