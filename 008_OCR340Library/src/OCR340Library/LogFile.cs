@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using OCR340Library;
 
 using System.Runtime.CompilerServices;
 namespace OCR340Library
@@ -20,18 +19,18 @@ namespace OCR340Library
 			{
 				lock (syncRoot)
 				{
-					string text2 = DateTime.Now.ToString("yyyy-MM-dd");
-					string path = Path.Combine(ApplicationStartPath, "log");
-					if (!Directory.Exists(path))
+					string date = DateTime.Now.ToString("yyyy-MM-dd");
+					string logDirectory = Path.Combine(ApplicationStartPath, "log");
+					if (!Directory.Exists(logDirectory))
 					{
-						Directory.CreateDirectory(path);
+						Directory.CreateDirectory(logDirectory);
 					}
-					string path2 = Path.Combine(path, text2 + ".txt");
-					if (!File.Exists(path2))
+					string logFilePath = Path.Combine(logDirectory, date + ".txt");
+					if (!File.Exists(logFilePath))
 					{
-						File.Create(path2).Dispose();
+						File.Create(logFilePath).Dispose();
 					}
-					using (FileStream fileStream = new FileStream(path2, FileMode.Append, FileAccess.Write))
+					using (FileStream fileStream = new FileStream(logFilePath, FileMode.Append, FileAccess.Write))
 					{
 						string text = DateTime.Now.ToString("G") + "\t" + strError;
 						if (ex != null)
@@ -50,8 +49,8 @@ namespace OCR340Library
 						}
 						text = text + Environment.NewLine;
 						text = text + Environment.NewLine;
-						byte[] obj = Encoding.UTF8.GetBytes(text);
-						fileStream.Write(obj, 0, obj.Length);
+						byte[] bytes = Encoding.UTF8.GetBytes(text);
+						fileStream.Write(bytes, 0, bytes.Length);
 					}
 				}
 			}

@@ -27,7 +27,7 @@ namespace OCR340Library
             OcrInit = OcrEngine.InitializeModel();
             lastImageBytes = new byte[0];
             lastErrorMessage = trialDogEndTimeString = "";
-            lastMinMoney = decimal.MinValue;
+            lastMoney = decimal.MinValue;
             lastLogTime = DateTime.MinValue;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -375,9 +375,9 @@ namespace OCR340Library
                                 break;
                             }
                         }
-                        if (isSame && lastMinMoney != decimal.MinValue)
+                        if (isSame && lastMoney != decimal.MinValue)
                         {
-                            return lastMinMoney;
+                            return lastMoney;
                         }
                     }
 
@@ -399,7 +399,7 @@ namespace OCR340Library
                     {
                         realMoney = decimal.MinValue;
                     }
-                    lastMinMoney = realMoney;
+                    lastMoney = realMoney;
                     if ((DateTime.Now - lastLogTime).TotalMinutes > 10)
                     {
                         lastLogTime = DateTime.Now;
@@ -421,7 +421,7 @@ namespace OCR340Library
         public bool OcrInit { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
         private static DateTime lastCleanupTime;
         private byte[] lastImageBytes;
-        private decimal lastMinMoney;
+        private decimal lastMoney;
         private DateTime lastLogTime;
         private string trialDogEndTimeString;
         private string lastErrorMessage;
