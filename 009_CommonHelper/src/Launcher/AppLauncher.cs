@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 namespace Launcher
 {
     /// <summary>
-    /// 引起点
+    /// 启动器：启动最新版本文件夹中的主程序
     /// </summary>
     static class AppLauncher
     {
@@ -45,7 +45,7 @@ namespace Launcher
             #endregion
 
 
-                if (IsRunningAsAdmin())
+                if (NeedsElevation())
                 {
                     StartProcess(Application.ExecutablePath, isSlient, "runas");
                 }
@@ -104,11 +104,11 @@ namespace Launcher
         /// </summary>
         /// <returns></returns>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool IsRunningAsAdmin()
+        public static bool NeedsElevation()
         {
             WindowsIdentity identity = null;
-            bool flag = Environment.OSVersion.Platform == PlatformID.Win32NT ? Environment.OSVersion.Version.Major >= 6 : false;
-            if (flag)
+            bool isVistaOrLater = Environment.OSVersion.Platform == PlatformID.Win32NT ? Environment.OSVersion.Version.Major >= 6 : false;
+            if (isVistaOrLater)
             {
                 identity = WindowsIdentity.GetCurrent();
                 WindowsPrincipal principal = new WindowsPrincipal(identity);
@@ -123,15 +123,15 @@ namespace Launcher
         /// <param name="path"></param>
         /// <param name="isSlient"></param>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static void StartProcess(object path, Boolean isSlient, string arguments = "")
+        public static void StartProcess(string path, Boolean isSlient, string verb = "")
         {
             ProcessStartInfo psi = new ProcessStartInfo();
-            psi.FileName = (string)path;
+            psi.FileName = path;
             if (isSlient)
             {
                 psi.Arguments = "/SLIENT";
             }
-            psi.Verb = arguments;
+            psi.Verb = verb;
             Process.Start(psi);
         }
 
