@@ -33,7 +33,7 @@ namespace CommonHelper.SingleClass
         public static bool CompareVersion(string ver1, string ver2)
         {
             string[] ver2Arr;
-            var issame = false;
+            var isGreater = false;
             try
             {
                 var ver1Arr = ver1.Split(new[] { "." }, StringSplitOptions.RemoveEmptyEntries);
@@ -45,7 +45,7 @@ namespace CommonHelper.SingleClass
                         break;
                     if (ver2Value < ToInt(ver1Arr[i]))
                     {
-                        issame = true;
+                        isGreater = true;
                         break;
                     }
                 }
@@ -53,7 +53,7 @@ namespace CommonHelper.SingleClass
             catch
             {
             }
-            return issame;
+            return isGreater;
         }
         /// <summary>
         /// 关闭窗体内所有自定义控件
@@ -84,17 +84,17 @@ namespace CommonHelper.SingleClass
         {
             string[] dirs = Directory.GetDirectories(path);
             string fname = null;
-            List<string> files = new List<string>();
+            List<string> revisions = new List<string>();
 
             for (int i = 0; i < dirs.Length; i++)
             {
                 // 取最后一个路径的名称
                 fname = Path.GetFileName(dirs[i]);
                 if (System.Text.RegularExpressions.Regex.IsMatch(fname, @"^[0-9]*\.[0-9]*(\.[0-9]*)*$"))
-                    files.Add(fname);
+                    revisions.Add(fname);
             }
 
-            return files;
+            return revisions;
         }
         /// <summary>
         /// 获取启动程序路径
@@ -102,23 +102,23 @@ namespace CommonHelper.SingleClass
         /// <param name="filePathWelbenoChajian"></param>
         /// <returns></returns>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
-        public static bool GetStartExe(ref string filePathWelbenoChajian, string str)
+        public static bool GetStartExe(ref string filePathWelbenoChajian, string directory)
         {
-            var bl = false;
-            string[] sTemp = Directory.GetFiles(str, "*.exe");
-            string sSubTemp = null;
-            for (int i = 0; i < sTemp.Length; i++)
+            var found = false;
+            string[] exeFiles = Directory.GetFiles(directory, "*.exe");
+            string exeFile = null;
+            for (int i = 0; i < exeFiles.Length; i++)
             {
-                sSubTemp = sTemp[i];
+                exeFile = exeFiles[i];
 
-                if (File.Exists(sSubTemp))
+                if (File.Exists(exeFile))
                 {
                     try
                     {
-                        if (string.Equals(@"Internal.dll", Assembly.LoadFile(sSubTemp).GetName().Name, StringComparison.CurrentCultureIgnoreCase))
+                        if (string.Equals(@"Internal.dll", Assembly.LoadFile(exeFile).GetName().Name, StringComparison.CurrentCultureIgnoreCase))
                         {
-                            bl = true;
-                            filePathWelbenoChajian = sSubTemp;
+                            found = true;
+                            filePathWelbenoChajian = exeFile;
                             break;
                         }
                     }
@@ -128,7 +128,7 @@ namespace CommonHelper.SingleClass
                 }
             }
 
-            return bl;
+            return found;
         }
     }
 }
