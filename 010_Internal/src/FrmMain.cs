@@ -125,26 +125,26 @@ namespace Internal
             }
         }
 
-        private void Money_RecognizeEvent(decimal _money, object sender)
+        private void Money_RecognizeEvent(decimal amount, object sender)
         {
             //识别线程上触发，转到界面线程
             if (IsHandleCreated)
-                BeginInvoke(new Action<decimal>(ShowMoney), _money);
+                BeginInvoke(new Action<decimal>(ShowMoney), amount);
         }
 
         /// <summary>
         /// 金额变化时显示、播报并打印小票(0 表示多次读取失败)
         /// </summary>
-        private void ShowMoney(decimal _money)
+        private void ShowMoney(decimal amount)
         {
-            if (_money < 0 || _money == lastMoney)
+            if (amount < 0 || amount == lastMoney)
                 return;
-            lastMoney = _money;
-            lblMoney.Text = _money.ToString("0.00");
-            if (_money == 0)
+            lastMoney = amount;
+            lblMoney.Text = amount.ToString("0.00");
+            if (amount == 0)
                 return;
             if (GlobalStatic.IsStartVoliceService)
-                sound.PlayReceiveMoney(_money);
+                sound.PlayReceiveMoney(amount);
             if (!GlobalStatic.PayPrintEnable)
                 return;
             try
