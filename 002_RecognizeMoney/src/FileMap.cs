@@ -5,6 +5,6 @@ namespace RecognizeMoney
     /// </summary>
     public enum FileMap
     {
-        RecognizeMoneyRecognizeMoneyRecognizeMoneyHelp235234235235423623464683
+        HelpFormTwoError
     }
 }

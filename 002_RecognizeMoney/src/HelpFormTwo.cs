@@ -62,7 +62,7 @@ namespace RecognizeMoney
                         }
                         catch (Exception ex)
                         {
-                            LogFileHelper.LoggerManagerHelp.AddError(GlobalStatic.FileMapCenter[(int)FileMap.RecognizeMoneyRecognizeMoneyRecognizeMoneyHelp235234235235423623464683], ex);
+                            LogFileHelper.LoggerManagerHelp.AddError(GlobalStatic.FileMapCenter[(int)FileMap.HelpFormTwoError], ex);
                         }
                     }
                     else
@@ -120,7 +120,7 @@ namespace RecognizeMoney
             }
             catch (Exception ex)
             {
-                LogFileHelper.LoggerManagerHelp.AddError(GlobalStatic.FileMapCenter[(int)FileMap.RecognizeMoneyRecognizeMoneyRecognizeMoneyHelp235234235235423623464683], ex);
+                LogFileHelper.LoggerManagerHelp.AddError(GlobalStatic.FileMapCenter[(int)FileMap.HelpFormTwoError], ex);
             }
             list = null;
             return false;
