@@ -132,30 +132,28 @@ namespace RecognizeMoney
         {
             add
             {
-                RecognizeHandle _temp;
-                RecognizeHandle _temp_obj;
+                RecognizeHandle initialHandle;
+                RecognizeHandle combinedHandle;
                 do
                 {
-                    _temp = recognizeHandler;
-                    _temp_obj = (RecognizeHandle)Delegate.Combine(_temp, value);
+                    initialHandle = recognizeHandler;
+                    combinedHandle = (RecognizeHandle)Delegate.Combine(initialHandle, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange<RecognizeHandle>(ref recognizeHandler, _temp_obj, _temp) != _temp);
+                while (System.Threading.Interlocked.CompareExchange<RecognizeHandle>(ref recognizeHandler, combinedHandle, initialHandle) != initialHandle);
             }
             remove
             {
-                RecognizeHandle _temp;
-                RecognizeHandle _temp_obj;
+                RecognizeHandle initialHandle;
+                RecognizeHandle removedHandle;
                 do
                 {
-                    _temp = recognizeHandler;
-                    _temp_obj = (RecognizeHandle)Delegate.Remove(_temp, value);
+                    initialHandle = recognizeHandler;
+                    removedHandle = (RecognizeHandle)Delegate.Remove(initialHandle, value);
                 }
-                while (System.Threading.Interlocked.CompareExchange<RecognizeHandle>(ref recognizeHandler, _temp_obj, _temp) != _temp);
+                while (System.Threading.Interlocked.CompareExchange<RecognizeHandle>(ref recognizeHandler, removedHandle, initialHandle) != initialHandle);
             }
         }
-        public HelpFormTwo
-
-            ()
+        public HelpFormTwo()
         {
             windowText = new WindowText();
         }
