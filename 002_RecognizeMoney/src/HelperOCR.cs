@@ -26,8 +26,8 @@ namespace RecognizeMoney
             Y = 861;
             Height = 71;
             Width = 119;
-            qIKeyWord = new List<object>();
-            intPtr = IntPtr.Zero;
+            keyWords = new List<object>();
+            resultBuffer = IntPtr.Zero;
             MillSecond = 1000;//1s
         }
 
@@ -149,20 +149,20 @@ namespace RecognizeMoney
 				_money = 0;
 				try
 				{
-					if (intPtr == IntPtr.Zero)
+					if (resultBuffer == IntPtr.Zero)
 					{
 						//初始化分配256个内存大小
-						intPtr = Marshal.AllocHGlobal(256);
+						resultBuffer = Marshal.AllocHGlobal(256);
 					}
 					string _result;
 					//初始化,必须要放在上面，否则OCR识别对数据无效
 					InitOCR();
 					// (x,y,w,h)
-					int _ret = OCRAPI.DoScreenOcrNew(_X, _Y, _Width, _Height, intPtr, 256, null, false);
+					int _ret = OCRAPI.DoScreenOcrNew(_X, _Y, _Width, _Height, resultBuffer, 256, null, false);
 					//识别成功
 					if (_ret == 1)
 					{
-						_result = Marshal.PtrToStringAnsi(intPtr);
+						_result = Marshal.PtrToStringAnsi(resultBuffer);
 						_money = _result.ToDecimal(-1);
 						return true;
 					}
@@ -170,8 +170,8 @@ namespace RecognizeMoney
 					else
 					{
 						//清空内存
-						Marshal.FreeHGlobal(intPtr);
-						intPtr = IntPtr.Zero;
+						Marshal.FreeHGlobal(resultBuffer);
+						resultBuffer = IntPtr.Zero;
 					}
 				}
 				catch (Exception ex)
@@ -223,8 +223,8 @@ namespace RecognizeMoney
 			list = new List<object>();
 			if (_obj is M_OCRRecognize)
 			{
-				qIKeyWord.Clear();
-				qIKeyWord.Add(_obj);
+				keyWords.Clear();
+				keyWords.Add(_obj);
 				list.Add(_obj);
 				return true;
 			}
@@ -242,13 +242,13 @@ namespace RecognizeMoney
 			if (!(_selected is M_OCRRecognize))
 				return false;
 
-			ConfigInfo.SetSetUpIni(BaseParam.OCRRecognize, 5);
-			M_OCRRecognize _list = _selected as M_OCRRecognize;
-			ConfigInfo.SetSetUpIni(BaseParam.OCRMillSecond, _list.MillSecond + "");
-			ConfigInfo.SetSetUpIni(BaseParam.OCRX, _list.X + "");
-			ConfigInfo.SetSetUpIni(BaseParam.OCRY, _list.Y + "");
-			ConfigInfo.SetSetUpIni(BaseParam.OCRWidth, _list.Width + "");
-			ConfigInfo.SetSetUpIni(BaseParam.OCRHeight, _list.Height + "");
+			ConfigInfo.SetSetUpIni(BaseParam.OCRRecognize, (int)M_RecoginzeMoneyType.OCR);
+			M_OCRRecognize _ocrConfig = _selected as M_OCRRecognize;
+			ConfigInfo.SetSetUpIni(BaseParam.OCRMillSecond, _ocrConfig.MillSecond + "");
+			ConfigInfo.SetSetUpIni(BaseParam.OCRX, _ocrConfig.X + "");
+			ConfigInfo.SetSetUpIni(BaseParam.OCRY, _ocrConfig.Y + "");
+			ConfigInfo.SetSetUpIni(BaseParam.OCRWidth, _ocrConfig.Width + "");
+			ConfigInfo.SetSetUpIni(BaseParam.OCRHeight, _ocrConfig.Height + "");
 			return true;
 		}
 		#endregion
@@ -258,9 +258,9 @@ namespace RecognizeMoney
 		//OCR激活标志
 		private bool ActivateFlag = false;
 		private bool bStop = false;
-		private IntPtr intPtr;
+		private IntPtr resultBuffer;
 		private Thread thRunning;
-		private List<Object> qIKeyWord;
+		private List<Object> keyWords;
 		#endregion
 	}
 }
