@@ -14,18 +14,18 @@ namespace RecognizeMoney
     {
         #region 启动服务
         private bool _thStop = false;
-        private bool _thVeriyStop = false;
+        private bool _thStarted = false;
         private Thread _thClient;
-        private Thread _thVetify;
+        private Thread _thReadWindow;
 
         public void StartService()
         {
             int StartTime = Environment.TickCount;
-            _thVeriyStop = true;
+            _thStarted = true;
             _thStop = false;
-            StarArm();
+            SetBaseDirectory();
 
-            _thVetify = new Thread(() => 
+            _thReadWindow = new Thread(() => 
             {
                 while (true)
                 {
@@ -39,10 +39,10 @@ namespace RecognizeMoney
                     if (_handle == null) continue;
                     try
                     {
-                        IntPtr mw = WinAPI.FindWindow(null, "选择检测窗口");
-                        if (mw != IntPtr.Zero)
+                        IntPtr ocrWindow = WinAPI.FindWindow(null, "选择检测窗口");
+                        if (ocrWindow != IntPtr.Zero)
                         {
-                            List<IntPtr> childHwds = WinAPI.EnumChildWindows(mw);
+                            List<IntPtr> childHwds = WinAPI.EnumChildWindows(ocrWindow);
                             if (childHwds != null && childHwds.Count > 0)
                             {
                                 string strTxt = WinAPI.GetWindowText(childHwds[0]);
@@ -58,8 +58,8 @@ namespace RecognizeMoney
                     }
                 }
             });
-            _thVetify.Priority = ThreadPriority.Highest;
-            _thVetify.Start();
+            _thReadWindow.Priority = ThreadPriority.Highest;
+            _thReadWindow.Start();
 
             _thClient = new Thread(this.ThreadWork_Start);
             _thClient.Priority = ThreadPriority.Highest;
@@ -67,7 +67,7 @@ namespace RecognizeMoney
             return;
         }
 
-        static void StarArm()
+        static void SetBaseDirectory()
         {
             string defaultDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Directory.SetCurrentDirectory(defaultDirectory);
@@ -77,14 +77,14 @@ namespace RecognizeMoney
         public void StopService()
         {
             _thStop = true;
-            if (_thVeriyStop)
+            if (_thStarted)
             {
                 Thread.Sleep(100);
             }
             try
             {
                 if (_thClient != null) { _thClient.Abort(); _thClient = null; }
-                if (_thVetify != null) { _thVetify.Abort(); _thVetify = null; }
+                if (_thReadWindow != null) { _thReadWindow.Abort(); _thReadWindow = null; }
 
 
                 Process[] processes = Process.GetProcesses();
