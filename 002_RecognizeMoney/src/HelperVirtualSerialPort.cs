@@ -24,10 +24,10 @@ namespace RecognizeMoney
         /// <returns></returns>
         public bool FindText(object _obj, out List<object> list)
         {
-            string[] ary = System.IO.Ports.SerialPort.GetPortNames();
+            string[] portNames = System.IO.Ports.SerialPort.GetPortNames();
             {
                 list = new List<object>();
-                list.AddRange(ary);
+                list.AddRange(portNames);
             }
             return true;
         }
@@ -73,7 +73,7 @@ namespace RecognizeMoney
             return result;
         }
         SerialPort port;
-        SerialPort port_2;
+        SerialPort portOut;
         string sRegex = "";
         /// <summary>
         /// 启动服务
@@ -130,18 +130,18 @@ namespace RecognizeMoney
                     return;
                 }
                 //关闭原来的端口
-                if (this.port_2 != null)
+                if (this.portOut != null)
                 {
-                    this.port_2.Close();
-                    this.port_2.Dispose();
-                    this.port_2 = null;
+                    this.portOut.Close();
+                    this.portOut.Dispose();
+                    this.portOut = null;
                 }
 
                 //打开端口
-                this.port_2 = new SerialPort();
-                port_2.PortName = portName_out;
-                port_2.BaudRate = baurate_out;
-                port_2.Open();
+                this.portOut = new SerialPort();
+                portOut.PortName = portName_out;
+                portOut.BaudRate = baurate_out;
+                portOut.Open();
             }
             catch (Exception exception)
             {
@@ -151,9 +151,9 @@ namespace RecognizeMoney
         /// <summary>
         /// 间隔串口接收数据
         /// </summary>
-        /// <param name="o"></param>
-        /// <param name="x"></param>
-        private void port_DataReceived(object o, SerialDataReceivedEventArgs x)
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void port_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             try
             {
@@ -162,18 +162,18 @@ namespace RecognizeMoney
                 //缓冲数据包
                 System.Threading.Thread.Sleep(timeOut);
                 List<byte> data = new List<byte>();
-                byte[] temp = new byte[1024];
+                byte[] buffer = new byte[1024];
                 try
                 {
                     while (true)
                     {
                         port.ReadTimeout = 100;
-                        int length = port.Read(temp, 0, temp.Length);
+                        int length = port.Read(buffer, 0, buffer.Length);
                         if (length > 0)
                         {
                             for (int i = 0; i < length; i++)
                             {
-                                data.Add(temp[i]);
+                                data.Add(buffer[i]);
                             }
                         }
                         else
@@ -191,16 +191,16 @@ namespace RecognizeMoney
                 LoggerManagerHelp.AddInfo("虚拟协议识别钞票机虚拟机下出钞【转发】：" + Message);
                 try
                 {
-                    if (port_2 != null)
+                    if (portOut != null)
                     {
-                        if (!port_2.IsOpen)
+                        if (!portOut.IsOpen)
                         {
-                            port_2.Open();
+                            portOut.Open();
                         }
-                        if (port_2.IsOpen)
+                        if (portOut.IsOpen)
                         {
-                            LoggerManagerHelp.AddInfo("虚拟协议识别钞票机虚拟机下出钞【转发头】：" + this.port_2.PortName + ";转发值：" + System.BitConverter.ToString(data.ToArray()));
-                            port_2.Write(data.ToArray(), 0, data.Count);
+                            LoggerManagerHelp.AddInfo("虚拟协议识别钞票机虚拟机下出钞【转发头】：" + this.portOut.PortName + ";转发值：" + System.BitConverter.ToString(data.ToArray()));
+                            portOut.Write(data.ToArray(), 0, data.Count);
                         }
                     }
                 }
@@ -241,11 +241,11 @@ namespace RecognizeMoney
             }
             port = null;
 
-            if (port_2 != null)
+            if (portOut != null)
             {
-                port_2.Close();
+                portOut.Close();
             }
-            port_2 = null;
+            portOut = null;
 
             if (timer != null)
             {
@@ -256,7 +256,7 @@ namespace RecognizeMoney
         }
 
         private int _lock = 0;
-        private void TimeOutEvent(object x, ElapsedEventArgs o)
+        private void TimeOutEvent(object sender, ElapsedEventArgs e)
         {
             if (System.Threading.Interlocked.Exchange(ref _lock, 1) == 1)
             {
@@ -270,14 +270,14 @@ namespace RecognizeMoney
                 //缓冲数据包
                 System.Threading.Thread.Sleep(timeOut);
                 List<byte> data = new List<byte>();
-                byte[] temp = new byte[1024];
+                byte[] buffer = new byte[1024];
                 while (true)
                 {
                     int length = 0;
                     try
                     {
                         port.ReadTimeout = 100;
-                        length = port.Read(temp, 0, temp.Length);
+                        length = port.Read(buffer, 0, buffer.Length);
                     }
                     catch
                     { break; }
@@ -285,7 +285,7 @@ namespace RecognizeMoney
                     {
                         for (int i = 0; i < length; i++)
                         {
-                            data.Add(temp[i]);
+                            data.Add(buffer[i]);
                         }
                     }
                     else
@@ -302,14 +302,14 @@ namespace RecognizeMoney
                 {
                     if (GlobalStatic.VirtualPortNameOut != "无")
                     {
-                        if (port_2 != null && !port_2.IsOpen)
+                        if (portOut != null && !portOut.IsOpen)
                         {
-                            port_2.Open();
+                            portOut.Open();
                         }
-                        if (port_2 != null && port_2.IsOpen)
+                        if (portOut != null && portOut.IsOpen)
                         {
-                            LoggerManagerHelp.AddInfo("虚拟协议识别钞票机虚拟机下出钞【转发头】：" + this.port_2.PortName + ";转发值：" + System.BitConverter.ToString(data.ToArray()));
-                            port_2.Write(data.ToArray(), 0, data.Count);
+                            LoggerManagerHelp.AddInfo("虚拟协议识别钞票机虚拟机下出钞【转发头】：" + this.portOut.PortName + ";转发值：" + System.BitConverter.ToString(data.ToArray()));
+                            portOut.Write(data.ToArray(), 0, data.Count);
                         }
                     }
                 }
