@@ -117,39 +117,39 @@ namespace RecognizeMoney
         }
 
         /// <summary> 打开串口 </summary>
-        private void StartConnect(string _name)
+        private void StartConnect(string _portList)
         {
-            string val = "";
+            string errorText = "";
             int _code;
             try
             {
 
-                this.open = this.serialPort.StartMonitor(this.PortName, _name, false);
+                this.open = this.serialPort.StartMonitor(this.PortName, _portList, false);
 
                 if (!open)
                 {
-                    val = "错误码：" + this.serialPort.LastError;
+                    errorText = "错误码：" + this.serialPort.LastError;
                     _code = this.serialPort.LastError;
 
                     if (_code == -255)
                     {
-                        val += "端口已被打开";
+                        errorText += "端口已被打开";
                     }
                     else if (_code == -253)
                     {
-                        val += "打开端口失败,";
+                        errorText += "打开端口失败,";
                     }
                     else if (_code == -252)
                     {
-                        val += "不支持该端口";
+                        errorText += "不支持该端口";
                     }
                     else if (_code == -254)
                     {
-                        val += "监控服务已启动";
+                        errorText += "监控服务已启动";
                     }
                 }
 
-                LogFileHelper.LoggerManagerHelp.AddInfo("串口连接是否成功：" + (open ? "成功" : "失败" + val));
+                LogFileHelper.LoggerManagerHelp.AddInfo("串口连接是否成功：" + (open ? "成功" : "失败" + errorText));
             }
             catch (Exception ex)
             {
@@ -165,13 +165,12 @@ namespace RecognizeMoney
         private void MonitorX_OnMonitor(object sender, AxCommMonitorX11.ICommMonitorXEvents_OnMonitorEvent e)
         {
             byte[] data;
-            MatchCollection mtcs;
-            string tmpmoney;
+            MatchCollection matches;
+            string moneyText;
             decimal money;
-            uint dwCtrlCode;
             try
             {
-                string errorStr = "";
+                string receivedText = "";
                 if (e.dwSize > 0 && (e.dwCtrlCode == 3 || e.dwCtrlCode == 4))//监控到有数据 且数据长度大于0
                 {
                     data = (byte[])e.vtData;
@@ -181,24 +180,23 @@ namespace RecognizeMoney
                         if (data.Length == 2 && data[0] == 12 && data[1] == 0) return;
                         if (data.Length == 4 && data[3] == 0 && data[0] == 27 && data[1] == 115 && (data[2] == 50 || data[2] == 2)) return;
                     }
-                    errorStr = Encoding.GetEncoding("GB2312").GetString(data);//收到的数据
+                    receivedText = Encoding.GetEncoding("GB2312").GetString(data);//收到的数据
                 }
 
-                dwCtrlCode = e.dwCtrlCode;
-                switch (dwCtrlCode)
+                switch (e.dwCtrlCode)
                 {
                     case 4:
                         if (showRetHandle != null)
                         {
-                            this.showRetHandle(e.sPortName, errorStr);
+                            this.showRetHandle(e.sPortName, receivedText);
                             break;
                         }
 
-                        mtcs = Regex.Matches(errorStr, this.regexStr);
-                        if (mtcs.Count > 0)
+                        matches = Regex.Matches(receivedText, this.regexStr);
+                        if (matches.Count > 0)
                         {
-                            tmpmoney = mtcs[mtcs.Count - 1].Groups["p"].Value;
-                            if (!decimal.TryParse(tmpmoney, out money))
+                            moneyText = matches[matches.Count - 1].Groups["p"].Value;
+                            if (!decimal.TryParse(moneyText, out money))
                                 money = decimal.MinValue;
                             if (this.recognizeMoney != null)
                                 this.recognizeMoney(money, null);
