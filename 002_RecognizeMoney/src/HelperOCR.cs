@@ -154,7 +154,6 @@ namespace RecognizeMoney
 						//初始化分配256个内存大小
 						resultBuffer = Marshal.AllocHGlobal(256);
 					}
-					string _result;
 					//初始化,必须要放在上面，否则OCR识别对数据无效
 					InitOCR();
 					// (x,y,w,h)
@@ -162,8 +161,7 @@ namespace RecognizeMoney
 					//识别成功
 					if (_ret == 1)
 					{
-						_result = Marshal.PtrToStringAnsi(resultBuffer);
-						_money = _result.ToDecimal(-1);
+						_money = Marshal.PtrToStringAnsi(resultBuffer).ToDecimal(-1);
 						return true;
 					}
 					//否则释放内存
