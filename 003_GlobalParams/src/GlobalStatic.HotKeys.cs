@@ -29,7 +29,7 @@ namespace GlobalParams
                 if (_SerialPortScanCodeName != value)
                 {
                     _SerialPortScanCodeName = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_SerialPortScanCodeName, value);
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_SerialPortScanCodeName, value);
                 }
 
 
@@ -51,7 +51,7 @@ namespace GlobalParams
                 if (_ScanCodeAutoPay != value)
                 {
                     _ScanCodeAutoPay = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_ScanCodeAutoPay, value ? "true" : "false");
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_ScanCodeAutoPay, value ? "true" : "false");
                 }
             }
         }
@@ -82,7 +82,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeysReceiveMoeny))
                 {
                     _KeysReceiveMoeny = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeysReceiveMoeny, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeysReceiveMoeny, GetHotKeyCode(value));
                 }
             }
         }
@@ -104,7 +104,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeysOrderDetail))
                 {
                     _KeysOrderDetail = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeysOrderDetail, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeysOrderDetail, GetHotKeyCode(value));
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyJiaojieban))
                 {
                     _KeyJiaojieban = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyJiaojieban, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyJiaojieban, GetHotKeyCode(value));
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyHideShowKeyBoard))
                 {
                     _KeyHideShowKeyBoard = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyHideShowKeyBoard, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyHideShowKeyBoard, GetHotKeyCode(value));
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyLockPort))
                 {
                     _KeyLockPort = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyLockPort, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyLockPort, GetHotKeyCode(value));
                 }
             }
         }
@@ -190,7 +190,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyOpenTool))
                 {
                     _KeyOpenTool = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyOpenTool, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyOpenTool, GetHotKeyCode(value));
                 }
             }
         }
@@ -211,7 +211,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyNumberOne))
                 {
                     _KeyNumberOne = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyNumberOne, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyNumberOne, GetHotKeyCode(value));
                 }
             }
         }
@@ -232,7 +232,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyNumberTwo))
                 {
                     _KeyNumberTwo = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyNumberTwo, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyNumberTwo, GetHotKeyCode(value));
                 }
             }
         }
@@ -254,7 +254,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyReFundPage))
                 {
                     _KeyReFundPage = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyReFundPage, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyReFundPage, GetHotKeyCode(value));
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeySumPage))
                 {
                     _KeySumPage = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeySumPage, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeySumPage, GetHotKeyCode(value));
                 }
             }
         }
@@ -298,7 +298,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyCloseForm))
                 {
                     _KeyCloseForm = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyCloseForm, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyCloseForm, GetHotKeyCode(value));
                 }
             }
         }
@@ -319,7 +319,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyReceiveMoeny))
                 {
                     _KeyReceiveMoeny = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyReceiveMoeny, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyReceiveMoeny, GetHotKeyCode(value));
                 }
             }
         }
@@ -341,7 +341,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyOpenSet))
                 {
                     _KeyOpenSet = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyOpenSet, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyOpenSet, GetHotKeyCode(value));
                 }
             }
         }
@@ -363,7 +363,7 @@ namespace GlobalParams
                 if (GetHotKeyCode(value) != GetHotKeyCode(_KeyDetailPort))
                 {
                     _KeyDetailPort = value;
-                    ConfigInfo.SetConfigValue(_t.kgc_KeyDetailPort, GetHotKeyCode(value));
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_KeyDetailPort, GetHotKeyCode(value));
                 }
             }
         }
@@ -399,7 +399,7 @@ namespace GlobalParams
             {
                 if (value != _IsAutoRun)
                 {
-                    ConfigInfo.SetConfigValue(_t.kgc_IsAutoRun, value ? "true" : "false");
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_IsAutoRun, value ? "true" : "false");
                     _IsAutoRun = value;
                 }
             }
@@ -419,7 +419,7 @@ namespace GlobalParams
             {
                 if (_IsProtectProcess != value)
                 {
-                    ConfigInfo.SetConfigValue(_t.kgc_IsProtectProcess, value ? "true" : "false");
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_IsProtectProcess, value ? "true" : "false");
                     _IsProtectProcess = value;
                 }
             }
@@ -439,7 +439,7 @@ namespace GlobalParams
             {
                 if (_IsXuanfuSizeType != value)
                 {
-                     ConfigInfo.SetConfigValue(_t.kgc_IsXuanfuSizeType, value);
+                     ConfigInfo.SetConfigValue(SettingKeys.kgc_IsXuanfuSizeType, value);
                      _IsXuanfuSizeType = value;
                 }
             }
@@ -460,7 +460,7 @@ namespace GlobalParams
             {
                 if (_IsStartVoliceService != value)
                 {
-                    ConfigInfo.SetConfigValue(_t.kgc_IsStartVoliceService, value ? "true" : "false");
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_IsStartVoliceService, value ? "true" : "false");
                     _IsStartVoliceService = value;
                 }
             }
@@ -481,7 +481,7 @@ namespace GlobalParams
             {
                 if (_SoundType != value)
                 {
-                    ConfigInfo.SetConfigValue(_t.kgc_SoundType, value);
+                    ConfigInfo.SetConfigValue(SettingKeys.kgc_SoundType, value);
                     _SoundType = value;
                 }
             }

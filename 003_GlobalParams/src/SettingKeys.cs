@@ -3,7 +3,7 @@ namespace GlobalParams
     /// <summary>
     /// 配置项节点名(与 ConfigInfo.InitalParm 读取的节点名相同)
     /// </summary>
-    internal static class _t
+    internal static class SettingKeys
     {
         internal const string kgc_SerialPortScanCodeName = "SerialPortScanCodeName";
         internal const string kgc_ScanCodeAutoPay = "ScanCodeAutoPay";
