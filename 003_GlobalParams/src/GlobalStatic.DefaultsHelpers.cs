@@ -156,10 +156,10 @@ namespace GlobalParams
             _Paid_sendkey_timeout = 100;
             _KeyBoardScanJiaqiangRegex = "";
             _KeyBoardType = M_KeyBoardType.IBM;
-            pendingText = "";
-            Xmc5TubaO = "";
-            reservedText = "";
-            reservedTextTwo = "";
+            refundMoneyTemplate = "";
+            paySuccessTemplate = "";
+            shiftTemplate = "";
+            sumStasticsTemplate = "";
             _formateTime = (string)ResolveStringKey(12806);
             payTicketSet = null;
             refundTicketSet = null;
@@ -227,7 +227,7 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ResolveStringKey(int key)
         {
-            return StringTable.LookupStrings.Y2hkRQO3QM(key);
+            return StringTable.LookupStrings.GetStringObject(key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -415,7 +415,7 @@ namespace GlobalParams
         /// 读取保存的票据设置文件
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object PassThrough(object path)
+        internal static object ReadTicketSetFile(object path)
         {
             using (FileStream fs = new FileStream((string)path, FileMode.Open, FileAccess.Read))
             {
@@ -427,7 +427,7 @@ namespace GlobalParams
         /// 保存票据设置到文件
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ObjectEquals(object path, object value)
+        internal static void WriteTicketSetFile(object path, object value)
         {
             using (FileStream fs = new FileStream((string)path, FileMode.Create, FileAccess.Write))
             {

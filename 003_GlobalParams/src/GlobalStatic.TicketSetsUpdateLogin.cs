@@ -14,7 +14,7 @@ namespace GlobalParams
                 {
                     try
                     {
-                        refundTicketSet = (M_TicketSet)PassThrough(path);
+                        refundTicketSet = (M_TicketSet)ReadTicketSetFile(path);
                     }
                     catch
                     {
@@ -27,7 +27,7 @@ namespace GlobalParams
             {
                 refundTicketSet = value;
                 var path = CombinePaths(GetDataSavePath(), "RefundTicketSet");
-                ObjectEquals(path, refundTicketSet);
+                WriteTicketSetFile(path, refundTicketSet);
             }
         }
         public static M_TicketSet TicketJiaojiebanSet
@@ -39,7 +39,7 @@ namespace GlobalParams
                 {
                     try
                     {
-                        jiaojiebanTicketSet = (M_TicketSet)PassThrough(path);
+                        jiaojiebanTicketSet = (M_TicketSet)ReadTicketSetFile(path);
                     }
                     catch
                     {
@@ -55,7 +55,7 @@ namespace GlobalParams
             {
                 jiaojiebanTicketSet = value;
                 var path = CombinePaths(GetDataSavePath(), "TicketJiaojiebanSet");
-                ObjectEquals(path, jiaojiebanTicketSet);
+                WriteTicketSetFile(path, jiaojiebanTicketSet);
             }
         }
         public static string CodeReturnRegex

@@ -254,30 +254,30 @@ namespace GlobalParams
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (string.IsNullOrWhiteSpace(pendingText))
+                if (string.IsNullOrWhiteSpace(refundMoneyTemplate))
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7066));
                     if (File.Exists(xmlPath))
                     {
-                        pendingText = System.IO.File.ReadAllText(xmlPath);
+                        refundMoneyTemplate = System.IO.File.ReadAllText(xmlPath);
                     }
-                    if (string.IsNullOrWhiteSpace(pendingText))
+                    if (string.IsNullOrWhiteSpace(refundMoneyTemplate))
                     {
-                        pendingText = (string)ResolveStringKey(7100);
-                        System.IO.File.WriteAllText(xmlPath, pendingText);
+                        refundMoneyTemplate = (string)ResolveStringKey(7100);
+                        System.IO.File.WriteAllText(xmlPath, refundMoneyTemplate);
                     }
                 }
-                return pendingText;
+                return refundMoneyTemplate;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
 
 
-                if (pendingText != value)
+                if (refundMoneyTemplate != value)
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7066));
-                    pendingText = value;
+                    refundMoneyTemplate = value;
                     System.IO.File.WriteAllText(xmlPath, value);
                 }
             }
@@ -294,28 +294,28 @@ namespace GlobalParams
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (string.IsNullOrWhiteSpace(Xmc5TubaO))
+                if (string.IsNullOrWhiteSpace(paySuccessTemplate))
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7996));
                     if (File.Exists(xmlPath))
                     {
-                        Xmc5TubaO = System.IO.File.ReadAllText(xmlPath);
+                        paySuccessTemplate = System.IO.File.ReadAllText(xmlPath);
                     }
-                    if (string.IsNullOrWhiteSpace(Xmc5TubaO))
+                    if (string.IsNullOrWhiteSpace(paySuccessTemplate))
                     {
-                        Xmc5TubaO = (string)ResolveStringKey(8028);
-                        System.IO.File.WriteAllText(xmlPath, Xmc5TubaO);
+                        paySuccessTemplate = (string)ResolveStringKey(8028);
+                        System.IO.File.WriteAllText(xmlPath, paySuccessTemplate);
                     }
                 }
-                return Xmc5TubaO;
+                return paySuccessTemplate;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (Xmc5TubaO != value)
+                if (paySuccessTemplate != value)
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(7996));
-                    Xmc5TubaO = value;
+                    paySuccessTemplate = value;
                     System.IO.File.WriteAllText(xmlPath, value);
                 }
             }
@@ -329,28 +329,28 @@ namespace GlobalParams
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (string.IsNullOrWhiteSpace(reservedText))
+                if (string.IsNullOrWhiteSpace(shiftTemplate))
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(8958));
                     if (File.Exists(xmlPath))
                     {
-                        reservedText = System.IO.File.ReadAllText(xmlPath);
+                        shiftTemplate = System.IO.File.ReadAllText(xmlPath);
                     }
-                    if (string.IsNullOrWhiteSpace(reservedText))
+                    if (string.IsNullOrWhiteSpace(shiftTemplate))
                     {
-                        reservedText = (string)ResolveStringKey(8990);
-                        System.IO.File.WriteAllText(xmlPath, reservedText);
+                        shiftTemplate = (string)ResolveStringKey(8990);
+                        System.IO.File.WriteAllText(xmlPath, shiftTemplate);
                     }
                 }
-                return reservedText;
+                return shiftTemplate;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (reservedText != value)
+                if (shiftTemplate != value)
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(8958));
-                    reservedText = value;
+                    shiftTemplate = value;
                     System.IO.File.WriteAllText(xmlPath, value);
                 }
 
@@ -366,28 +366,28 @@ namespace GlobalParams
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (string.IsNullOrWhiteSpace(reservedTextTwo))
+                if (string.IsNullOrWhiteSpace(sumStasticsTemplate))
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(10802));
                     if (File.Exists(xmlPath))
                     {
-                        reservedTextTwo = System.IO.File.ReadAllText(xmlPath);
+                        sumStasticsTemplate = System.IO.File.ReadAllText(xmlPath);
                     }
-                    if (string.IsNullOrWhiteSpace(reservedTextTwo))
+                    if (string.IsNullOrWhiteSpace(sumStasticsTemplate))
                     {
-                        reservedTextTwo = (string)ResolveStringKey(10846);
-                        System.IO.File.WriteAllText(xmlPath, reservedTextTwo);
+                        sumStasticsTemplate = (string)ResolveStringKey(10846);
+                        System.IO.File.WriteAllText(xmlPath, sumStasticsTemplate);
                     }
                 }
-                return reservedTextTwo;
+                return sumStasticsTemplate;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (reservedTextTwo != value)
+                if (sumStasticsTemplate != value)
                 {
                     String xmlPath = Path.Combine((string)GetPrinterTemplatePath(), (string)ResolveStringKey(10802));
-                    reservedTextTwo = value;
+                    sumStasticsTemplate = value;
                     System.IO.File.WriteAllText(xmlPath, value);
                 }
             }

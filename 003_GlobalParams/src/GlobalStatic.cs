@@ -126,10 +126,10 @@ namespace GlobalParams
 			get { return versionUpdate; }
 			set { versionUpdate = value; }
 		}
-		private static string pendingText;
-		private static string Xmc5TubaO;
-		private static string reservedText;
-		private static string reservedTextTwo;
+		private static string refundMoneyTemplate;
+		private static string paySuccessTemplate;
+		private static string shiftTemplate;
+		private static string sumStasticsTemplate;
 		public static string _formateTime;
 		private static M_Model.M_TicketSet payTicketSet;
 		private static M_Model.M_TicketSet refundTicketSet;

@@ -10,7 +10,7 @@ namespace StringTable
             return string.Empty;
         }
 
-        public static object Y2hkRQO3QM(int index)
+        public static object GetStringObject(int index)
         {
             return GetString(index);
         }
