@@ -264,20 +264,20 @@ namespace GlobalParams
 
         public static string UrlSunFlower
         {
-            get { return ConfigInfo.dataSavePathCache; }
-            set { ConfigInfo.dataSavePathCache = value; }
+            get { return ConfigInfo.urlSunFlower; }
+            set { ConfigInfo.urlSunFlower = value; }
         }
 
         public static string UrlSerialPortMointort
         {
-            get { return ConfigInfo.logSetting; }
-            set { ConfigInfo.logSetting = value; }
+            get { return ConfigInfo.urlSerialPortMonitor; }
+            set { ConfigInfo.urlSerialPortMonitor = value; }
         }
 
         public static string UrlVirtualPort
         {
-            get { return ConfigInfo.appDataPath; }
-            set { ConfigInfo.appDataPath = value; }
+            get { return ConfigInfo.urlVirtualPort; }
+            set { ConfigInfo.urlVirtualPort = value; }
         }
 
     }

@@ -27,9 +27,9 @@ namespace GlobalParams
             loadLock = new object();
             IsSave = true;
             clearLock = new object();
-            dataSavePathCache = StringTable.LookupStrings.GetString(6156);
-            logSetting = StringTable.LookupStrings.GetString(6298);
-            appDataPath = StringTable.LookupStrings.GetString(6442);
+            urlSunFlower = StringTable.LookupStrings.GetString(6156);
+            urlSerialPortMonitor = StringTable.LookupStrings.GetString(6298);
+            urlVirtualPort = StringTable.LookupStrings.GetString(6442);
             configFileName = StringTable.LookupStrings.GetString(6582);
         }
 

@@ -17,9 +17,9 @@ namespace GlobalParams
         private static object loadLock;
         public static bool IsSave;
         private static object clearLock;
-        private static string dataSavePathCache;
-        private static string logSetting;
-        private static string appDataPath;
+        private static string urlSunFlower;
+        private static string urlSerialPortMonitor;
+        private static string urlVirtualPort;
         private static string configFileName;
 
         /// <summary>
