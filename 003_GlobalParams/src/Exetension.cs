@@ -319,13 +319,13 @@ namespace GlobalParams
             }
             else
             {
-                int[] c3 = new int[3];
+                int[] rgb = new int[3];
                 for (int i = 0; i < parts.Length; i++)
                 {
-                    c3[i] = (byte)parts[i].ToIntGlobal();
+                    rgb[i] = (byte)parts[i].ToIntGlobal();
                 }
 
-                return Color.FromArgb(c3[0], c3[1], c3[2]);
+                return Color.FromArgb(rgb[0], rgb[1], rgb[2]);
             }
         }
     }
