@@ -62,14 +62,14 @@ namespace GlobalParams
             Point lastScreenPoint = GetScreenPoint(LastPoint);
             if (lastScreenPoint.X != LastPoint.X || lastScreenPoint.Y != LastPoint.Y)
             {
-                SetSetUpIni2(LookupString(88), string.Concat(lastScreenPoint.X, LookupString(82), lastScreenPoint.Y));
+                SetSetUpIniValue(LookupString(88), string.Concat(lastScreenPoint.X, LookupString(82), lastScreenPoint.Y));
                 LastPoint = lastScreenPoint;
             }
             OriginPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(58))));
             Point originScreenPoint = GetScreenPoint(OriginPoint);
             if (originScreenPoint.X != OriginPoint.X || originScreenPoint.Y != OriginPoint.Y)
             {
-                SetSetUpIni2(LookupString(58), string.Concat(originScreenPoint.X, LookupString(82), originScreenPoint.Y));
+                SetSetUpIniValue(LookupString(58), string.Concat(originScreenPoint.X, LookupString(82), originScreenPoint.Y));
                 OriginPoint = originScreenPoint;
             }
 
@@ -82,7 +82,7 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(loginType))
             {
                 loginType = falseText;
-                SetSetUpIni2("LoginType", loginType);
+                SetSetUpIniValue("LoginType", loginType);
             }
             GlobalStatic._LoginType = Exetension.ToIntGlobal(loginType, 0);
             string scanCodeAutoMoneyPage = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeAutoMoneyPage"));
@@ -93,21 +93,21 @@ namespace GlobalParams
             string scanCodeTimeOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeTimeOut"));
             if (string.IsNullOrWhiteSpace(scanCodeTimeOut))
             {
-                SetSetUpIni2("ScanCodeTimeOut", 50);
+                SetSetUpIniValue("ScanCodeTimeOut", 50);
             }
             GlobalStatic._ScanCodeTimeOut = Exetension.ToIntGlobal(scanCodeTimeOut, 50);
             string keyBoardDebug = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardDebug"));
             if (string.IsNullOrWhiteSpace(keyBoardDebug))
             {
                 keyBoardDebug = falseText;
-                SetSetUpIni2("KeyBoardDebug", falseText);
+                SetSetUpIniValue("KeyBoardDebug", falseText);
             }
             GlobalStatic._KeyBoardDebug = keyBoardDebug == trueText;
             string isPayEnable = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("isPayEnable"));
             if (string.IsNullOrWhiteSpace(isPayEnable))
             {
                 isPayEnable = trueText;
-                SetSetUpIni2("isPayEnable", trueText);
+                SetSetUpIniValue("isPayEnable", trueText);
             }
             GlobalStatic._isPayEnable = isPayEnable == trueText;
             GlobalStatic._EnabelSerialPortScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("EnabelSerialPortScanCode")) == trueText;
@@ -133,7 +133,7 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(isProtectProcess))
             {
                 isProtectProcess = trueText;
-                SetSetUpIni2("IsProtectProcess", isProtectProcess);
+                SetSetUpIniValue("IsProtectProcess", isProtectProcess);
             }
             GlobalStatic._IsProtectProcess = isProtectProcess == trueText;
             GlobalStatic._IsXuanfuSizeType = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("IsXuanfuSizeType"), 2);
@@ -143,14 +143,14 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(soundType))
             {
                 soundType = falseText;
-                SetSetUpIni2("SoundType", soundType);
+                SetSetUpIniValue("SoundType", soundType);
             }
             GlobalStatic._SoundType = Exetension.ToIntGlobal(soundType, 0);
             string soundSpeed = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundSpeed"));
             if (string.IsNullOrWhiteSpace(soundSpeed))
             {
                 soundSpeed = falseText;
-                SetSetUpIni2("SoundSpeed", soundSpeed);
+                SetSetUpIniValue("SoundSpeed", soundSpeed);
             }
             GlobalStatic._SoundSpeed = Exetension.ToIntGlobal(soundSpeed, 0);
             if (GlobalStatic._SoundSpeed < -4)
@@ -165,21 +165,21 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(soundAlipay))
             {
                 soundAlipay = trueText;
-                SetSetUpIni2("SoundAlipay", soundAlipay);
+                SetSetUpIniValue("SoundAlipay", soundAlipay);
             }
             GlobalStatic._SoundAlipay = Exetension.ToIntGlobal(soundAlipay, 1);
             string soundWX = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundWXPay"));
             if (string.IsNullOrWhiteSpace(soundWX))
             {
                 soundWX = trueText;
-                SetSetUpIni2("SoundWXPay", soundWX);
+                SetSetUpIniValue("SoundWXPay", soundWX);
             }
             GlobalStatic._SoundWX = Exetension.ToIntGlobal(soundWX, 1);
             string soundYunShanFu = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundYunShanFu"));
             if (string.IsNullOrWhiteSpace(soundYunShanFu))
             {
                 soundYunShanFu = trueText;
-                SetSetUpIni2("SoundYunShanFu", soundYunShanFu);
+                SetSetUpIniValue("SoundYunShanFu", soundYunShanFu);
             }
             GlobalStatic._SoundYunShanFu = Exetension.ToIntGlobal(soundYunShanFu, 1);
             string receiveSuccessAutoClose = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ReceiveSuccessAutoClose"));
@@ -196,7 +196,7 @@ namespace GlobalParams
             string currentMoneyRec = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2462)));
             if (string.IsNullOrWhiteSpace(currentMoneyRec))
             {
-                SetSetUpIni2(LookupString(2462), 0);
+                SetSetUpIniValue(LookupString(2462), 0);
                 currentMoneyRec = falseText;
             }
             GlobalStatic._CurrentMoneyRec = (M_RecoginzeMoneyType)ParseInt(currentMoneyRec);
@@ -207,7 +207,7 @@ namespace GlobalParams
             string ocrMillSecond = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("OCRtimeSpanMilli"));
             if (string.IsNullOrWhiteSpace(ocrMillSecond))
             {
-                SetSetUpIni2("OCRtimeSpanMilli", 1000);
+                SetSetUpIniValue("OCRtimeSpanMilli", 1000);
             }
             GlobalStatic._OCRMillSecond = Exetension.ToIntGlobal(ocrMillSecond, 1000);
             GlobalStatic._OCRWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("OCRWindowClassInfo"));
@@ -218,7 +218,7 @@ namespace GlobalParams
             string formErrorRange = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2734)));
             if (string.IsNullOrWhiteSpace(formErrorRange))
             {
-                SetSetUpIni2(LookupString(2734), 20);
+                SetSetUpIniValue(LookupString(2734), 20);
                 formErrorRange = (string)LookupString(2766);
             }
             GlobalStatic._FormErrorRange = Exetension.ToIntGlobal(formErrorRange, 20);
@@ -227,21 +227,21 @@ namespace GlobalParams
             string formReginzeMoneyExt = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormReginzeMoneyExt"));
             if (string.IsNullOrWhiteSpace(formReginzeMoneyExt))
             {
-                SetSetUpIni2("FormReginzeMoneyExt", 1);
+                SetSetUpIniValue("FormReginzeMoneyExt", 1);
             }
             GlobalStatic._FormReginzeMoneyExt = Exetension.ToIntGlobal(formReginzeMoneyExt, 1);
             GlobalStatic._VirtualPortNameIn = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortNameIn"));
             string virtualPortBaurateIn = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortBaurateIn"));
             if (string.IsNullOrWhiteSpace(virtualPortBaurateIn))
             {
-                SetSetUpIni2("VirtualPortBaurateIn", 9600);
+                SetSetUpIniValue("VirtualPortBaurateIn", 9600);
             }
             GlobalStatic._VirtualPortBaurateIn = Exetension.ToIntGlobal(virtualPortBaurateIn, 9600);
             GlobalStatic._VirtualPortNameOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortNameOut"));
             string virtualPortBaurateOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortBaurateOut"));
             if (string.IsNullOrWhiteSpace(virtualPortBaurateOut))
             {
-                SetSetUpIni2("VirtualPortBaurateOut", 9600);
+                SetSetUpIniValue("VirtualPortBaurateOut", 9600);
             }
             GlobalStatic._VirtualPortBaurateOut = Exetension.ToIntGlobal(virtualPortBaurateOut, 9600);
             GlobalStatic._LedSerialPortMoney = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedSerialPortMoney"));
@@ -249,20 +249,20 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(serailMoitorSRegex))
             {
                 serailMoitorSRegex = GlobalStatic._SerailMoitorSRegex;
-                SetSetUpIni2("SerailMoitorSRegex", serailMoitorSRegex);
+                SetSetUpIniValue("SerailMoitorSRegex", serailMoitorSRegex);
             }
             GlobalStatic._SerailMoitorSRegex = serailMoitorSRegex;
             string ledSerialPortTimeOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedSerialPortTimeOut"));
             if (string.IsNullOrWhiteSpace(ledSerialPortTimeOut))
             {
                 ledSerialPortTimeOut = GlobalStatic._LedSerialPortTimeOut.ToString();
-                SetSetUpIni2("LedSerialPortTimeOut", GlobalStatic._LedSerialPortTimeOut);
+                SetSetUpIniValue("LedSerialPortTimeOut", GlobalStatic._LedSerialPortTimeOut);
             }
             GlobalStatic._LedSerialPortTimeOut = Exetension.ToIntGlobal(ledSerialPortTimeOut, 20);
             string ledReginizeMoneyCommand = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedReginizeMoneyCommand"));
             if (string.IsNullOrWhiteSpace(ledReginizeMoneyCommand))
             {
-                SetSetUpIni2("LedReginizeMoneyCommand", falseText);
+                SetSetUpIniValue("LedReginizeMoneyCommand", falseText);
                 GlobalStatic._LedReginizeMoneyCommand = false;
             }
             else
@@ -282,7 +282,7 @@ namespace GlobalParams
             string ignoreVersion = XmlHelper.XmlGetPath((string)LookupString(3606)) as string;
             if (ignoreVersion == null)
             {
-                SetSetUpIni2(LookupString(3606), "");
+                SetSetUpIniValue(LookupString(3606), "");
             }
             GlobalStatic._IgnoreVersion = ignoreVersion ?? "";
             GlobalStatic._FormControlRectangleNew = RectangleHelper.StringToRectangle(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlRectangleNew")));
@@ -291,21 +291,21 @@ namespace GlobalParams
             GlobalStatic._FormControlParentClassNameNew = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlParentClassNameNew"));
             GlobalStatic._FormControlParentTextNew = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlParentTextNew"));
             GlobalStatic._FormControlPosionNew = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlPosionNew")));
-            InitStepOne();
-            InitStepTwo();
-            InitStepThree();
-            InitStepFour();
+            LoadRefundMoneyTemplate();
+            LoadPaySuccessTemplate();
+            LoadShiftTemplate();
+            LoadSumStatisticsTemplate();
             GlobalStatic._PrinterEncodeing = Encoding.GetEncoding("gb2312");
             try
             {
-                string text4 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterEncodeing"));
-                if (string.IsNullOrWhiteSpace(text4))
+                string printerEncodingName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterEncodeing"));
+                if (string.IsNullOrWhiteSpace(printerEncodingName))
                 {
-                    SetSetUpIni2("PrinterEncodeing", "gb2312");
+                    SetSetUpIniValue("PrinterEncodeing", "gb2312");
                 }
                 else
                 {
-                    Encoding printerEncodeing = Encoding.GetEncoding(text4);
+                    Encoding printerEncodeing = Encoding.GetEncoding(printerEncodingName);
                     GlobalStatic._PrinterEncodeing = printerEncodeing;
                 }
             }
@@ -315,7 +315,7 @@ namespace GlobalParams
             string codeReturnRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4012)));
             if (string.IsNullOrWhiteSpace(codeReturnRegex))
             {
-                SetSetUpIni2(LookupString(4012), GlobalStatic._CodeReturnRegex);
+                SetSetUpIniValue(LookupString(4012), GlobalStatic._CodeReturnRegex);
             }
             else
             {
@@ -324,7 +324,7 @@ namespace GlobalParams
             string urlHost = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("URLHost"));
             if (string.IsNullOrWhiteSpace(urlHost))
             {
-                SetSetUpIni2("URLHost", GlobalStatic._URLHost);
+                SetSetUpIniValue("URLHost", GlobalStatic._URLHost);
             }
             else
             {
@@ -339,58 +339,58 @@ namespace GlobalParams
             GlobalStatic._TransPrinterEnable = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("TransPrinterEnable"), 0);
             GlobalStatic._TransPrinterIPOrCom = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4276)));
             GlobalStatic._TransBaurateOrPort = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("TransBaurateOrPort")), 9600);
-            string text3 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ImageOCRDisturb"));
-            if (string.IsNullOrWhiteSpace(text3))
+            string imageOCRDisturb = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ImageOCRDisturb"));
+            if (string.IsNullOrWhiteSpace(imageOCRDisturb))
             {
-                SetSetUpIni2("ImageOCRDisturb", default(DisturbImage).ToString());
+                SetSetUpIniValue("ImageOCRDisturb", default(DisturbImage).ToString());
             }
-            GlobalStatic._ImageOCRDisturb = ParseDisturbImage(text3);
+            GlobalStatic._ImageOCRDisturb = ParseDisturbImage(imageOCRDisturb);
             string colorMoney = XmlHelper.XmlGetPath("ColorMoney") as string;
             if (colorMoney == null)
             {
-                SetSetUpIni2("ColorMoney", "");
+                SetSetUpIniValue("ColorMoney", "");
             }
             GlobalStatic._ColorMoney_OCR = Exetension.ToColor(colorMoney);
             string isChengyi6 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4424)));
             if (string.IsNullOrWhiteSpace(isChengyi6))
             {
                 isChengyi6 = trueText;
-                SetSetUpIni2(LookupString(4424), isChengyi6);
+                SetSetUpIniValue(LookupString(4424), isChengyi6);
             }
             GlobalStatic._IsChengyi6 = isChengyi6 == trueText;
-            string switchA = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4448)));
-            if (string.IsNullOrWhiteSpace(switchA))
+            string neverUpdate = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4448)));
+            if (string.IsNullOrWhiteSpace(neverUpdate))
             {
-                switchA = falseText;
-                SetSetUpIni2(LookupString(4448), switchA);
+                neverUpdate = falseText;
+                SetSetUpIniValue(LookupString(4448), neverUpdate);
             }
-            ApplySwitchA(switchA == trueText);
-            string switchB = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4474)));
-            if (string.IsNullOrWhiteSpace(switchB))
+            ApplyNeverUpdate(neverUpdate == trueText);
+            string logHttpPostRaw = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4474)));
+            if (string.IsNullOrWhiteSpace(logHttpPostRaw))
             {
-                switchB = falseText;
-                SetSetUpIni2(LookupString(4474), switchB);
+                logHttpPostRaw = falseText;
+                SetSetUpIniValue(LookupString(4474), logHttpPostRaw);
             }
-            ApplySwitchB(switchB == trueText);
+            ApplyLogHttpPostRaw(logHttpPostRaw == trueText);
             string usbScanCodeAtPayment = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("USBScanCodeAtPayment"));
             if (string.IsNullOrWhiteSpace(usbScanCodeAtPayment))
             {
                 usbScanCodeAtPayment = falseText;
-                SetSetUpIni2("USBScanCodeAtPayment", usbScanCodeAtPayment);
+                SetSetUpIniValue("USBScanCodeAtPayment", usbScanCodeAtPayment);
             }
             GlobalStatic._USBScanCodeAtPayment = usbScanCodeAtPayment == trueText;
-            string textSettingA = XmlHelper.XmlGetPath((string)LookupString(4550)) as string;
-            if (textSettingA == null)
+            string ignoreScanCodeRegex = XmlHelper.XmlGetPath((string)LookupString(4550)) as string;
+            if (ignoreScanCodeRegex == null)
             {
-                textSettingA = "";
-                SetSetUpIni2(LookupString(4550), textSettingA);
+                ignoreScanCodeRegex = "";
+                SetSetUpIniValue(LookupString(4550), ignoreScanCodeRegex);
             }
-            ApplyTextSettingA(textSettingA);
+            ApplyIgnoreScanCodeRegex(ignoreScanCodeRegex);
             string delayedStartUp = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4592)));
             if (string.IsNullOrWhiteSpace(delayedStartUp))
             {
                 delayedStartUp = falseText;
-                SetSetUpIni2(LookupString(4592), delayedStartUp);
+                SetSetUpIniValue(LookupString(4592), delayedStartUp);
             }
             GlobalStatic._DelayedStartUP = delayedStartUp == trueText;
             GlobalStatic._DelayedStartName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("DelayedStartName"));
@@ -398,21 +398,21 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(delayedStartTime) || IsSameText(delayedStartTime, LookupString(4696)))
             {
                 delayedStartTime = (string)LookupString(4702);
-                SetSetUpIni2("DelayedStartTime", delayedStartTime);
+                SetSetUpIniValue("DelayedStartTime", delayedStartTime);
             }
             GlobalStatic._DelayedStartTime = Exetension.ToIntGlobal(delayedStartTime, 2);
-            string textSettingB = XmlHelper.XmlGetPath((string)LookupString(4708)) as string;
-            if (textSettingB == null)
+            string suspendProcessName = XmlHelper.XmlGetPath((string)LookupString(4708)) as string;
+            if (suspendProcessName == null)
             {
-                textSettingB = "";
-                SetSetUpIni2(LookupString(4708), textSettingB);
+                suspendProcessName = "";
+                SetSetUpIniValue(LookupString(4708), suspendProcessName);
             }
-            ApplyTextSettingB(NormalizeValue(textSettingB));
+            ApplySuspendProcessName(NormalizeValue(suspendProcessName));
             string enableHookEnter = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4748)));
             if (string.IsNullOrWhiteSpace(enableHookEnter))
             {
                 enableHookEnter = falseText;
-                SetSetUpIni2(LookupString(4748), enableHookEnter);
+                SetSetUpIniValue(LookupString(4748), enableHookEnter);
             }
             GlobalStatic._EnableHookEnter = enableHookEnter == trueText;
             GlobalStatic._FormclassName_Read = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormclassName_Read"));
@@ -422,71 +422,71 @@ namespace GlobalParams
             GlobalStatic._FormWindowDisplay_Read = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormWindowDisplay_Read"));
             GlobalStatic._FormErrorRange_Read = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("FormErrorRange_Read"), 20);
             GlobalStatic._FocusWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FocusWindowClassInfo"));
-            string switchC = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5058)));
-            if (string.IsNullOrWhiteSpace(switchC))
+            string hideWelbenoWatingPngs = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5058)));
+            if (string.IsNullOrWhiteSpace(hideWelbenoWatingPngs))
             {
-                switchC = falseText;
-                SetSetUpIni2(LookupString(5058), switchC);
+                hideWelbenoWatingPngs = falseText;
+                SetSetUpIniValue(LookupString(5058), hideWelbenoWatingPngs);
             }
-            ApplySwitchC(switchC == trueText);
-            string intervalMilliseconds = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5098)));
-            if (string.IsNullOrWhiteSpace(intervalMilliseconds))
+            ApplyHideWelbenoWatingPngs(hideWelbenoWatingPngs == trueText);
+            string httpWebRequestTimeout = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5098)));
+            if (string.IsNullOrWhiteSpace(httpWebRequestTimeout))
             {
-                intervalMilliseconds = (string)LookupString(5144);
-                SetSetUpIni2(LookupString(5098), intervalMilliseconds);
+                httpWebRequestTimeout = (string)LookupString(5144);
+                SetSetUpIniValue(LookupString(5098), httpWebRequestTimeout);
             }
-            SetIntervalMilliseconds(Exetension.ToIntGlobal(intervalMilliseconds, 10000));
-            if (GetIntervalMilliseconds() < 5000)
+            ApplyHttpWebRequestTimeout(Exetension.ToIntGlobal(httpWebRequestTimeout, 10000));
+            if (CurrentHttpWebRequestTimeout() < 5000)
             {
-                SetIntervalMilliseconds(5000);
+                ApplyHttpWebRequestTimeout(5000);
             }
-            string text2 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsSavePicture"));
-            if (string.IsNullOrWhiteSpace(text2))
+            string isSavePicture = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsSavePicture"));
+            if (string.IsNullOrWhiteSpace(isSavePicture))
             {
-                text2 = falseText;
-                SetSetUpIni2("IsSavePicture", falseText);
+                isSavePicture = falseText;
+                SetSetUpIniValue("IsSavePicture", falseText);
             }
-            GlobalStatic._IsSavePicture = text2 == trueText;
+            GlobalStatic._IsSavePicture = isSavePicture == trueText;
             string focusSoftPath = XmlHelper.XmlGetPath((string)LookupString(5188)) as string;
             if (focusSoftPath == null)
             {
                 focusSoftPath = "";
-                SetSetUpIni2(LookupString(5188), focusSoftPath);
+                SetSetUpIniValue(LookupString(5188), focusSoftPath);
             }
             GlobalStatic._FocusSoftPath = focusSoftPath;
             string isNoFocusMode = XmlHelper.XmlGetPath("IsNoFocusMode") as string;
             if (isNoFocusMode == null)
             {
                 isNoFocusMode = trueText;
-                SetSetUpIni2("IsNoFocusMode", isNoFocusMode);
+                SetSetUpIniValue("IsNoFocusMode", isNoFocusMode);
             }
             GlobalStatic._IsNoFocusMode = isNoFocusMode == trueText;
             string focusPosionClose = XmlHelper.XmlGetPath("FocusPosionClose") as string;
             if (focusPosionClose == null)
             {
                 focusPosionClose = trueText;
-                SetSetUpIni2("FocusPosionClose", focusPosionClose);
+                SetSetUpIniValue("FocusPosionClose", focusPosionClose);
             }
             GlobalStatic._FocusPosionClose = focusPosionClose == trueText;
             string logUrlAddress = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5284)));
             if (string.IsNullOrWhiteSpace(logUrlAddress))
             {
                 logUrlAddress = falseText;
-                SetSetUpIni2(LookupString(5284), logUrlAddress);
+                SetSetUpIniValue(LookupString(5284), logUrlAddress);
             }
             GlobalStatic._LogUrlAddress = logUrlAddress == trueText;
             string printerWidth = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterWidth"));
             if (string.IsNullOrWhiteSpace(printerWidth))
             {
                 printerWidth = (string)LookupString(5342);
-                SetSetUpIni2("PrinterWidth", printerWidth);
+                SetSetUpIniValue("PrinterWidth", printerWidth);
             }
             GlobalStatic._PrinterWidth = ParseInt(printerWidth);
             string manuallyEnterPayCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ManuallyEnterPayCode"));
             if (string.IsNullOrWhiteSpace(manuallyEnterPayCode))
             {
                 manuallyEnterPayCode = trueText;
-                SetSetUpIni2("ManuallyEnterPayCode", manuallyEnterPayCode);
+                SetSetUpIniValue("ManuallyEnterPayCode", manuallyEnterPayCode);
             }
             GlobalStatic._ManuallyEnterPayCode = manuallyEnterPayCode == trueText;
             GlobalStatic._LocationPosFilePath = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LocationPosFilePath"));
@@ -505,14 +505,14 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(logMoneyWindowKeys))
             {
                 logMoneyWindowKeys = falseText;
-                SetSetUpIni2(LookupString(5610), logMoneyWindowKeys);
+                SetSetUpIniValue(LookupString(5610), logMoneyWindowKeys);
             }
             GlobalStatic._LogMoneyWindowKeys = logMoneyWindowKeys == trueText;
             string isSaveJietu = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("isSaveJietu"));
             if (string.IsNullOrWhiteSpace(isSaveJietu))
             {
                 isSaveJietu = trueText;
-                SetSetUpIni2("isSaveJietu", isSaveJietu);
+                SetSetUpIniValue("isSaveJietu", isSaveJietu);
             }
             GlobalStatic._isSaveJietu = isSaveJietu == trueText;
         }

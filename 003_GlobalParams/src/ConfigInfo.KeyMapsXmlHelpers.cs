@@ -139,7 +139,7 @@ namespace GlobalParams
             return string.Concat(first, second, third);
         }
 
-        internal static void SetSetUpIni2(object name, object value)
+        internal static void SetSetUpIniValue(object name, object value)
         {
             SetSetUpIni((string)name, Convert.ToString(value));
         }
@@ -174,7 +174,7 @@ namespace GlobalParams
             File.Copy((string)source, (string)destination, overwrite);
         }
 
-        internal static void RunPendingAction()
+        internal static void RunInitSetUpDocument()
         {
             InitSetUpDocument();
         }

@@ -46,12 +46,12 @@ namespace GlobalParams
 			return ((string)d).Length;
 		}
 		
-		internal static object Substring2(object d, int o, int t)
+		internal static object GetSubstring(object d, int o, int t)
 		{
 			return ((string)d).Substring(o, t);
 		}
 		
-		internal static object ConcatThree2(object d, object o, object t)
+		internal static object ConcatThreeStrings(object d, object o, object t)
 		{
 			return string.Concat((string)d, (string)o, (string)t);
 		}
@@ -146,9 +146,9 @@ namespace GlobalParams
 			return Exetension.ToIntGlobal((string)d);
 		}
 		
-		internal static object ReadIniStringSecondary(object d)
+		internal static object ReadIniStringOrNull(object d)
 		{
-			return GetSetUpIni2((string)d);
+			return GetSetUpIniOrNull((string)d);
 		}
 		
 		internal static Rectangle ToRectangle(object d)
@@ -656,58 +656,58 @@ namespace GlobalParams
 			return IsEqualString(d, o);
 		}
 		
-		internal static void ApplySwitchA(bool value)
+		internal static void ApplyNeverUpdate(bool value)
 		{
 			SetNeverUpdate(value);
 		}
 		
-		internal static void ApplySwitchB(bool value)
+		internal static void ApplyLogHttpPostRaw(bool value)
 		{
 			SetLogHttpPostRaw(value);
 		}
 		
-		internal static void ApplySwitchC(bool value)
+		internal static void ApplyHideWelbenoWatingPngs(bool value)
 		{
 			SetHideWelbenoWatingPngs(value);
 		}
 		
-		internal static void ApplyTextSettingA(string d)
+		internal static void ApplyIgnoreScanCodeRegex(string d)
 		{
 			SetIgnoreScanCodeRegex(d);
 		}
 		
-		internal static void ApplyTextSettingB(object d)
+		internal static void ApplySuspendProcessName(object d)
 		{
 			SetSuspendProcessName(d);
 		}
 		
-		internal static void SetIntervalMilliseconds(int value)
+		internal static void ApplyHttpWebRequestTimeout(int value)
 		{
 			SetHttpWebRequestTimeout(value);
 		}
 		
-		internal static int GetIntervalMilliseconds()
+		internal static int CurrentHttpWebRequestTimeout()
 		{
 			return GetHttpWebRequestTimeout();
 		}
 		
 		//启动时读取(没有则写入默认)四个票据模板
-		internal static void InitStepOne()
+		internal static void LoadRefundMoneyTemplate()
 		{
 			GetRefundMoneyTemplate();
 		}
 		
-		internal static void InitStepTwo()
+		internal static void LoadPaySuccessTemplate()
 		{
 			GetPaySuccessTemplate();
 		}
 		
-		internal static void InitStepThree()
+		internal static void LoadShiftTemplate()
 		{
 			GetShiftTemplate();
 		}
 		
-		internal static void InitStepFour()
+		internal static void LoadSumStatisticsTemplate()
 		{
 			GetSumStatisticsTemplate();
 		}

@@ -187,14 +187,14 @@ namespace GlobalParams
 
             lock (clearLock)
             {
-                XmlNode _setupNode1 = _doc.SelectSingleNode(LookupString(240) + nodeName);
-                if (_setupNode1 == null)
+                XmlNode settingNode = _doc.SelectSingleNode(LookupString(240) + nodeName);
+                if (settingNode == null)
                 {
-                    XmlNode _setupNode = _doc.SelectSingleNode(LookupString(256));
-                    _setupNode1 = _doc.CreateElement(nodeName);
-                    _setupNode.AppendChild(_setupNode1);
+                    XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
+                    settingNode = _doc.CreateElement(nodeName);
+                    rootNode.AppendChild(settingNode);
                 }
-                _setupNode1.InnerText = nodeValue;
+                settingNode.InnerText = nodeValue;
 
                 bool saved = Save(_doc);
                 LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(270) + nodeValue + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
@@ -214,7 +214,7 @@ namespace GlobalParams
             return "";
         }
 
-        public static string GetSetUpIni2(string nodeName)
+        public static string GetSetUpIniOrNull(string nodeName)
         {
             XmlNode menu = GetSetUpNode(nodeName);
             if (menu != null)
@@ -243,23 +243,23 @@ namespace GlobalParams
             {
                 XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
                 //默认节点.
-                XmlNode menu1 = _doc.SelectSingleNode(LookupString(382));
-                if (menu1 == null)
+                XmlNode payWayNode = _doc.SelectSingleNode(LookupString(382));
+                if (payWayNode == null)
                 {
                     //否则新建节点
-                    menu1 = _doc.CreateElement(LookupString(410));
-                    rootNode.AppendChild(menu1);
+                    payWayNode = _doc.CreateElement(LookupString(410));
+                    rootNode.AppendChild(payWayNode);
                 }
 
-                XmlElement menu4 = (XmlElement)menu1.SelectSingleNode(nodeName);
-                if (menu4 == null)
+                XmlElement payNode = (XmlElement)payWayNode.SelectSingleNode(nodeName);
+                if (payNode == null)
                 {
-                    menu4 = _doc.CreateElement(nodeName);
-                    menu1.AppendChild(menu4);
+                    payNode = _doc.CreateElement(nodeName);
+                    payWayNode.AppendChild(payNode);
                 }
-                menu4.SetAttribute(LookupString(426), fileName);
-                menu4.SetAttribute(LookupString(446), payName);
-                menu4.InnerText = nodeValue;
+                payNode.SetAttribute(LookupString(426), fileName);
+                payNode.SetAttribute(LookupString(446), payName);
+                payNode.InnerText = nodeValue;
 
                 bool saved = Save(_doc);
                 LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(458) + payName + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));

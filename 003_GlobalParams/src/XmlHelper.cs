@@ -7,7 +7,7 @@ namespace GlobalParams
         /// </summary>
         public static string XmlGetPath(string nodeName)
         {
-            return ConfigInfo.GetSetUpIni2(nodeName);
+            return ConfigInfo.GetSetUpIniOrNull(nodeName);
         }
     }
 }
