@@ -15,17 +15,17 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitalParm()
         {
-            string trueText = (string)LookupString(990);
-            string falseText = (string)LookupString(1066);
-            string configName = (string)LookupString(876);
-            string backupName = (string)LookupString(900);
+            string trueText = LookupString(990);
+            string falseText = LookupString(1066);
+            string configName = LookupString(876);
+            string backupName = LookupString(900);
 
             configFilePath = Path.Combine((string)GetStartupDirectory(), configName);
             backupPath = Path.Combine((string)GetStartupDirectory(), backupName);
             string oldConfigPath = Path.Combine((string)GetLegacyDirectory(), configName);
             string oldBackupPath = Path.Combine((string)GetLegacyDirectory(), backupName);
-            string appDataConfigPath = Path.Combine((string)GetAppData(), configName);
-            string appDataBackupPath = Path.Combine((string)GetAppData(), backupName);
+            string appDataConfigPath = Path.Combine(GetAppData(), configName);
+            string appDataBackupPath = Path.Combine(GetAppData(), backupName);
             try
             {
                 if (File.Exists(configFilePath) && !File.Exists(appDataConfigPath))
@@ -58,14 +58,14 @@ namespace GlobalParams
             backupPath = appDataBackupPath;
             SetConfigFileMissing(!File.Exists(configFilePath));
 
-            LastPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(88))));
+            LastPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(88))));
             Point lastScreenPoint = GetScreenPoint(LastPoint);
             if (lastScreenPoint.X != LastPoint.X || lastScreenPoint.Y != LastPoint.Y)
             {
                 SetSetUpIniValue(LookupString(88), string.Concat(lastScreenPoint.X, LookupString(82), lastScreenPoint.Y));
                 LastPoint = lastScreenPoint;
             }
-            OriginPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(58))));
+            OriginPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(58))));
             Point originScreenPoint = GetScreenPoint(OriginPoint);
             if (originScreenPoint.X != OriginPoint.X || originScreenPoint.Y != OriginPoint.Y)
             {
@@ -76,7 +76,7 @@ namespace GlobalParams
             GlobalStatic._ProxyIP = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ProxyIP"));
             GlobalStatic._ProxyPort = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("ProxyPort"), 9600);
             GlobalStatic._IsAutoLogin = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsAutoLogin")) == trueText;
-            GlobalStatic._IsRecordPWD = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(996))) == trueText;
+            GlobalStatic._IsRecordPWD = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(996))) == trueText;
             GlobalStatic._LoginInfo = (string)NormalizeValue(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LoginInfo")));
             string loginType = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LoginType"));
             if (string.IsNullOrWhiteSpace(loginType))
@@ -87,7 +87,7 @@ namespace GlobalParams
             GlobalStatic._LoginType = Exetension.ToIntGlobal(loginType, 0);
             string scanCodeAutoMoneyPage = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeAutoMoneyPage"));
             GlobalStatic._ScanCodeAutoMoneyPage = string.IsNullOrWhiteSpace(scanCodeAutoMoneyPage) || scanCodeAutoMoneyPage == trueText;
-            string enableUsbScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(1118)));
+            string enableUsbScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(1118)));
             GlobalStatic._EnableUsbScanCode = string.IsNullOrWhiteSpace(enableUsbScanCode) || enableUsbScanCode == trueText;
             GlobalStatic._ReceiveMoneyPageScanCodeAutoReceive = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ReceiveMoneyPageScanCodeAutoReceive")) == trueText;
             string scanCodeTimeOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeTimeOut"));
@@ -128,7 +128,7 @@ namespace GlobalParams
             GlobalStatic._KeyDetailPort = M_HotKey.Parse(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("HotKeySetDetails")));
             GlobalStatic._KeyJiaojieban = M_HotKey.Parse(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("HotKeyJiaojieban")));
             GlobalStatic._M_HotKey_Maps = GetM_HotKey_Maps();
-            GlobalStatic._IsAutoRun = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(1874))) == trueText;
+            GlobalStatic._IsAutoRun = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(1874))) == trueText;
             string isProtectProcess = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsProtectProcess"));
             if (string.IsNullOrWhiteSpace(isProtectProcess))
             {
@@ -184,7 +184,7 @@ namespace GlobalParams
             GlobalStatic._SoundYunShanFu = Exetension.ToIntGlobal(soundYunShanFu, 1);
             string receiveSuccessAutoClose = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ReceiveSuccessAutoClose"));
             GlobalStatic._ReceiveSuccessAutoClose = string.IsNullOrWhiteSpace(receiveSuccessAutoClose) || (string)NormalizeValue(receiveSuccessAutoClose) == trueText;
-            GlobalStatic._CloseFormAutoTime = Exetension.ObjectToDecimal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2184))), 1m);
+            GlobalStatic._CloseFormAutoTime = Exetension.ObjectToDecimal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2184))), 1m);
             GlobalStatic._printerType = (M_PrinterType)ParseInt(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("printerType")));
             GlobalStatic._LPTNumber = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LPTNumber"));
             GlobalStatic._PrinterPort = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("PrinterPort"), 0);
@@ -193,7 +193,7 @@ namespace GlobalParams
             GlobalStatic._PayPrinterTime = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("PayPrinterTime"), 1);
             GlobalStatic._RefundPrinterEnable = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("RefundPrinterEnable")) == trueText;
             GlobalStatic._RefundPrinterTime = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("RefundPrinterTime"), 1);
-            string currentMoneyRec = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2462)));
+            string currentMoneyRec = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2462)));
             if (string.IsNullOrWhiteSpace(currentMoneyRec))
             {
                 SetSetUpIniValue(LookupString(2462), 0);
@@ -211,18 +211,18 @@ namespace GlobalParams
             }
             GlobalStatic._OCRMillSecond = Exetension.ToIntGlobal(ocrMillSecond, 1000);
             GlobalStatic._OCRWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("OCRWindowClassInfo"));
-            GlobalStatic._FormclassName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2632)));
-            GlobalStatic._FormLoaction = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2662)));
+            GlobalStatic._FormclassName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2632)));
+            GlobalStatic._FormLoaction = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2662)));
             GlobalStatic._FormText = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormText"));
-            GlobalStatic._FormCindex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2710)));
-            string formErrorRange = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2734)));
+            GlobalStatic._FormCindex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2710)));
+            string formErrorRange = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2734)));
             if (string.IsNullOrWhiteSpace(formErrorRange))
             {
                 SetSetUpIniValue(LookupString(2734), 20);
-                formErrorRange = (string)LookupString(2766);
+                formErrorRange = LookupString(2766);
             }
             GlobalStatic._FormErrorRange = Exetension.ToIntGlobal(formErrorRange, 20);
-            GlobalStatic._FormWindowDisplay = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2774)));
+            GlobalStatic._FormWindowDisplay = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2774)));
             GlobalStatic._FormTimeRead = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("FormTimeRead"), 100);
             string formReginzeMoneyExt = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormReginzeMoneyExt"));
             if (string.IsNullOrWhiteSpace(formReginzeMoneyExt))
@@ -279,7 +279,7 @@ namespace GlobalParams
             GlobalStatic._Paid_sendkey_timeout = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("Paid_sendkey_timeout"), 100);
             GlobalStatic._KeyBoardScanJiaqiangRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardScanJiaqiangRegex"));
             GlobalStatic._KeyBoardType = (M_KeyBoardType)Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardType")), 1);
-            string ignoreVersion = XmlHelper.XmlGetPath((string)LookupString(3606)) as string;
+            string ignoreVersion = XmlHelper.XmlGetPath(LookupString(3606));
             if (ignoreVersion == null)
             {
                 SetSetUpIniValue(LookupString(3606), "");
@@ -312,7 +312,7 @@ namespace GlobalParams
             catch
             {
             }
-            string codeReturnRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4012)));
+            string codeReturnRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4012)));
             if (string.IsNullOrWhiteSpace(codeReturnRegex))
             {
                 SetSetUpIniValue(LookupString(4012), GlobalStatic._CodeReturnRegex);
@@ -337,7 +337,7 @@ namespace GlobalParams
             GlobalStatic._LastLoginShopNo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LastLoginShopNo"));
             GlobalStatic._LastLoginShopName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LastLoginShopName"));
             GlobalStatic._TransPrinterEnable = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("TransPrinterEnable"), 0);
-            GlobalStatic._TransPrinterIPOrCom = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4276)));
+            GlobalStatic._TransPrinterIPOrCom = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4276)));
             GlobalStatic._TransBaurateOrPort = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("TransBaurateOrPort")), 9600);
             string imageOCRDisturb = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ImageOCRDisturb"));
             if (string.IsNullOrWhiteSpace(imageOCRDisturb))
@@ -345,27 +345,27 @@ namespace GlobalParams
                 SetSetUpIniValue("ImageOCRDisturb", default(DisturbImage).ToString());
             }
             GlobalStatic._ImageOCRDisturb = ParseDisturbImage(imageOCRDisturb);
-            string colorMoney = XmlHelper.XmlGetPath("ColorMoney") as string;
+            string colorMoney = XmlHelper.XmlGetPath("ColorMoney");
             if (colorMoney == null)
             {
                 SetSetUpIniValue("ColorMoney", "");
             }
             GlobalStatic._ColorMoney_OCR = Exetension.ToColor(colorMoney);
-            string isChengyi6 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4424)));
+            string isChengyi6 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4424)));
             if (string.IsNullOrWhiteSpace(isChengyi6))
             {
                 isChengyi6 = trueText;
                 SetSetUpIniValue(LookupString(4424), isChengyi6);
             }
             GlobalStatic._IsChengyi6 = isChengyi6 == trueText;
-            string neverUpdate = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4448)));
+            string neverUpdate = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4448)));
             if (string.IsNullOrWhiteSpace(neverUpdate))
             {
                 neverUpdate = falseText;
                 SetSetUpIniValue(LookupString(4448), neverUpdate);
             }
             ApplyNeverUpdate(neverUpdate == trueText);
-            string logHttpPostRaw = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4474)));
+            string logHttpPostRaw = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4474)));
             if (string.IsNullOrWhiteSpace(logHttpPostRaw))
             {
                 logHttpPostRaw = falseText;
@@ -379,14 +379,14 @@ namespace GlobalParams
                 SetSetUpIniValue("USBScanCodeAtPayment", usbScanCodeAtPayment);
             }
             GlobalStatic._USBScanCodeAtPayment = usbScanCodeAtPayment == trueText;
-            string ignoreScanCodeRegex = XmlHelper.XmlGetPath((string)LookupString(4550)) as string;
+            string ignoreScanCodeRegex = XmlHelper.XmlGetPath(LookupString(4550));
             if (ignoreScanCodeRegex == null)
             {
                 ignoreScanCodeRegex = "";
                 SetSetUpIniValue(LookupString(4550), ignoreScanCodeRegex);
             }
             ApplyIgnoreScanCodeRegex(ignoreScanCodeRegex);
-            string delayedStartUp = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4592)));
+            string delayedStartUp = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4592)));
             if (string.IsNullOrWhiteSpace(delayedStartUp))
             {
                 delayedStartUp = falseText;
@@ -397,18 +397,18 @@ namespace GlobalParams
             string delayedStartTime = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("DelayedStartTime"));
             if (string.IsNullOrWhiteSpace(delayedStartTime) || IsSameText(delayedStartTime, LookupString(4696)))
             {
-                delayedStartTime = (string)LookupString(4702);
+                delayedStartTime = LookupString(4702);
                 SetSetUpIniValue("DelayedStartTime", delayedStartTime);
             }
             GlobalStatic._DelayedStartTime = Exetension.ToIntGlobal(delayedStartTime, 2);
-            string suspendProcessName = XmlHelper.XmlGetPath((string)LookupString(4708)) as string;
+            string suspendProcessName = XmlHelper.XmlGetPath(LookupString(4708));
             if (suspendProcessName == null)
             {
                 suspendProcessName = "";
                 SetSetUpIniValue(LookupString(4708), suspendProcessName);
             }
             ApplySuspendProcessName(NormalizeValue(suspendProcessName));
-            string enableHookEnter = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4748)));
+            string enableHookEnter = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4748)));
             if (string.IsNullOrWhiteSpace(enableHookEnter))
             {
                 enableHookEnter = falseText;
@@ -422,17 +422,17 @@ namespace GlobalParams
             GlobalStatic._FormWindowDisplay_Read = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormWindowDisplay_Read"));
             GlobalStatic._FormErrorRange_Read = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("FormErrorRange_Read"), 20);
             GlobalStatic._FocusWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FocusWindowClassInfo"));
-            string hideWelbenoWatingPngs = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5058)));
+            string hideWelbenoWatingPngs = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5058)));
             if (string.IsNullOrWhiteSpace(hideWelbenoWatingPngs))
             {
                 hideWelbenoWatingPngs = falseText;
                 SetSetUpIniValue(LookupString(5058), hideWelbenoWatingPngs);
             }
             ApplyHideWelbenoWatingPngs(hideWelbenoWatingPngs == trueText);
-            string httpWebRequestTimeout = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5098)));
+            string httpWebRequestTimeout = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5098)));
             if (string.IsNullOrWhiteSpace(httpWebRequestTimeout))
             {
-                httpWebRequestTimeout = (string)LookupString(5144);
+                httpWebRequestTimeout = LookupString(5144);
                 SetSetUpIniValue(LookupString(5098), httpWebRequestTimeout);
             }
             ApplyHttpWebRequestTimeout(Exetension.ToIntGlobal(httpWebRequestTimeout, 10000));
@@ -447,28 +447,28 @@ namespace GlobalParams
                 SetSetUpIniValue("IsSavePicture", falseText);
             }
             GlobalStatic._IsSavePicture = isSavePicture == trueText;
-            string focusSoftPath = XmlHelper.XmlGetPath((string)LookupString(5188)) as string;
+            string focusSoftPath = XmlHelper.XmlGetPath(LookupString(5188));
             if (focusSoftPath == null)
             {
                 focusSoftPath = "";
                 SetSetUpIniValue(LookupString(5188), focusSoftPath);
             }
             GlobalStatic._FocusSoftPath = focusSoftPath;
-            string isNoFocusMode = XmlHelper.XmlGetPath("IsNoFocusMode") as string;
+            string isNoFocusMode = XmlHelper.XmlGetPath("IsNoFocusMode");
             if (isNoFocusMode == null)
             {
                 isNoFocusMode = trueText;
                 SetSetUpIniValue("IsNoFocusMode", isNoFocusMode);
             }
             GlobalStatic._IsNoFocusMode = isNoFocusMode == trueText;
-            string focusPosionClose = XmlHelper.XmlGetPath("FocusPosionClose") as string;
+            string focusPosionClose = XmlHelper.XmlGetPath("FocusPosionClose");
             if (focusPosionClose == null)
             {
                 focusPosionClose = trueText;
                 SetSetUpIniValue("FocusPosionClose", focusPosionClose);
             }
             GlobalStatic._FocusPosionClose = focusPosionClose == trueText;
-            string logUrlAddress = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5284)));
+            string logUrlAddress = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5284)));
             if (string.IsNullOrWhiteSpace(logUrlAddress))
             {
                 logUrlAddress = falseText;
@@ -478,7 +478,7 @@ namespace GlobalParams
             string printerWidth = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterWidth"));
             if (string.IsNullOrWhiteSpace(printerWidth))
             {
-                printerWidth = (string)LookupString(5342);
+                printerWidth = LookupString(5342);
                 SetSetUpIniValue("PrinterWidth", printerWidth);
             }
             GlobalStatic._PrinterWidth = ParseInt(printerWidth);
@@ -495,13 +495,13 @@ namespace GlobalParams
             GlobalStatic._LocationTop = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationTop"), 0);
             GlobalStatic._LocationRight = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationRight"), 0);
             GlobalStatic._LocationBottom = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationBottom"), 0);
-            int locationType = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5582))), 0);
+            int locationType = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5582))), 0);
             if (locationType > 5)
             {
                 locationType = 0;
             }
             GlobalStatic._LocationType = locationType.ToString();
-            string logMoneyWindowKeys = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5610)));
+            string logMoneyWindowKeys = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5610)));
             if (string.IsNullOrWhiteSpace(logMoneyWindowKeys))
             {
                 logMoneyWindowKeys = falseText;

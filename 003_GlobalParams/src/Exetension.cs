@@ -28,7 +28,7 @@ namespace GlobalParams
                 return d;
             }
 
-            string str = (string)obj.ToStringNewG();
+            string str = obj.ToStringNewG();
 
             decimal newCode;
 
@@ -71,7 +71,7 @@ namespace GlobalParams
                 return DateTime.MinValue;
             }
 
-            string dateString = (string)obj.ToStringNewG();
+            string dateString = obj.ToStringNewG();
 
             DateTime newCode;
 
@@ -224,7 +224,7 @@ namespace GlobalParams
             else
             {
                 ///////winform键值转换
-                txt = (string)((string)d).ToUpper().Trim();
+                txt = ((string)d).ToUpper().Trim();
 
                 if (txt == "CTRL".ToUpper())
                 {
@@ -249,7 +249,7 @@ namespace GlobalParams
 
             foreach (int k in Enum.GetValues(typeof(KeyModifiers)))
             {
-                ktxt = (string)Enum.GetName(typeof(KeyModifiers), k).ToUpper();
+                ktxt = Enum.GetName(typeof(KeyModifiers), k).ToUpper();
 
                 if (ktxt == _txt)
                 {

@@ -260,7 +260,7 @@ namespace GlobalParams
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if ((object)_PrinterEncodeing != (object)value)
+                if (_PrinterEncodeing != value)
                 {
                     SaveIniString("PrinterEncodeing", value.BodyName ?? "");
                 }
