@@ -30,17 +30,17 @@ namespace GlobalParams
 
             string str = obj.ToStringNewG();
 
-            decimal newCode;
+            decimal result;
 
-            bool rebool = decimal.TryParse(str, out newCode);
-            if (rebool)
+            bool parsed = decimal.TryParse(str, out result);
+            if (parsed)
             {
-                return newCode;
+                return result;
             }
             else
             {
                 //转出错误返回默认值
-                newCode = d;
+                result = d;
             }
 
             return d;
@@ -73,57 +73,57 @@ namespace GlobalParams
 
             string dateString = obj.ToStringNewG();
 
-            DateTime newCode;
+            DateTime result;
 
-            bool rebool = DateTime.TryParse(dateString, out newCode);
-            if (rebool)
+            bool parsed = DateTime.TryParse(dateString, out result);
+            if (parsed)
             {
-                return newCode;
+                return result;
             }
             else
             {
-                newCode = DateTime.MinValue;
+                result = DateTime.MinValue;
             }
 
-            return newCode;
+            return result;
         }
 
         // 扩展方法：将字符串转换为整数数值
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ToIntGlobal(this string str)
         {
-            int newCode;
+            int result;
 
-            bool rebool = int.TryParse(str, out newCode);
-            if (rebool)
+            bool parsed = int.TryParse(str, out result);
+            if (parsed)
             {
-                return newCode;
+                return result;
             }
             else
             {
-                newCode = 0;
+                result = 0;
             }
 
-            return newCode;
+            return result;
         }
 
         // 扩展方法：将字符串转换为整数数值
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ToIntGlobal(this string str, int _default = 0)
         {
-            int newCode;
+            int result;
 
-            bool rebool = int.TryParse(str, out newCode);
-            if (rebool)
+            bool parsed = int.TryParse(str, out result);
+            if (parsed)
             {
-                return newCode;
+                return result;
             }
             else
             {
-                newCode = _default;
+                result = _default;
             }
 
-            return newCode;
+            return result;
         }
 
         /// <summary>
@@ -134,26 +134,26 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetHotKeyChar(this M_HotKey _hotKey)
         {
-            string newCode = @"";
+            string result = @"";
 
             if (_hotKey.KeyModifier != KeyModifiers.None)
             {
-                newCode = _hotKey.RealKeyModifier.ToString();
+                result = _hotKey.RealKeyModifier.ToString();
             }
 
             if (_hotKey.Key != Keys.None)
             {
-                if (!string.IsNullOrWhiteSpace(newCode))
+                if (!string.IsNullOrWhiteSpace(result))
                 {
-                    newCode = newCode + "+" + _hotKey.Key;
+                    result = result + "+" + _hotKey.Key;
                 }
                 else
                 {
-                    newCode = _hotKey.Key.ToString();
+                    result = _hotKey.Key.ToString();
                 }
             }
 
-            return newCode;
+            return result;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -188,17 +188,17 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Keys> GetKeysChar(this string str)
         {
-            List<Keys> re = new List<Keys>();
-            string[] txts = str.Split(new string[] { "=", "+" }, StringSplitOptions.RemoveEmptyEntries);
+            List<Keys> keys = new List<Keys>();
+            string[] parts = str.Split(new string[] { "=", "+" }, StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (string t in txts)
+            foreach (string t in parts)
             {
                 Keys key = HotKeyStrToKeys(t);
 
-                re.Add(key);
+                keys.Add(key);
             }
 
-            return re;
+            return keys;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
