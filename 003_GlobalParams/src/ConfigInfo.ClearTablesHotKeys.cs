@@ -22,19 +22,19 @@ namespace GlobalParams
         /// </summary>
         private static DisturbImage FindDisturbImage(object d)
         {
-            DisturbImage returndi = default(DisturbImage);
+            DisturbImage result = default(DisturbImage);
             if (!string.IsNullOrWhiteSpace(Convert.ToString(d)))
             {
                 foreach (var item in DisturbImages)
                 {
                     if (item.ToString() == d.ToString())
                     {
-                        returndi = (DisturbImage)item;
+                        result = (DisturbImage)item;
                         break;
                     }
                 }
             }
-            return returndi;
+            return result;
         }
 
 
@@ -44,14 +44,14 @@ namespace GlobalParams
             {
                 return Rectangle.Empty;
             }
-            string[] sjumps = d.ToString().Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = d.ToString().Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
             Rectangle r = default(Rectangle);
-            if (sjumps.Length == 4)
+            if (parts.Length == 4)
             {
-                r.X = sjumps[0].ToIntGlobal();
-                r.Y = sjumps[1].ToIntGlobal();
-                r.Width = sjumps[2].ToIntGlobal();
-                r.Height = sjumps[3].ToIntGlobal();
+                r.X = parts[0].ToIntGlobal();
+                r.Y = parts[1].ToIntGlobal();
+                r.Width = parts[2].ToIntGlobal();
+                r.Height = parts[3].ToIntGlobal();
                 return r;
             }
             return Rectangle.Empty;
@@ -62,12 +62,12 @@ namespace GlobalParams
         private static Point ParsePoint(object d)
         {
             Point p = Point.Empty;
-            string[] sjumps = d.ToString().Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
-            if (sjumps.Length > 1)
+            string[] parts = d.ToString().Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length > 1)
             {
                 p = default(Point);
-                p.X = sjumps[0].ToIntGlobal();
-                p.Y = sjumps[1].ToIntGlobal();
+                p.X = parts[0].ToIntGlobal();
+                p.Y = parts[1].ToIntGlobal();
             }
             return p;
         }
@@ -116,8 +116,8 @@ namespace GlobalParams
                         newNode.AppendChild(node);
                     }
                 }
-                bool flag = Save(xml);
-                LogFileHelper.LoggerManagerHelp.AddInfo("pid:["+Process.GetCurrentProcess().Id+"]保存快捷灌溉:"+ nodeName+"数值:"+(flag?"成功":"失败")+"操作窗体:");
+                bool saved = Save(xml);
+                LogFileHelper.LoggerManagerHelp.AddInfo("pid:["+Process.GetCurrentProcess().Id+"]保存快捷灌溉:"+ nodeName+"数值:"+(saved?"成功":"失败")+"操作窗体:");
             }
         }
 
@@ -151,58 +151,58 @@ namespace GlobalParams
                         location = null;
                     }
 
-                    M_ClearTable m = new M_ClearTable();
+                    M_ClearTable clearTable = new M_ClearTable();
                     if (null != node.Attributes["Index"])
                     {
-                        m.Index = node.Attributes["Index"].InnerText.ToIntGlobal();
+                        clearTable.Index = node.Attributes["Index"].InnerText.ToIntGlobal();
                     }
                     else
                     {
-                        m.Index = 1;
+                        clearTable.Index = 1;
                     }
 
                     if (null != node.Attributes["KeyGroup"])
                     {
-                        m.KeyGroup = GetHotKeyFromChar(node.Attributes["KeyGroup"].InnerText);
+                        clearTable.KeyGroup = GetHotKeyFromChar(node.Attributes["KeyGroup"].InnerText);
                     }
 
-                    m.Location = location;
+                    clearTable.Location = location;
                     if (null != node.Attributes["Way"])
                     {
-                        m.Way = node.Attributes["Way"].InnerText.ToIntGlobal();
+                        clearTable.Way = node.Attributes["Way"].InnerText.ToIntGlobal();
                     }
                     else
                     {
-                        m.Way = 0;
+                        clearTable.Way = 0;
                     }
                     if (null != node.Attributes["TimeSpan"])
                     {
-                        m.TimeSpan = node.Attributes["TimeSpan"].InnerText.ToIntGlobal(10);
+                        clearTable.TimeSpan = node.Attributes["TimeSpan"].InnerText.ToIntGlobal(10);
                     }
                     else
                     {
-                        m.TimeSpan = 100;
+                        clearTable.TimeSpan = 100;
                     }
                     if (null != node.Attributes["Step"])
                     {
-                        m.Step = node.Attributes["Step"].InnerText.ToIntGlobal(1);
+                        clearTable.Step = node.Attributes["Step"].InnerText.ToIntGlobal(1);
                     }
                     else
                     {
-                        m.Step = 0;
+                        clearTable.Step = 0;
                     }
 
                     if(null != node.Attributes["Enablehuitian"])
                     {
-                        var flag = true;
+                        var enabled = true;
                         var enablehuitian = node.Attributes["Enablehuitian"].InnerText;
                         if(!string.IsNullOrWhiteSpace(enablehuitian))
                         {
-                            flag = enablehuitian == "1";
+                            enabled = enablehuitian == "1";
                         }
-                        m.EnableHuitian = flag;
+                        clearTable.EnableHuitian = enabled;
                     }
-                    list.Add(m);
+                    list.Add(clearTable);
                 }
             }
             return list;

@@ -58,19 +58,19 @@ namespace GlobalParams
             backupPath = appDataBackupPath;
             SetConfigFileMissing(!File.Exists(configFilePath));
 
-            LastPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(88))));
-            Point lastScreenPoint = GetScreenPoint(LastPoint);
-            if (lastScreenPoint.X != LastPoint.X || lastScreenPoint.Y != LastPoint.Y)
+            moneyReceivePoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(88))));
+            Point moneyReceiveScreenPoint = GetScreenPoint(moneyReceivePoint);
+            if (moneyReceiveScreenPoint.X != moneyReceivePoint.X || moneyReceiveScreenPoint.Y != moneyReceivePoint.Y)
             {
-                SetSetUpIniValue(LookupString(88), string.Concat(lastScreenPoint.X, LookupString(82), lastScreenPoint.Y));
-                LastPoint = lastScreenPoint;
+                SetSetUpIniValue(LookupString(88), string.Concat(moneyReceiveScreenPoint.X, LookupString(82), moneyReceiveScreenPoint.Y));
+                moneyReceivePoint = moneyReceiveScreenPoint;
             }
-            OriginPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(58))));
-            Point originScreenPoint = GetScreenPoint(OriginPoint);
-            if (originScreenPoint.X != OriginPoint.X || originScreenPoint.Y != OriginPoint.Y)
+            startPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(58))));
+            Point startScreenPoint = GetScreenPoint(startPoint);
+            if (startScreenPoint.X != startPoint.X || startScreenPoint.Y != startPoint.Y)
             {
-                SetSetUpIniValue(LookupString(58), string.Concat(originScreenPoint.X, LookupString(82), originScreenPoint.Y));
-                OriginPoint = originScreenPoint;
+                SetSetUpIniValue(LookupString(58), string.Concat(startScreenPoint.X, LookupString(82), startScreenPoint.Y));
+                startPoint = startScreenPoint;
             }
 
             GlobalStatic._ProxyIP = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ProxyIP"));

@@ -19,8 +19,8 @@ namespace GlobalParams
         /// </summary>
         static ConfigInfo()
         {
-            OriginPoint = new Point(0, 0);
-            LastPoint = default(Point);
+            startPoint = new Point(0, 0);
+            moneyReceivePoint = default(Point);
             backupPath = "";
             configFilePath = "";
             setUpDocument = null;
@@ -88,11 +88,11 @@ namespace GlobalParams
             {
                 foreach (System.Xml.XmlNode node in KeyBoardMapNode.ChildNodes)
                 {
-                    M_HotKey_Map h = new M_HotKey_Map();
-                    h.yuan = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6034)].InnerText);
-                    h.to1 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6046)].InnerText);
-                    h.to2 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6056)].InnerText);
-                    list.Add(h);
+                    M_HotKey_Map map = new M_HotKey_Map();
+                    map.yuan = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6034)].InnerText);
+                    map.to1 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6046)].InnerText);
+                    map.to2 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6056)].InnerText);
+                    list.Add(map);
                 }
             }
             return list;

@@ -9,8 +9,8 @@ namespace GlobalParams
 {
     public partial class ConfigInfo
     {
-        private static Point OriginPoint;
-        private static Point LastPoint;
+        private static Point startPoint;
+        private static Point moneyReceivePoint;
         private static string backupPath;
         private static string configFilePath;
         private static XmlDocument setUpDocument;
@@ -61,19 +61,19 @@ namespace GlobalParams
         {
             set
             {
-                if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                if (value.X != startPoint.X || value.Y != startPoint.Y)
                 {
                     value = GetScreenPoint(value);
-                    if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                    if (value.X != startPoint.X || value.Y != startPoint.Y)
                     {
                         SetSetUpIni(LookupString(58), value.X + LookupString(82) + value.Y);
                     }
-                    OriginPoint = value;
+                    startPoint = value;
                 }
             }
             get
             {
-                return OriginPoint;
+                return startPoint;
             }
         }
 
@@ -85,19 +85,19 @@ namespace GlobalParams
         {
             set
             {
-                if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                if (value.X != moneyReceivePoint.X || value.Y != moneyReceivePoint.Y)
                 {
                     value = GetScreenPoint(value);
-                    if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                    if (value.X != moneyReceivePoint.X || value.Y != moneyReceivePoint.Y)
                     {
                         SetSetUpIni(LookupString(88), value.X + LookupString(82) + value.Y);
                     }
-                    LastPoint = value;
+                    moneyReceivePoint = value;
                 }
             }
             get
             {
-                return LastPoint;
+                return moneyReceivePoint;
             }
         }
 
@@ -168,8 +168,8 @@ namespace GlobalParams
         private static void InitSetUpDocument()
         {
             XmlDocument _doc = new XmlDocument();
-            XmlNode menu = _doc.CreateElement(LookupString(186));
-            _doc.AppendChild(menu);
+            XmlNode rootNode = _doc.CreateElement(LookupString(186));
+            _doc.AppendChild(rootNode);
             setUpDocument = _doc;
             Save(setUpDocument);
 
@@ -206,20 +206,20 @@ namespace GlobalParams
          * **/
         public static string GetSetUpIni(string nodeName)
         {
-            XmlNode menu = GetSetUpNode(nodeName);
-            if (menu != null)
+            XmlNode node = GetSetUpNode(nodeName);
+            if (node != null)
             {
-                return menu.InnerText;
+                return node.InnerText;
             }
             return "";
         }
 
         public static string GetSetUpIniOrNull(string nodeName)
         {
-            XmlNode menu = GetSetUpNode(nodeName);
-            if (menu != null)
+            XmlNode node = GetSetUpNode(nodeName);
+            if (node != null)
             {
-                return menu.InnerText;
+                return node.InnerText;
             }
             return null;
         }
@@ -270,10 +270,10 @@ namespace GlobalParams
         public static XmlNode GetSetUpPayWay(string nodeName)
         {
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
-            XmlNode menu = _doc.SelectSingleNode(LookupString(544) + nodeName);
-            if (menu != null)
+            XmlNode node = _doc.SelectSingleNode(LookupString(544) + nodeName);
+            if (node != null)
             {
-                return menu;
+                return node;
             }
             return null;
         }
