@@ -231,8 +231,7 @@ namespace GlobalParams
                 return null;
             }
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
-            XmlNode node = _doc.SelectSingleNode(LookupString(240) + nodeName);
-            return node;
+            return _doc.SelectSingleNode(LookupString(240) + nodeName);
         }
 
         public static void SetSetUpPayWay(string nodeName, string nodeValue, string payName, string fileName = "葫芦到账")
