@@ -648,7 +648,7 @@ namespace GlobalParams
 		
 		internal static Array DisturbImages
 		{
-			get { return (Array)GetEnumValues(GetTypeFromHandle(typeof(DisturbImage).TypeHandle)); }
+			get { return (Array)GetEnumValues(typeof(DisturbImage)); }
 		}
 		
 		internal static bool IsSameText(object d, object o)
