@@ -13,18 +13,18 @@ namespace GlobalParams
         public static Point GetScreenPoint(Point _point)
         {
             int left = 0, right = 0, up = 0, down = 0;
-            Screen[] screen = Screen.AllScreens;
-            Screen _screen;
-            Rectangle formRectangle;
+            Screen[] screens = Screen.AllScreens;
+            Screen screen;
+            Rectangle workingArea;
             int x, y, width, height;
-            for (int i = 0; i < screen.Length; i++)
+            for (int i = 0; i < screens.Length; i++)
             {
-                _screen = screen[i];
-                formRectangle = _screen.WorkingArea;
-                x = formRectangle.X;
-                y = formRectangle.Y;
-                width = formRectangle.Width;
-                height = formRectangle.Height;
+                screen = screens[i];
+                workingArea = screen.WorkingArea;
+                x = workingArea.X;
+                y = workingArea.Y;
+                width = workingArea.Width;
+                height = workingArea.Height;
                 if (x < left) left = x;
                 if (y < up) up = y;
                 if (y + height > down) down = y + height;
