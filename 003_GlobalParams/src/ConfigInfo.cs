@@ -9,17 +9,17 @@ namespace GlobalParams
 {
     public partial class ConfigInfo
     {
-        private static Point OriginPoint;
-        private static Point LastPoint;
+        private static Point startPoint;
+        private static Point moneyReceivePoint;
         private static string backupPath;
         private static string configFilePath;
         private static XmlDocument setUpDocument;
         private static object loadLock;
         public static bool IsSave;
         private static object clearLock;
-        private static string dataSavePathCache;
-        private static string logSetting;
-        private static string appDataPath;
+        private static string urlSunFlower;
+        private static string urlSerialPortMonitor;
+        private static string urlVirtualPort;
         private static string configFileName;
 
         /// <summary>
@@ -61,19 +61,19 @@ namespace GlobalParams
         {
             set
             {
-                if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                if (value.X != startPoint.X || value.Y != startPoint.Y)
                 {
                     value = GetScreenPoint(value);
-                    if (value.X != OriginPoint.X || value.Y != OriginPoint.Y)
+                    if (value.X != startPoint.X || value.Y != startPoint.Y)
                     {
                         SetSetUpIni(LookupString(58), value.X + LookupString(82) + value.Y);
                     }
-                    OriginPoint = value;
+                    startPoint = value;
                 }
             }
             get
             {
-                return OriginPoint;
+                return startPoint;
             }
         }
 
@@ -85,19 +85,19 @@ namespace GlobalParams
         {
             set
             {
-                if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                if (value.X != moneyReceivePoint.X || value.Y != moneyReceivePoint.Y)
                 {
                     value = GetScreenPoint(value);
-                    if (value.X != LastPoint.X || value.Y != LastPoint.Y)
+                    if (value.X != moneyReceivePoint.X || value.Y != moneyReceivePoint.Y)
                     {
                         SetSetUpIni(LookupString(88), value.X + LookupString(82) + value.Y);
                     }
-                    LastPoint = value;
+                    moneyReceivePoint = value;
                 }
             }
             get
             {
-                return LastPoint;
+                return moneyReceivePoint;
             }
         }
 
@@ -168,8 +168,8 @@ namespace GlobalParams
         private static void InitSetUpDocument()
         {
             XmlDocument _doc = new XmlDocument();
-            XmlNode menu = _doc.CreateElement(LookupString(186));
-            _doc.AppendChild(menu);
+            XmlNode rootNode = _doc.CreateElement(LookupString(186));
+            _doc.AppendChild(rootNode);
             setUpDocument = _doc;
             Save(setUpDocument);
 
@@ -187,14 +187,14 @@ namespace GlobalParams
 
             lock (clearLock)
             {
-                XmlNode _setupNode1 = _doc.SelectSingleNode(LookupString(240) + nodeName);
-                if (_setupNode1 == null)
+                XmlNode settingNode = _doc.SelectSingleNode(LookupString(240) + nodeName);
+                if (settingNode == null)
                 {
-                    XmlNode _setupNode = _doc.SelectSingleNode(LookupString(256));
-                    _setupNode1 = _doc.CreateElement(nodeName);
-                    _setupNode.AppendChild(_setupNode1);
+                    XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
+                    settingNode = _doc.CreateElement(nodeName);
+                    rootNode.AppendChild(settingNode);
                 }
-                _setupNode1.InnerText = nodeValue;
+                settingNode.InnerText = nodeValue;
 
                 bool saved = Save(_doc);
                 LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(270) + nodeValue + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
@@ -206,20 +206,20 @@ namespace GlobalParams
          * **/
         public static string GetSetUpIni(string nodeName)
         {
-            XmlNode menu = GetSetUpNode(nodeName);
-            if (menu != null)
+            XmlNode node = GetSetUpNode(nodeName);
+            if (node != null)
             {
-                return menu.InnerText;
+                return node.InnerText;
             }
             return "";
         }
 
-        public static string GetSetUpIni2(string nodeName)
+        public static string GetSetUpIniOrNull(string nodeName)
         {
-            XmlNode menu = GetSetUpNode(nodeName);
-            if (menu != null)
+            XmlNode node = GetSetUpNode(nodeName);
+            if (node != null)
             {
-                return menu.InnerText;
+                return node.InnerText;
             }
             return null;
         }
@@ -231,8 +231,7 @@ namespace GlobalParams
                 return null;
             }
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
-            XmlNode node = _doc.SelectSingleNode(LookupString(240) + nodeName);
-            return node;
+            return _doc.SelectSingleNode(LookupString(240) + nodeName);
         }
 
         public static void SetSetUpPayWay(string nodeName, string nodeValue, string payName, string fileName = "葫芦到账")
@@ -243,23 +242,23 @@ namespace GlobalParams
             {
                 XmlNode rootNode = _doc.SelectSingleNode(LookupString(256));
                 //默认节点.
-                XmlNode menu1 = _doc.SelectSingleNode(LookupString(382));
-                if (menu1 == null)
+                XmlNode payWayNode = _doc.SelectSingleNode(LookupString(382));
+                if (payWayNode == null)
                 {
                     //否则新建节点
-                    menu1 = _doc.CreateElement(LookupString(410));
-                    rootNode.AppendChild(menu1);
+                    payWayNode = _doc.CreateElement(LookupString(410));
+                    rootNode.AppendChild(payWayNode);
                 }
 
-                XmlElement menu4 = (XmlElement)menu1.SelectSingleNode(nodeName);
-                if (menu4 == null)
+                XmlElement payNode = (XmlElement)payWayNode.SelectSingleNode(nodeName);
+                if (payNode == null)
                 {
-                    menu4 = _doc.CreateElement(nodeName);
-                    menu1.AppendChild(menu4);
+                    payNode = _doc.CreateElement(nodeName);
+                    payWayNode.AppendChild(payNode);
                 }
-                menu4.SetAttribute(LookupString(426), fileName);
-                menu4.SetAttribute(LookupString(446), payName);
-                menu4.InnerText = nodeValue;
+                payNode.SetAttribute(LookupString(426), fileName);
+                payNode.SetAttribute(LookupString(446), payName);
+                payNode.InnerText = nodeValue;
 
                 bool saved = Save(_doc);
                 LogInfo(LookupString(126) + Process.GetCurrentProcess().Id + LookupString(458) + payName + LookupString(298) + nodeName + LookupString(312) + (saved ? LookupString(352) : LookupString(344)) + LookupString(360));
@@ -270,10 +269,10 @@ namespace GlobalParams
         public static XmlNode GetSetUpPayWay(string nodeName)
         {
             XmlDocument _doc = ConfigInfo.GetAllSetUpIni;
-            XmlNode menu = _doc.SelectSingleNode(LookupString(544) + nodeName);
-            if (menu != null)
+            XmlNode node = _doc.SelectSingleNode(LookupString(544) + nodeName);
+            if (node != null)
             {
-                return menu;
+                return node;
             }
             return null;
         }

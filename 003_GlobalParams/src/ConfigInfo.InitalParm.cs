@@ -15,17 +15,17 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitalParm()
         {
-            string trueText = (string)LookupString(990);
-            string falseText = (string)LookupString(1066);
-            string configName = (string)LookupString(876);
-            string backupName = (string)LookupString(900);
+            string trueText = LookupString(990);
+            string falseText = LookupString(1066);
+            string configName = LookupString(876);
+            string backupName = LookupString(900);
 
             configFilePath = Path.Combine((string)GetStartupDirectory(), configName);
             backupPath = Path.Combine((string)GetStartupDirectory(), backupName);
             string oldConfigPath = Path.Combine((string)GetLegacyDirectory(), configName);
             string oldBackupPath = Path.Combine((string)GetLegacyDirectory(), backupName);
-            string appDataConfigPath = Path.Combine((string)GetAppData(), configName);
-            string appDataBackupPath = Path.Combine((string)GetAppData(), backupName);
+            string appDataConfigPath = Path.Combine(GetAppData(), configName);
+            string appDataBackupPath = Path.Combine(GetAppData(), backupName);
             try
             {
                 if (File.Exists(configFilePath) && !File.Exists(appDataConfigPath))
@@ -58,56 +58,56 @@ namespace GlobalParams
             backupPath = appDataBackupPath;
             SetConfigFileMissing(!File.Exists(configFilePath));
 
-            LastPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(88))));
-            Point lastScreenPoint = GetScreenPoint(LastPoint);
-            if (lastScreenPoint.X != LastPoint.X || lastScreenPoint.Y != LastPoint.Y)
+            moneyReceivePoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(88))));
+            Point moneyReceiveScreenPoint = GetScreenPoint(moneyReceivePoint);
+            if (moneyReceiveScreenPoint.X != moneyReceivePoint.X || moneyReceiveScreenPoint.Y != moneyReceivePoint.Y)
             {
-                SetSetUpIni2(LookupString(88), string.Concat(lastScreenPoint.X, LookupString(82), lastScreenPoint.Y));
-                LastPoint = lastScreenPoint;
+                SetSetUpIniValue(LookupString(88), string.Concat(moneyReceiveScreenPoint.X, LookupString(82), moneyReceiveScreenPoint.Y));
+                moneyReceivePoint = moneyReceiveScreenPoint;
             }
-            OriginPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(58))));
-            Point originScreenPoint = GetScreenPoint(OriginPoint);
-            if (originScreenPoint.X != OriginPoint.X || originScreenPoint.Y != OriginPoint.Y)
+            startPoint = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(58))));
+            Point startScreenPoint = GetScreenPoint(startPoint);
+            if (startScreenPoint.X != startPoint.X || startScreenPoint.Y != startPoint.Y)
             {
-                SetSetUpIni2(LookupString(58), string.Concat(originScreenPoint.X, LookupString(82), originScreenPoint.Y));
-                OriginPoint = originScreenPoint;
+                SetSetUpIniValue(LookupString(58), string.Concat(startScreenPoint.X, LookupString(82), startScreenPoint.Y));
+                startPoint = startScreenPoint;
             }
 
             GlobalStatic._ProxyIP = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ProxyIP"));
             GlobalStatic._ProxyPort = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("ProxyPort"), 9600);
             GlobalStatic._IsAutoLogin = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsAutoLogin")) == trueText;
-            GlobalStatic._IsRecordPWD = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(996))) == trueText;
+            GlobalStatic._IsRecordPWD = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(996))) == trueText;
             GlobalStatic._LoginInfo = (string)NormalizeValue(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LoginInfo")));
             string loginType = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LoginType"));
             if (string.IsNullOrWhiteSpace(loginType))
             {
                 loginType = falseText;
-                SetSetUpIni2("LoginType", loginType);
+                SetSetUpIniValue("LoginType", loginType);
             }
             GlobalStatic._LoginType = Exetension.ToIntGlobal(loginType, 0);
             string scanCodeAutoMoneyPage = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeAutoMoneyPage"));
             GlobalStatic._ScanCodeAutoMoneyPage = string.IsNullOrWhiteSpace(scanCodeAutoMoneyPage) || scanCodeAutoMoneyPage == trueText;
-            string enableUsbScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(1118)));
+            string enableUsbScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(1118)));
             GlobalStatic._EnableUsbScanCode = string.IsNullOrWhiteSpace(enableUsbScanCode) || enableUsbScanCode == trueText;
             GlobalStatic._ReceiveMoneyPageScanCodeAutoReceive = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ReceiveMoneyPageScanCodeAutoReceive")) == trueText;
             string scanCodeTimeOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ScanCodeTimeOut"));
             if (string.IsNullOrWhiteSpace(scanCodeTimeOut))
             {
-                SetSetUpIni2("ScanCodeTimeOut", 50);
+                SetSetUpIniValue("ScanCodeTimeOut", 50);
             }
             GlobalStatic._ScanCodeTimeOut = Exetension.ToIntGlobal(scanCodeTimeOut, 50);
             string keyBoardDebug = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardDebug"));
             if (string.IsNullOrWhiteSpace(keyBoardDebug))
             {
                 keyBoardDebug = falseText;
-                SetSetUpIni2("KeyBoardDebug", falseText);
+                SetSetUpIniValue("KeyBoardDebug", falseText);
             }
             GlobalStatic._KeyBoardDebug = keyBoardDebug == trueText;
             string isPayEnable = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("isPayEnable"));
             if (string.IsNullOrWhiteSpace(isPayEnable))
             {
                 isPayEnable = trueText;
-                SetSetUpIni2("isPayEnable", trueText);
+                SetSetUpIniValue("isPayEnable", trueText);
             }
             GlobalStatic._isPayEnable = isPayEnable == trueText;
             GlobalStatic._EnabelSerialPortScanCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("EnabelSerialPortScanCode")) == trueText;
@@ -128,12 +128,12 @@ namespace GlobalParams
             GlobalStatic._KeyDetailPort = M_HotKey.Parse(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("HotKeySetDetails")));
             GlobalStatic._KeyJiaojieban = M_HotKey.Parse(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("HotKeyJiaojieban")));
             GlobalStatic._M_HotKey_Maps = GetM_HotKey_Maps();
-            GlobalStatic._IsAutoRun = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(1874))) == trueText;
+            GlobalStatic._IsAutoRun = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(1874))) == trueText;
             string isProtectProcess = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsProtectProcess"));
             if (string.IsNullOrWhiteSpace(isProtectProcess))
             {
                 isProtectProcess = trueText;
-                SetSetUpIni2("IsProtectProcess", isProtectProcess);
+                SetSetUpIniValue("IsProtectProcess", isProtectProcess);
             }
             GlobalStatic._IsProtectProcess = isProtectProcess == trueText;
             GlobalStatic._IsXuanfuSizeType = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("IsXuanfuSizeType"), 2);
@@ -143,14 +143,14 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(soundType))
             {
                 soundType = falseText;
-                SetSetUpIni2("SoundType", soundType);
+                SetSetUpIniValue("SoundType", soundType);
             }
             GlobalStatic._SoundType = Exetension.ToIntGlobal(soundType, 0);
             string soundSpeed = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundSpeed"));
             if (string.IsNullOrWhiteSpace(soundSpeed))
             {
                 soundSpeed = falseText;
-                SetSetUpIni2("SoundSpeed", soundSpeed);
+                SetSetUpIniValue("SoundSpeed", soundSpeed);
             }
             GlobalStatic._SoundSpeed = Exetension.ToIntGlobal(soundSpeed, 0);
             if (GlobalStatic._SoundSpeed < -4)
@@ -165,26 +165,26 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(soundAlipay))
             {
                 soundAlipay = trueText;
-                SetSetUpIni2("SoundAlipay", soundAlipay);
+                SetSetUpIniValue("SoundAlipay", soundAlipay);
             }
             GlobalStatic._SoundAlipay = Exetension.ToIntGlobal(soundAlipay, 1);
             string soundWX = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundWXPay"));
             if (string.IsNullOrWhiteSpace(soundWX))
             {
                 soundWX = trueText;
-                SetSetUpIni2("SoundWXPay", soundWX);
+                SetSetUpIniValue("SoundWXPay", soundWX);
             }
             GlobalStatic._SoundWX = Exetension.ToIntGlobal(soundWX, 1);
             string soundYunShanFu = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("SoundYunShanFu"));
             if (string.IsNullOrWhiteSpace(soundYunShanFu))
             {
                 soundYunShanFu = trueText;
-                SetSetUpIni2("SoundYunShanFu", soundYunShanFu);
+                SetSetUpIniValue("SoundYunShanFu", soundYunShanFu);
             }
             GlobalStatic._SoundYunShanFu = Exetension.ToIntGlobal(soundYunShanFu, 1);
             string receiveSuccessAutoClose = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ReceiveSuccessAutoClose"));
             GlobalStatic._ReceiveSuccessAutoClose = string.IsNullOrWhiteSpace(receiveSuccessAutoClose) || (string)NormalizeValue(receiveSuccessAutoClose) == trueText;
-            GlobalStatic._CloseFormAutoTime = Exetension.ObjectToDecimal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2184))), 1m);
+            GlobalStatic._CloseFormAutoTime = Exetension.ObjectToDecimal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2184))), 1m);
             GlobalStatic._printerType = (M_PrinterType)ParseInt(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("printerType")));
             GlobalStatic._LPTNumber = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LPTNumber"));
             GlobalStatic._PrinterPort = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("PrinterPort"), 0);
@@ -193,10 +193,10 @@ namespace GlobalParams
             GlobalStatic._PayPrinterTime = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("PayPrinterTime"), 1);
             GlobalStatic._RefundPrinterEnable = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("RefundPrinterEnable")) == trueText;
             GlobalStatic._RefundPrinterTime = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("RefundPrinterTime"), 1);
-            string currentMoneyRec = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2462)));
+            string currentMoneyRec = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2462)));
             if (string.IsNullOrWhiteSpace(currentMoneyRec))
             {
-                SetSetUpIni2(LookupString(2462), 0);
+                SetSetUpIniValue(LookupString(2462), 0);
                 currentMoneyRec = falseText;
             }
             GlobalStatic._CurrentMoneyRec = (M_RecoginzeMoneyType)ParseInt(currentMoneyRec);
@@ -207,41 +207,41 @@ namespace GlobalParams
             string ocrMillSecond = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("OCRtimeSpanMilli"));
             if (string.IsNullOrWhiteSpace(ocrMillSecond))
             {
-                SetSetUpIni2("OCRtimeSpanMilli", 1000);
+                SetSetUpIniValue("OCRtimeSpanMilli", 1000);
             }
             GlobalStatic._OCRMillSecond = Exetension.ToIntGlobal(ocrMillSecond, 1000);
             GlobalStatic._OCRWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("OCRWindowClassInfo"));
-            GlobalStatic._FormclassName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2632)));
-            GlobalStatic._FormLoaction = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2662)));
+            GlobalStatic._FormclassName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2632)));
+            GlobalStatic._FormLoaction = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2662)));
             GlobalStatic._FormText = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormText"));
-            GlobalStatic._FormCindex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2710)));
-            string formErrorRange = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2734)));
+            GlobalStatic._FormCindex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2710)));
+            string formErrorRange = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2734)));
             if (string.IsNullOrWhiteSpace(formErrorRange))
             {
-                SetSetUpIni2(LookupString(2734), 20);
-                formErrorRange = (string)LookupString(2766);
+                SetSetUpIniValue(LookupString(2734), 20);
+                formErrorRange = LookupString(2766);
             }
             GlobalStatic._FormErrorRange = Exetension.ToIntGlobal(formErrorRange, 20);
-            GlobalStatic._FormWindowDisplay = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(2774)));
+            GlobalStatic._FormWindowDisplay = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(2774)));
             GlobalStatic._FormTimeRead = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("FormTimeRead"), 100);
             string formReginzeMoneyExt = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormReginzeMoneyExt"));
             if (string.IsNullOrWhiteSpace(formReginzeMoneyExt))
             {
-                SetSetUpIni2("FormReginzeMoneyExt", 1);
+                SetSetUpIniValue("FormReginzeMoneyExt", 1);
             }
             GlobalStatic._FormReginzeMoneyExt = Exetension.ToIntGlobal(formReginzeMoneyExt, 1);
             GlobalStatic._VirtualPortNameIn = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortNameIn"));
             string virtualPortBaurateIn = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortBaurateIn"));
             if (string.IsNullOrWhiteSpace(virtualPortBaurateIn))
             {
-                SetSetUpIni2("VirtualPortBaurateIn", 9600);
+                SetSetUpIniValue("VirtualPortBaurateIn", 9600);
             }
             GlobalStatic._VirtualPortBaurateIn = Exetension.ToIntGlobal(virtualPortBaurateIn, 9600);
             GlobalStatic._VirtualPortNameOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortNameOut"));
             string virtualPortBaurateOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("VirtualPortBaurateOut"));
             if (string.IsNullOrWhiteSpace(virtualPortBaurateOut))
             {
-                SetSetUpIni2("VirtualPortBaurateOut", 9600);
+                SetSetUpIniValue("VirtualPortBaurateOut", 9600);
             }
             GlobalStatic._VirtualPortBaurateOut = Exetension.ToIntGlobal(virtualPortBaurateOut, 9600);
             GlobalStatic._LedSerialPortMoney = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedSerialPortMoney"));
@@ -249,20 +249,20 @@ namespace GlobalParams
             if (string.IsNullOrWhiteSpace(serailMoitorSRegex))
             {
                 serailMoitorSRegex = GlobalStatic._SerailMoitorSRegex;
-                SetSetUpIni2("SerailMoitorSRegex", serailMoitorSRegex);
+                SetSetUpIniValue("SerailMoitorSRegex", serailMoitorSRegex);
             }
             GlobalStatic._SerailMoitorSRegex = serailMoitorSRegex;
             string ledSerialPortTimeOut = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedSerialPortTimeOut"));
             if (string.IsNullOrWhiteSpace(ledSerialPortTimeOut))
             {
                 ledSerialPortTimeOut = GlobalStatic._LedSerialPortTimeOut.ToString();
-                SetSetUpIni2("LedSerialPortTimeOut", GlobalStatic._LedSerialPortTimeOut);
+                SetSetUpIniValue("LedSerialPortTimeOut", GlobalStatic._LedSerialPortTimeOut);
             }
             GlobalStatic._LedSerialPortTimeOut = Exetension.ToIntGlobal(ledSerialPortTimeOut, 20);
             string ledReginizeMoneyCommand = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LedReginizeMoneyCommand"));
             if (string.IsNullOrWhiteSpace(ledReginizeMoneyCommand))
             {
-                SetSetUpIni2("LedReginizeMoneyCommand", falseText);
+                SetSetUpIniValue("LedReginizeMoneyCommand", falseText);
                 GlobalStatic._LedReginizeMoneyCommand = false;
             }
             else
@@ -279,10 +279,10 @@ namespace GlobalParams
             GlobalStatic._Paid_sendkey_timeout = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("Paid_sendkey_timeout"), 100);
             GlobalStatic._KeyBoardScanJiaqiangRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardScanJiaqiangRegex"));
             GlobalStatic._KeyBoardType = (M_KeyBoardType)Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("KeyBoardType")), 1);
-            string ignoreVersion = XmlHelper.XmlGetPath((string)LookupString(3606)) as string;
+            string ignoreVersion = XmlHelper.XmlGetPath(LookupString(3606));
             if (ignoreVersion == null)
             {
-                SetSetUpIni2(LookupString(3606), "");
+                SetSetUpIniValue(LookupString(3606), "");
             }
             GlobalStatic._IgnoreVersion = ignoreVersion ?? "";
             GlobalStatic._FormControlRectangleNew = RectangleHelper.StringToRectangle(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlRectangleNew")));
@@ -291,31 +291,31 @@ namespace GlobalParams
             GlobalStatic._FormControlParentClassNameNew = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlParentClassNameNew"));
             GlobalStatic._FormControlParentTextNew = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlParentTextNew"));
             GlobalStatic._FormControlPosionNew = PointHelper.StringToPoint(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormControlPosionNew")));
-            InitStepOne();
-            InitStepTwo();
-            InitStepThree();
-            InitStepFour();
+            LoadRefundMoneyTemplate();
+            LoadPaySuccessTemplate();
+            LoadShiftTemplate();
+            LoadSumStatisticsTemplate();
             GlobalStatic._PrinterEncodeing = Encoding.GetEncoding("gb2312");
             try
             {
-                string text4 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterEncodeing"));
-                if (string.IsNullOrWhiteSpace(text4))
+                string printerEncodingName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterEncodeing"));
+                if (string.IsNullOrWhiteSpace(printerEncodingName))
                 {
-                    SetSetUpIni2("PrinterEncodeing", "gb2312");
+                    SetSetUpIniValue("PrinterEncodeing", "gb2312");
                 }
                 else
                 {
-                    Encoding printerEncodeing = Encoding.GetEncoding(text4);
+                    Encoding printerEncodeing = Encoding.GetEncoding(printerEncodingName);
                     GlobalStatic._PrinterEncodeing = printerEncodeing;
                 }
             }
             catch
             {
             }
-            string codeReturnRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4012)));
+            string codeReturnRegex = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4012)));
             if (string.IsNullOrWhiteSpace(codeReturnRegex))
             {
-                SetSetUpIni2(LookupString(4012), GlobalStatic._CodeReturnRegex);
+                SetSetUpIniValue(LookupString(4012), GlobalStatic._CodeReturnRegex);
             }
             else
             {
@@ -324,7 +324,7 @@ namespace GlobalParams
             string urlHost = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("URLHost"));
             if (string.IsNullOrWhiteSpace(urlHost))
             {
-                SetSetUpIni2("URLHost", GlobalStatic._URLHost);
+                SetSetUpIniValue("URLHost", GlobalStatic._URLHost);
             }
             else
             {
@@ -337,82 +337,82 @@ namespace GlobalParams
             GlobalStatic._LastLoginShopNo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LastLoginShopNo"));
             GlobalStatic._LastLoginShopName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LastLoginShopName"));
             GlobalStatic._TransPrinterEnable = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("TransPrinterEnable"), 0);
-            GlobalStatic._TransPrinterIPOrCom = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4276)));
+            GlobalStatic._TransPrinterIPOrCom = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4276)));
             GlobalStatic._TransBaurateOrPort = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath("TransBaurateOrPort")), 9600);
-            string text3 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ImageOCRDisturb"));
-            if (string.IsNullOrWhiteSpace(text3))
+            string imageOCRDisturb = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ImageOCRDisturb"));
+            if (string.IsNullOrWhiteSpace(imageOCRDisturb))
             {
-                SetSetUpIni2("ImageOCRDisturb", default(DisturbImage).ToString());
+                SetSetUpIniValue("ImageOCRDisturb", default(DisturbImage).ToString());
             }
-            GlobalStatic._ImageOCRDisturb = ParseDisturbImage(text3);
-            string colorMoney = XmlHelper.XmlGetPath("ColorMoney") as string;
+            GlobalStatic._ImageOCRDisturb = ParseDisturbImage(imageOCRDisturb);
+            string colorMoney = XmlHelper.XmlGetPath("ColorMoney");
             if (colorMoney == null)
             {
-                SetSetUpIni2("ColorMoney", "");
+                SetSetUpIniValue("ColorMoney", "");
             }
             GlobalStatic._ColorMoney_OCR = Exetension.ToColor(colorMoney);
-            string isChengyi6 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4424)));
+            string isChengyi6 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4424)));
             if (string.IsNullOrWhiteSpace(isChengyi6))
             {
                 isChengyi6 = trueText;
-                SetSetUpIni2(LookupString(4424), isChengyi6);
+                SetSetUpIniValue(LookupString(4424), isChengyi6);
             }
             GlobalStatic._IsChengyi6 = isChengyi6 == trueText;
-            string switchA = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4448)));
-            if (string.IsNullOrWhiteSpace(switchA))
+            string neverUpdate = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4448)));
+            if (string.IsNullOrWhiteSpace(neverUpdate))
             {
-                switchA = falseText;
-                SetSetUpIni2(LookupString(4448), switchA);
+                neverUpdate = falseText;
+                SetSetUpIniValue(LookupString(4448), neverUpdate);
             }
-            ApplySwitchA(switchA == trueText);
-            string switchB = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4474)));
-            if (string.IsNullOrWhiteSpace(switchB))
+            ApplyNeverUpdate(neverUpdate == trueText);
+            string logHttpPostRaw = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4474)));
+            if (string.IsNullOrWhiteSpace(logHttpPostRaw))
             {
-                switchB = falseText;
-                SetSetUpIni2(LookupString(4474), switchB);
+                logHttpPostRaw = falseText;
+                SetSetUpIniValue(LookupString(4474), logHttpPostRaw);
             }
-            ApplySwitchB(switchB == trueText);
+            ApplyLogHttpPostRaw(logHttpPostRaw == trueText);
             string usbScanCodeAtPayment = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("USBScanCodeAtPayment"));
             if (string.IsNullOrWhiteSpace(usbScanCodeAtPayment))
             {
                 usbScanCodeAtPayment = falseText;
-                SetSetUpIni2("USBScanCodeAtPayment", usbScanCodeAtPayment);
+                SetSetUpIniValue("USBScanCodeAtPayment", usbScanCodeAtPayment);
             }
             GlobalStatic._USBScanCodeAtPayment = usbScanCodeAtPayment == trueText;
-            string textSettingA = XmlHelper.XmlGetPath((string)LookupString(4550)) as string;
-            if (textSettingA == null)
+            string ignoreScanCodeRegex = XmlHelper.XmlGetPath(LookupString(4550));
+            if (ignoreScanCodeRegex == null)
             {
-                textSettingA = "";
-                SetSetUpIni2(LookupString(4550), textSettingA);
+                ignoreScanCodeRegex = "";
+                SetSetUpIniValue(LookupString(4550), ignoreScanCodeRegex);
             }
-            ApplyTextSettingA(textSettingA);
-            string delayedStartUp = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4592)));
+            ApplyIgnoreScanCodeRegex(ignoreScanCodeRegex);
+            string delayedStartUp = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4592)));
             if (string.IsNullOrWhiteSpace(delayedStartUp))
             {
                 delayedStartUp = falseText;
-                SetSetUpIni2(LookupString(4592), delayedStartUp);
+                SetSetUpIniValue(LookupString(4592), delayedStartUp);
             }
             GlobalStatic._DelayedStartUP = delayedStartUp == trueText;
             GlobalStatic._DelayedStartName = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("DelayedStartName"));
             string delayedStartTime = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("DelayedStartTime"));
             if (string.IsNullOrWhiteSpace(delayedStartTime) || IsSameText(delayedStartTime, LookupString(4696)))
             {
-                delayedStartTime = (string)LookupString(4702);
-                SetSetUpIni2("DelayedStartTime", delayedStartTime);
+                delayedStartTime = LookupString(4702);
+                SetSetUpIniValue("DelayedStartTime", delayedStartTime);
             }
             GlobalStatic._DelayedStartTime = Exetension.ToIntGlobal(delayedStartTime, 2);
-            string textSettingB = XmlHelper.XmlGetPath((string)LookupString(4708)) as string;
-            if (textSettingB == null)
+            string suspendProcessName = XmlHelper.XmlGetPath(LookupString(4708));
+            if (suspendProcessName == null)
             {
-                textSettingB = "";
-                SetSetUpIni2(LookupString(4708), textSettingB);
+                suspendProcessName = "";
+                SetSetUpIniValue(LookupString(4708), suspendProcessName);
             }
-            ApplyTextSettingB(NormalizeValue(textSettingB));
-            string enableHookEnter = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(4748)));
+            ApplySuspendProcessName(NormalizeValue(suspendProcessName));
+            string enableHookEnter = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(4748)));
             if (string.IsNullOrWhiteSpace(enableHookEnter))
             {
                 enableHookEnter = falseText;
-                SetSetUpIni2(LookupString(4748), enableHookEnter);
+                SetSetUpIniValue(LookupString(4748), enableHookEnter);
             }
             GlobalStatic._EnableHookEnter = enableHookEnter == trueText;
             GlobalStatic._FormclassName_Read = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormclassName_Read"));
@@ -422,71 +422,71 @@ namespace GlobalParams
             GlobalStatic._FormWindowDisplay_Read = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FormWindowDisplay_Read"));
             GlobalStatic._FormErrorRange_Read = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("FormErrorRange_Read"), 20);
             GlobalStatic._FocusWindowClassInfo = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("FocusWindowClassInfo"));
-            string switchC = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5058)));
-            if (string.IsNullOrWhiteSpace(switchC))
+            string hideWelbenoWatingPngs = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5058)));
+            if (string.IsNullOrWhiteSpace(hideWelbenoWatingPngs))
             {
-                switchC = falseText;
-                SetSetUpIni2(LookupString(5058), switchC);
+                hideWelbenoWatingPngs = falseText;
+                SetSetUpIniValue(LookupString(5058), hideWelbenoWatingPngs);
             }
-            ApplySwitchC(switchC == trueText);
-            string intervalMilliseconds = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5098)));
-            if (string.IsNullOrWhiteSpace(intervalMilliseconds))
+            ApplyHideWelbenoWatingPngs(hideWelbenoWatingPngs == trueText);
+            string httpWebRequestTimeout = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5098)));
+            if (string.IsNullOrWhiteSpace(httpWebRequestTimeout))
             {
-                intervalMilliseconds = (string)LookupString(5144);
-                SetSetUpIni2(LookupString(5098), intervalMilliseconds);
+                httpWebRequestTimeout = LookupString(5144);
+                SetSetUpIniValue(LookupString(5098), httpWebRequestTimeout);
             }
-            SetIntervalMilliseconds(Exetension.ToIntGlobal(intervalMilliseconds, 10000));
-            if (GetIntervalMilliseconds() < 5000)
+            ApplyHttpWebRequestTimeout(Exetension.ToIntGlobal(httpWebRequestTimeout, 10000));
+            if (CurrentHttpWebRequestTimeout() < 5000)
             {
-                SetIntervalMilliseconds(5000);
+                ApplyHttpWebRequestTimeout(5000);
             }
-            string text2 = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsSavePicture"));
-            if (string.IsNullOrWhiteSpace(text2))
+            string isSavePicture = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("IsSavePicture"));
+            if (string.IsNullOrWhiteSpace(isSavePicture))
             {
-                text2 = falseText;
-                SetSetUpIni2("IsSavePicture", falseText);
+                isSavePicture = falseText;
+                SetSetUpIniValue("IsSavePicture", falseText);
             }
-            GlobalStatic._IsSavePicture = text2 == trueText;
-            string focusSoftPath = XmlHelper.XmlGetPath((string)LookupString(5188)) as string;
+            GlobalStatic._IsSavePicture = isSavePicture == trueText;
+            string focusSoftPath = XmlHelper.XmlGetPath(LookupString(5188));
             if (focusSoftPath == null)
             {
                 focusSoftPath = "";
-                SetSetUpIni2(LookupString(5188), focusSoftPath);
+                SetSetUpIniValue(LookupString(5188), focusSoftPath);
             }
             GlobalStatic._FocusSoftPath = focusSoftPath;
-            string isNoFocusMode = XmlHelper.XmlGetPath("IsNoFocusMode") as string;
+            string isNoFocusMode = XmlHelper.XmlGetPath("IsNoFocusMode");
             if (isNoFocusMode == null)
             {
                 isNoFocusMode = trueText;
-                SetSetUpIni2("IsNoFocusMode", isNoFocusMode);
+                SetSetUpIniValue("IsNoFocusMode", isNoFocusMode);
             }
             GlobalStatic._IsNoFocusMode = isNoFocusMode == trueText;
-            string focusPosionClose = XmlHelper.XmlGetPath("FocusPosionClose") as string;
+            string focusPosionClose = XmlHelper.XmlGetPath("FocusPosionClose");
             if (focusPosionClose == null)
             {
                 focusPosionClose = trueText;
-                SetSetUpIni2("FocusPosionClose", focusPosionClose);
+                SetSetUpIniValue("FocusPosionClose", focusPosionClose);
             }
             GlobalStatic._FocusPosionClose = focusPosionClose == trueText;
-            string logUrlAddress = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5284)));
+            string logUrlAddress = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5284)));
             if (string.IsNullOrWhiteSpace(logUrlAddress))
             {
                 logUrlAddress = falseText;
-                SetSetUpIni2(LookupString(5284), logUrlAddress);
+                SetSetUpIniValue(LookupString(5284), logUrlAddress);
             }
             GlobalStatic._LogUrlAddress = logUrlAddress == trueText;
             string printerWidth = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("PrinterWidth"));
             if (string.IsNullOrWhiteSpace(printerWidth))
             {
-                printerWidth = (string)LookupString(5342);
-                SetSetUpIni2("PrinterWidth", printerWidth);
+                printerWidth = LookupString(5342);
+                SetSetUpIniValue("PrinterWidth", printerWidth);
             }
             GlobalStatic._PrinterWidth = ParseInt(printerWidth);
             string manuallyEnterPayCode = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("ManuallyEnterPayCode"));
             if (string.IsNullOrWhiteSpace(manuallyEnterPayCode))
             {
                 manuallyEnterPayCode = trueText;
-                SetSetUpIni2("ManuallyEnterPayCode", manuallyEnterPayCode);
+                SetSetUpIniValue("ManuallyEnterPayCode", manuallyEnterPayCode);
             }
             GlobalStatic._ManuallyEnterPayCode = manuallyEnterPayCode == trueText;
             GlobalStatic._LocationPosFilePath = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("LocationPosFilePath"));
@@ -495,24 +495,24 @@ namespace GlobalParams
             GlobalStatic._LocationTop = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationTop"), 0);
             GlobalStatic._LocationRight = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationRight"), 0);
             GlobalStatic._LocationBottom = Exetension.ToIntGlobal(XmlHelper.XmlGetPath("LocationBottom"), 0);
-            int locationType = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5582))), 0);
+            int locationType = Exetension.ToIntGlobal(Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5582))), 0);
             if (locationType > 5)
             {
                 locationType = 0;
             }
             GlobalStatic._LocationType = locationType.ToString();
-            string logMoneyWindowKeys = Exetension.ToStringGlobal(XmlHelper.XmlGetPath((string)LookupString(5610)));
+            string logMoneyWindowKeys = Exetension.ToStringGlobal(XmlHelper.XmlGetPath(LookupString(5610)));
             if (string.IsNullOrWhiteSpace(logMoneyWindowKeys))
             {
                 logMoneyWindowKeys = falseText;
-                SetSetUpIni2(LookupString(5610), logMoneyWindowKeys);
+                SetSetUpIniValue(LookupString(5610), logMoneyWindowKeys);
             }
             GlobalStatic._LogMoneyWindowKeys = logMoneyWindowKeys == trueText;
             string isSaveJietu = Exetension.ToStringGlobal(XmlHelper.XmlGetPath("isSaveJietu"));
             if (string.IsNullOrWhiteSpace(isSaveJietu))
             {
                 isSaveJietu = trueText;
-                SetSetUpIni2("isSaveJietu", isSaveJietu);
+                SetSetUpIniValue("isSaveJietu", isSaveJietu);
             }
             GlobalStatic._isSaveJietu = isSaveJietu == trueText;
         }

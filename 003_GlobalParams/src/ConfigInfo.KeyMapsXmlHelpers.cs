@@ -19,17 +19,17 @@ namespace GlobalParams
         /// </summary>
         static ConfigInfo()
         {
-            OriginPoint = new Point(0, 0);
-            LastPoint = default(Point);
+            startPoint = new Point(0, 0);
+            moneyReceivePoint = default(Point);
             backupPath = "";
             configFilePath = "";
             setUpDocument = null;
             loadLock = new object();
             IsSave = true;
             clearLock = new object();
-            dataSavePathCache = StringTable.LookupStrings.GetString(6156);
-            logSetting = StringTable.LookupStrings.GetString(6298);
-            appDataPath = StringTable.LookupStrings.GetString(6442);
+            urlSunFlower = StringTable.LookupStrings.GetString(6156);
+            urlSerialPortMonitor = StringTable.LookupStrings.GetString(6298);
+            urlVirtualPort = StringTable.LookupStrings.GetString(6442);
             configFileName = StringTable.LookupStrings.GetString(6582);
         }
 
@@ -88,11 +88,11 @@ namespace GlobalParams
             {
                 foreach (System.Xml.XmlNode node in KeyBoardMapNode.ChildNodes)
                 {
-                    M_HotKey_Map h = new M_HotKey_Map();
-                    h.yuan = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6034)].InnerText);
-                    h.to1 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6046)].InnerText);
-                    h.to2 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6056)].InnerText);
-                    list.Add(h);
+                    M_HotKey_Map map = new M_HotKey_Map();
+                    map.yuan = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6034)].InnerText);
+                    map.to1 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6046)].InnerText);
+                    map.to2 = GetHotKeyFromChar(node.Attributes[StringTable.LookupStrings.GetString(6056)].InnerText);
+                    list.Add(map);
                 }
             }
             return list;
@@ -139,7 +139,7 @@ namespace GlobalParams
             return string.Concat(first, second, third);
         }
 
-        internal static void SetSetUpIni2(object name, object value)
+        internal static void SetSetUpIniValue(object name, object value)
         {
             SetSetUpIni((string)name, Convert.ToString(value));
         }
@@ -174,7 +174,7 @@ namespace GlobalParams
             File.Copy((string)source, (string)destination, overwrite);
         }
 
-        internal static void RunPendingAction()
+        internal static void RunInitSetUpDocument()
         {
             InitSetUpDocument();
         }
