@@ -9,10 +9,7 @@ namespace CCWin.SkinControl
         Panel1 = 1,
         Panel2
     }
-}
 
-namespace M5Pjd4ImpXl3JPo8oaT
-{
     /// <summary>
     /// 面板的折叠状态
     /// </summary>

@@ -20,11 +20,6 @@ namespace CCWin.SkinControl
         string RefuseReceive { get; }
         string CancelTransfers { get; }
     }
-}
-
-namespace ADQr3T7CZ67wye81Wi
-{
-    using CCWin.SkinControl;
 
     /// <summary>
     /// 文件传输项按钮的默认文字

@@ -27,7 +27,7 @@ namespace CCWin.SkinControl
 			{
 				if (fileTransfersItemText == null)
 				{
-					fileTransfersItemText = new ADQr3T7CZ67wye81Wi.DefaultFileTransfersItemText();
+					fileTransfersItemText = new DefaultFileTransfersItemText();
 				}
 				return fileTransfersItemText;
 			}

@@ -262,7 +262,7 @@ namespace CCWin.SkinControl
         [Browsable(false)]
         public IFileTransfersItemText FileTransfersText
         {
-            get { if (m_FileTransfersText == null) m_FileTransfersText = new ADQr3T7CZ67wye81Wi.DefaultFileTransfersItemText(); return m_FileTransfersText; }
+            get { if (m_FileTransfersText == null) m_FileTransfersText = new DefaultFileTransfersItemText(); return m_FileTransfersText; }
             set { m_FileTransfersText = value; Invalidate(); }
         }
 

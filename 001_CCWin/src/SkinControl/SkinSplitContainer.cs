@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CCWin.SkinClass;
-using M5Pjd4ImpXl3JPo8oaT;
 using SkinRendering;
 namespace CCWin.SkinControl
 {
