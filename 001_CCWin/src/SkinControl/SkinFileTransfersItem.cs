@@ -320,7 +320,7 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 获取文件传输项接收速度标签显示区域的大小及位置
         /// </summary>
-        internal Rectangle GetPercentBounds()
+        internal Rectangle GetSpeedBounds()
         {
             return new Rectangle(6, 60, Width / 2 - 8, 16);
         }
@@ -356,8 +356,8 @@ namespace CCWin.SkinControl
         /// </summary>
         internal Rectangle GetSaveToButtonBounds()
         {
-            Size SaveOrSaveToSize = TextRenderer.MeasureText(FileTransfersText.SaveTo, Font);
-            return new Rectangle(GetRefuseButtonBounds().X - SaveOrSaveToSize.Width - 20, 79, SaveOrSaveToSize.Width, SaveOrSaveToSize.Height);
+            Size saveToSize = TextRenderer.MeasureText(FileTransfersText.SaveTo, Font);
+            return new Rectangle(GetRefuseButtonBounds().X - saveToSize.Width - 20, 79, saveToSize.Width, saveToSize.Height);
         }
 
         /// <summary>
@@ -365,8 +365,8 @@ namespace CCWin.SkinControl
         /// </summary>
         internal Rectangle GetSaveButtonBounds()
         {
-            Size SaveSize = TextRenderer.MeasureText(FileTransfersText.Save, Font);
-            return new Rectangle(GetSaveToButtonBounds().X - SaveSize.Width - 20, 79, SaveSize.Width, SaveSize.Height);
+            Size saveSize = TextRenderer.MeasureText(FileTransfersText.Save, Font);
+            return new Rectangle(GetSaveToButtonBounds().X - saveSize.Width - 20, 79, saveSize.Width, saveSize.Height);
         }
 
         /// <summary>
@@ -676,11 +676,11 @@ namespace CCWin.SkinControl
             Graphics g;
             TextFormatFlags displayLabelTextFormatFlags;
             Rectangle rect;
-            Color linderColor;
-            float progressBarSpeed;
-            int progrssBarMeteorVal;
-            Rectangle progressBarMeteorRect;
-            string progressdSizeText;
+            Color innerBorderColor;
+            float progress;
+            int progressWidth;
+            Rectangle progressRect;
+            string sizeText;
             bool buttonHovered;
             FileTransfersItemStyle displayStyle;
 
@@ -701,27 +701,27 @@ namespace CCWin.SkinControl
 
             rect = GetProgressBarBounds();
 
-            linderColor = Color.FromArgb(200, 255, 255, 255);
-            DrawButtonBackground(g, rect, m_progressBarTrackColor, m_progressBarBorderColor, linderColor, RoundStyle.All, 8, 0.45f, true, false, LinearGradientMode.Vertical);
+            innerBorderColor = Color.FromArgb(200, 255, 255, 255);
+            DrawButtonBackground(g, rect, m_progressBarTrackColor, m_progressBarBorderColor, innerBorderColor, RoundStyle.All, 8, 0.45f, true, false, LinearGradientMode.Vertical);
 
             if (FileSize != 0)
             {
-                progressBarSpeed = (float)TotalTransfersSize / (float)FileSize;
-                progrssBarMeteorVal = (int)(rect.Width * progressBarSpeed);
-                progrssBarMeteorVal = Math.Min(progrssBarMeteorVal, rect.Width - 2);
-                if (progrssBarMeteorVal > 5)
+                progress = (float)TotalTransfersSize / (float)FileSize;
+                progressWidth = (int)(rect.Width * progress);
+                progressWidth = Math.Min(progressWidth, rect.Width - 2);
+                if (progressWidth > 5)
                 {
-                    progressBarMeteorRect = new Rectangle(rect.X + 1, rect.Y + 1, progrssBarMeteorVal, rect.Height - 2);
-                    DrawButtonBackground(g, progressBarMeteorRect, m_progressBarBarColor, m_progressBarBarColor, linderColor, RoundStyle.All, 8, 0.45f, true, false, LinearGradientMode.Vertical);
+                    progressRect = new Rectangle(rect.X + 1, rect.Y + 1, progressWidth, rect.Height - 2);
+                    DrawButtonBackground(g, progressRect, m_progressBarBarColor, m_progressBarBarColor, innerBorderColor, RoundStyle.All, 8, 0.45f, true, false, LinearGradientMode.Vertical);
                 }
-                TextRenderer.DrawText(g, progressBarSpeed.ToString(GetResourceString(6372)), Font, rect, m_progressBarTextColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(g, progress.ToString(GetResourceString(6372)), Font, rect, m_progressBarTextColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 
-                progressdSizeText = string.Format(GetResourceString(6384), FormatFileSize(m_totalTransfersSize), FormatFileSize(m_fileSize));
-                TextRenderer.DrawText(g, progressdSizeText, Font, GetSizeBounds(), ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+                sizeText = string.Format(GetResourceString(6384), FormatFileSize(m_totalTransfersSize), FormatFileSize(m_fileSize));
+                TextRenderer.DrawText(g, sizeText, Font, GetSizeBounds(), ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
 
                 if (m_totalTransfersSize != 0 && !DesignMode)
                 {
-                    TextRenderer.DrawText(g, GetSpeedText(), Font, GetPercentBounds(), ForeColor, TextFormatFlags.VerticalCenter);
+                    TextRenderer.DrawText(g, GetSpeedText(), Font, GetSpeedBounds(), ForeColor, TextFormatFlags.VerticalCenter);
                 }
             }
 
@@ -737,7 +737,7 @@ namespace CCWin.SkinControl
                     {
                         rect = GetCancelButtonBounds();
                         rect.Inflate(2, 2);
-                        DrawButtonBackground(g, rect, m_BaseColor, m_BorderColor, linderColor, RoundStyle.All, m_Radius, 0.45f, true, true, LinearGradientMode.Vertical);
+                        DrawButtonBackground(g, rect, m_BaseColor, m_BorderColor, innerBorderColor, RoundStyle.All, m_Radius, 0.45f, true, true, LinearGradientMode.Vertical);
                     }
                     TextRenderer.DrawText(g, FileTransfersText.CancelTransfers, Font, GetCancelButtonBounds(), ForeColor, displayLabelTextFormatFlags);
                     break;
@@ -765,7 +765,7 @@ namespace CCWin.SkinControl
 
                     if (buttonHovered)
                     {
-                        DrawButtonBackground(g, rect, m_BaseColor, m_BorderColor, linderColor, RoundStyle.All, m_Radius, 0.45f, true, true, LinearGradientMode.Vertical);
+                        DrawButtonBackground(g, rect, m_BaseColor, m_BorderColor, innerBorderColor, RoundStyle.All, m_Radius, 0.45f, true, true, LinearGradientMode.Vertical);
                     }
 
                     TextRenderer.DrawText(g, FileTransfersText.RefuseReceive, Font, GetRefuseButtonBounds(), ForeColor, displayLabelTextFormatFlags);
@@ -992,8 +992,8 @@ namespace CCWin.SkinControl
 
         private string GetSpeedText()
         {
-            TimeSpan tsp = DateTime.Now - m_lastTimePoint;
-            double speed = m_totalTransfersSize / tsp.TotalSeconds;
+            TimeSpan elapsed = DateTime.Now - m_lastTimePoint;
+            double speed = m_totalTransfersSize / elapsed.TotalSeconds;
             return string.Format(GetResourceString(6458), FormatFileSize(speed));
         }
 
@@ -1017,7 +1017,7 @@ namespace CCWin.SkinControl
 
         private void Timer_Invoke()
         {
-            Invalidate(GetPercentBounds());
+            Invalidate(GetSpeedBounds());
         }
 
         private static string GetResourceString(int id)
