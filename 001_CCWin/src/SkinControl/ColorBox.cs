@@ -6,7 +6,7 @@ namespace CCWin.SkinControl
     using CCWin.Properties;
     using System.ComponentModel;
 
-    [Designer(typeof(ColorBoxDesginer))]
+    [Designer(typeof(ColorBoxDesigner))]
     public partial class ColorBox : Control
     {
         private Color selectedColor = Color.Red;

@@ -5,7 +5,7 @@ namespace CCWin.SkinControl
     /// <summary>
     /// 颜色框的设计器:颜色框大小固定,只能移动
     /// </summary>
-    internal class ColorBoxDesginer : ControlDesigner
+    internal class ColorBoxDesigner : ControlDesigner
     {
         public override SelectionRules SelectionRules
         {

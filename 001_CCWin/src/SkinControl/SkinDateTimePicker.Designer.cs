@@ -14,8 +14,8 @@ namespace CCWin.SkinControl {
                 if (components != null)
                     components.Dispose();
                 ArrowBitmap.Dispose();
-                if (DrownControl != null)
-                    DrownControl.Dispose();
+                if (dropDown != null)
+                    dropDown.Dispose();
                 if (calendar != null)
                     calendar.Dispose();
             }

@@ -137,7 +137,7 @@ namespace CCWin.SkinControl
                 this.Invalidate();
             }
         }
-        int widthbuff = 120;
+        int dropDownWidth = 120;
         /// <summary>
         /// 组合框宽
         /// </summary>
@@ -145,11 +145,11 @@ namespace CCWin.SkinControl
         Description("组合框宽")]
         public int DropDownWidth
         {
-            get { return widthbuff; }
-            set { widthbuff = value; }
+            get { return dropDownWidth; }
+            set { dropDownWidth = value; }
         }
 
-        int DropheightBuff = 180;
+        int dropDownHeight = 180;
         /// <summary>
         /// 组合框高
         /// </summary>
@@ -157,8 +157,8 @@ namespace CCWin.SkinControl
         Description("组合框高")]
         public int DropDownHeight
         {
-            get { return DropheightBuff; }
-            set { DropheightBuff = value; }
+            get { return dropDownHeight; }
+            set { dropDownHeight = value; }
         }
         #endregion
 
@@ -174,27 +174,27 @@ namespace CCWin.SkinControl
         }
 
         #region 鼠标单击弹出层
-        SkinDropDown DrownControl = null;
-        bool isshow = false;
+        SkinDropDown dropDown = null;
+        bool isDropDownShown = false;
         /// <summary>
         /// 鼠标单击
         /// </summary>
         /// <param name="e"></param>
         private void vistaDateTimePicker_MouseDown(object s, MouseEventArgs e)
         {
-            if (isshow)
+            if (isDropDownShown)
             {
-                isshow = false;
+                isDropDownShown = false;
                 SkinDropDownClose();
                 ControlState = PickerState.MouseOver;
             }
             else
             {
-                isshow = true;
+                isDropDownShown = true;
                 this.calendar = new SkinMonthCalendar(this);
-                this.DrownControl = new SkinDropDown(calendar);
-                DrownControl.Show(this, new Point(0, 22));
-                DrownControl.Closed += new ToolStripDropDownClosedEventHandler(DrownControl_Closed);
+                this.dropDown = new SkinDropDown(calendar);
+                dropDown.Show(this, new Point(0, 22));
+                dropDown.Closed += new ToolStripDropDownClosedEventHandler(DropDown_Closed);
                 ControlState = PickerState.MouseDown;
             }
             this.Invalidate();
@@ -216,7 +216,7 @@ namespace CCWin.SkinControl
         /// <param name="e"></param>
         private void vistaDateTimePicker_Leave(object s, EventArgs e)
         {
-            if (!isshow)
+            if (!isDropDownShown)
             {
                 ControlState = PickerState.MouseNone;
                 this.Invalidate();
@@ -229,7 +229,7 @@ namespace CCWin.SkinControl
         /// <param name="e"></param>
         private void vistaDateTimePicker_MouseLeave(object s, EventArgs e)
         {
-            if (!isshow)
+            if (!isDropDownShown)
             {
                 ControlState = PickerState.MouseNone;
                 this.Invalidate();
@@ -237,19 +237,19 @@ namespace CCWin.SkinControl
         }
         public void SkinDropDownClose()
         {
-            if (DrownControl != null && !DrownControl.IsDisposed)
-                DrownControl.Close();
+            if (dropDown != null && !dropDown.IsDisposed)
+                dropDown.Close();
             ControlState = PickerState.MouseNone;
             this.Invalidate();
         }
         /// <summary>
-        /// drowncontrol closed
+        /// dropDown closed
         /// </summary>
         /// <param name="s"></param>
         /// <param name="e"></param>
-        void DrownControl_Closed(object s, ToolStripDropDownClosedEventArgs e)
+        void DropDown_Closed(object s, ToolStripDropDownClosedEventArgs e)
         {
-            isshow = false;
+            isDropDownShown = false;
             ControlState = PickerState.MouseNone;
             this.Invalidate();
             if (SelectedValueChange != null)

@@ -13,7 +13,7 @@ namespace CCWin.SkinControl
     [ToolboxBitmap(typeof(TextBox))]
     public class SkinTextBox:Panel
     {
-        private bool isForcus;
+        private bool iconPaddingAdded;
         private Cursor cur = Cursors.IBeam;
         private ControlState mouseState=ControlState.Normal;
         private ControlState iconMouseState = ControlState.Normal;
@@ -120,24 +120,24 @@ namespace CCWin.SkinControl
         {
             if (this.icon != null)
             {
-                if (!isForcus)
+                if (!iconPaddingAdded)
                 {
                     this.Padding = new System.Windows.Forms.Padding(
                                                     this.Padding.Left,
                                                     this.Padding.Top,
                                                     this.Padding.Right + 23,
                                                     this.Padding.Bottom);
-                    this.isForcus = true;
+                    this.iconPaddingAdded = true;
                 }
             }
-            else if (isForcus)
+            else if (iconPaddingAdded)
             {
                 this.Padding = new Padding(
                                     this.Padding.Left,
                                     this.Padding.Top,
                                     this.Padding.Right - 23,
                                     this.Padding.Bottom);
-                isForcus = false;
+                iconPaddingAdded = false;
             }
         }
         //文本框的图标单击事件

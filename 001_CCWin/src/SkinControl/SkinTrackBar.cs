@@ -177,18 +177,18 @@ namespace CCWin.SkinControl
                 HSLTrackBarStyle barstyle = this._trackBarStyle;
                 if (this._trackBarStyle == HSLTrackBarStyle.Img)
                 {
-                    PaintByImg(g, _tackRect, isHorizontal);
+                    PaintByImg(g, _trackRect, isHorizontal);
                 }
                 else
                 {
                     switch (barstyle)
                     {
                         case HSLTrackBarStyle.Opacity:
-                            this.PaintByOpacity(g, _tackRect, isHorizontal);
+                            this.PaintByOpacity(g, _trackRect, isHorizontal);
                             break;
 
                         case HSLTrackBarStyle.Saturation:
-                            this.PaintBySaturation(g, _tackRect, isHorizontal);
+                            this.PaintBySaturation(g, _trackRect, isHorizontal);
                             break;
                     }
                 }

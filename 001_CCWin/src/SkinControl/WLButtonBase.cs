@@ -6,7 +6,7 @@ namespace CCWin.SkinControl
 
     public abstract class WLButtonBase : WLControlBase
     {
-        private bool _greyDown;
+        private bool _pressed;
         private CCWin.SkinClass.SkinButtonState _state;
         private string _text;
 
@@ -25,11 +25,11 @@ namespace CCWin.SkinControl
             if (base.Bounds.Contains(e.Location))
             {
                 this.State = CCWin.SkinClass.SkinButtonState.Pressed;
-                this._greyDown = true;
+                this._pressed = true;
             }
             else
             {
-                this._greyDown = false;
+                this._pressed = false;
             }
         }
 
@@ -37,7 +37,7 @@ namespace CCWin.SkinControl
         {
             base.OnMouseLeave(e);
             this.State = CCWin.SkinClass.SkinButtonState.Normal;
-            this._greyDown = false;
+            this._pressed = false;
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
@@ -57,7 +57,7 @@ namespace CCWin.SkinControl
                     this.State = CCWin.SkinClass.SkinButtonState.Pressed;
                 }
             }
-            else if (this._greyDown)
+            else if (this._pressed)
             {
                 this.State = CCWin.SkinClass.SkinButtonState.PressLeave;
             }
@@ -73,7 +73,7 @@ namespace CCWin.SkinControl
             if (base.Bounds.Contains(e.Location))
             {
                 this.State = CCWin.SkinClass.SkinButtonState.Hover;
-                if (this._greyDown)
+                if (this._pressed)
                 {
                     this.OnClick(EventArgs.Empty);
                 }
@@ -82,11 +82,11 @@ namespace CCWin.SkinControl
             {
                 this.State = CCWin.SkinClass.SkinButtonState.Normal;
             }
-            this._greyDown = false;
+            this._pressed = false;
         }
 
         public bool Capture =>
-            this._greyDown;
+            this._pressed;
 
         public CCWin.SkinClass.SkinButtonState State
         {
