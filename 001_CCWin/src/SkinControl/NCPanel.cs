@@ -146,9 +146,9 @@ namespace CCWin.SkinControl
                 {
                     using (ImageDc dc = new ImageDc(rect.Width, rect.Height))
                     {
-                        using (Graphics g1 = Graphics.FromHdc(dc.Hdc))
+                        using (Graphics imageGraphics = Graphics.FromHdc(dc.Hdc))
                         {
-                            ControlPaintEx.DrawBackgroundImage(g1, BackgroundImage, this.BackColor, this.BackgroundImageLayout, rect, rect);
+                            ControlPaintEx.DrawBackgroundImage(imageGraphics, BackgroundImage, this.BackColor, this.BackgroundImageLayout, rect, rect);
                         }
                         NativeMethods.BitBlt(hDC, clientRectangle.X, clientRectangle.Y, clientRectangle.Width, clientRectangle.Height, dc.Hdc, offset.X, offset.Y, 0x00CC0020);
                     }
@@ -162,19 +162,19 @@ namespace CCWin.SkinControl
             }
             else if (this.BackColor == Color.Transparent)
             {
-                Graphics g2 = e.Graphics;
-                IntPtr hDC = g2.GetHdc();
+                Graphics g = e.Graphics;
+                IntPtr hDC = g.GetHdc();
                 try
                 {
-                    WINDOWINFO windowInfo2 = this.GetWindowInfo();
-                    Point offset2 = new Point(windowInfo2.rcClient.Left - windowInfo2.rcWindow.Left, windowInfo2.rcClient.Top - windowInfo2.rcWindow.Top);
-                    offset2 = Point.Add(offset2, (Size)this.Location);
-                    DrawTransparentBackground(hDC, this.ClientRectangle, offset2);
+                    WINDOWINFO windowInfo = this.GetWindowInfo();
+                    Point offset = new Point(windowInfo.rcClient.Left - windowInfo.rcWindow.Left, windowInfo.rcClient.Top - windowInfo.rcWindow.Top);
+                    offset = Point.Add(offset, (Size)this.Location);
+                    DrawTransparentBackground(hDC, this.ClientRectangle, offset);
                 }
                 catch { }
                 finally
                 {
-                    g2.ReleaseHdc(hDC);
+                    g.ReleaseHdc(hDC);
                 }
             }
             else

@@ -96,17 +96,17 @@ namespace CCWin.SkinControl
             base.UpdateStyles();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CloseButton_Click(object a, EventArgs b)
+        private void CloseButton_Click(object sender, EventArgs e)
         {
             Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void EnterButton_Click(object a, EventArgs b)
+        private void EnterButton_Click(object sender, EventArgs e)
         {
             Close();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void BackspaceButton_Click(object a, EventArgs b)
+        private void BackspaceButton_Click(object sender, EventArgs e)
         {
             if (textBox.Text.Length > 0)
             {
@@ -114,13 +114,13 @@ namespace CCWin.SkinControl
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void KeyButton_Click(object a, EventArgs b)
+        private void KeyButton_Click(object sender, EventArgs e)
         {
-            SkinButton skinButton = (SkinButton)a;
+            SkinButton skinButton = (SkinButton)sender;
             textBox.AppendText(skinButton.Text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void CapsButton_Click(object a, EventArgs b)
+        private void CapsButton_Click(object sender, EventArgs e)
         {
             isCapsLock = !isCapsLock;
             isCapsPressed = !isCapsPressed;
@@ -143,7 +143,7 @@ namespace CCWin.SkinControl
             capsButton.MouseBack = capsButton.DownBack;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ShiftButton_Click(object a, EventArgs b)
+        private void ShiftButton_Click(object sender, EventArgs e)
         {
             isCapsLock = !isCapsLock;
             isShiftPressed = !isShiftPressed;
@@ -173,11 +173,11 @@ namespace CCWin.SkinControl
             shiftButton.MouseBack = shiftButton.DownBack;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void PassKey_FormClosing(object a, FormClosingEventArgs b)
+        private void PassKey_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void PassKey_Load(object a, EventArgs b)
+        private void PassKey_Load(object sender, EventArgs e)
         {
             base.Location = new Point(left, top);
         }

@@ -94,14 +94,14 @@ namespace CCWin.SkinControl
 
                 #region 弹出菜单背景
 
-                Brush b1 = null;
+                Brush gradientBrush = null;
                 try
                 {
-                    b1 = new LinearGradientBrush(imageMargin, ColorTable.TitleColor, ColorTable.Back, 90.0f);
+                    gradientBrush = new LinearGradientBrush(imageMargin, ColorTable.TitleColor, ColorTable.Back, 90.0f);
                     Blend blend = new Blend();
                     blend.Positions = new float[] { 0.0f, 0.2f, 1.0f };
                     blend.Factors = new float[] { 0.0f, 0.1f, 0.9f };
-                    ((LinearGradientBrush)b1).Blend = blend;
+                    ((LinearGradientBrush)gradientBrush).Blend = blend;
                     imageMargin.Y += 1;
                     imageMargin.Height -= 2;
                     GraphicsPath path = GraphicsPathHelper.CreatePath(imageMargin, ColorTable.TitleRadius, ColorTable.TitleRadiusStyle, false);
@@ -112,7 +112,7 @@ namespace CCWin.SkinControl
                             //是否显示渐变颜色
                             if (ColorTable.TitleAnamorphosis)
                             {
-                                graphics.FillPath(b1, path);
+                                graphics.FillPath(gradientBrush, path);
                             }
                             else
                             {
@@ -131,8 +131,8 @@ namespace CCWin.SkinControl
                 }
                 finally
                 {
-                    if (b1 != null)
-                        b1.Dispose();
+                    if (gradientBrush != null)
+                        gradientBrush.Dispose();
                 }
                 #endregion
             }
@@ -541,16 +541,16 @@ namespace CCWin.SkinControl
                 }
                 else if (toolStrip is ToolStripOverflow)
                 {
-                    Brush b3 = null;
+                    Brush brush = null;
                     try
                     {
-                        b3 = new SolidBrush(ColorTable.Back);
-                        graphics.FillRectangle(b3, bounds);
+                        brush = new SolidBrush(ColorTable.Back);
+                        graphics.FillRectangle(brush, bounds);
                     }
                     finally
                     {
-                        if (b3 != null)
-                            b3.Dispose();
+                        if (brush != null)
+                            brush.Dispose();
                     }
                 }
                 else

@@ -93,7 +93,7 @@ namespace CCWin.SkinControl
 
         protected override void OnPaintCaption(PaintEventArgs e)
         {
-            Graphics gh = e.Graphics;
+            Graphics g = e.Graphics;
             Rectangle bounds = CaptionRect;
 
             Color drawColor;
@@ -111,16 +111,16 @@ namespace CCWin.SkinControl
                     drawColor = ColorTable.CaptionBackNormal;
                     break;
             }
-            using (SmoothingModeGraphics smoothing = new SmoothingModeGraphics(gh))
+            using (SmoothingModeGraphics smoothing = new SmoothingModeGraphics(g))
             {
-                SkinRendering.SkinRenderer.DrawGradientPanel(gh, bounds, drawColor, ColorTable.Border, Color.White, style, Radius, true, true, mode);
+                SkinRendering.SkinRenderer.DrawGradientPanel(g, bounds, drawColor, ColorTable.Border, Color.White, style, Radius, true, true, mode);
             }
-            DrawText(gh, bounds);
-            DrawBorder(gh, ClientRectangle);
+            DrawText(g, bounds);
+            DrawBorder(g, ClientRectangle);
         }
         private void DrawText(Graphics g, Rectangle bounds)
         {
-            Rectangle iBounds = Rectangle.Empty;
+            Rectangle imageBounds = Rectangle.Empty;
             Rectangle textRect = Rectangle.Empty;
             int left = BorderWidth;
             int glyphSize = CaptionHeight - 6;
@@ -136,16 +136,16 @@ namespace CCWin.SkinControl
             }
             if (hasImage)
             {
-                iBounds = new Rectangle(left, bounds.Y + 3, glyphSize, glyphSize);
+                imageBounds = new Rectangle(left, bounds.Y + 3, glyphSize, glyphSize);
             }
             else
             {
-                iBounds.X = left - 3;
+                imageBounds.X = left - 3;
             }
-            textRect = new Rectangle(iBounds.Right + 3, bounds.Y, bounds.Width - (iBounds.Right + 3) - left, bounds.Height);
+            textRect = new Rectangle(imageBounds.Right + 3, bounds.Y, bounds.Width - (imageBounds.Right + 3) - left, bounds.Height);
             if (rightToLeft)
             {
-                iBounds.X = bounds.Right - iBounds.Right;
+                imageBounds.X = bounds.Right - imageBounds.Right;
                 textRect.X = bounds.Right - textRect.Right;
             }
 
@@ -188,16 +188,16 @@ namespace CCWin.SkinControl
                 Image image = this.IsExpanded ? SkinPushPanel.ExpandImage : SkinPushPanel.CollapseImage;
                 if (image != null)
                 {
-                    g.DrawImage(image, iBounds, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+                    g.DrawImage(image, imageBounds, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
                 }
             }
             else
             {
                 ArrowDirection dir = this.IsExpanded ? ArrowDirection.Up : ArrowDirection.Down;
                 using (SmoothingModeGraphics smoothing = new SmoothingModeGraphics(g))
-                using (Brush ab = new SolidBrush(ColorTable.CaptionFore))
+                using (Brush arrowBrush = new SolidBrush(ColorTable.CaptionFore))
                 {
-                    SkinRendering.SkinRenderer.DrawArrow(g, iBounds, dir, ab);
+                    SkinRendering.SkinRenderer.DrawArrow(g, imageBounds, dir, arrowBrush);
                 }
             }
         }

@@ -13,12 +13,12 @@ namespace CCWin.SkinControl
         {
             if (roundStyle != RoundStyle.None)
             {
-                GraphicsPath GraphicsPath = GraphicsPathHelper.CreatePath(bounds, radius,roundStyle, true);
+                GraphicsPath path = GraphicsPathHelper.CreatePath(bounds, radius,roundStyle, true);
                 try
                 {
-                    Region region = new Region(GraphicsPath);
-                    GraphicsPath.Widen(Pens.White);
-                    region.Union(GraphicsPath);
+                    Region region = new Region(path);
+                    path.Widen(Pens.White);
+                    region.Union(path);
                     if (control.Region != null)
                     {
                         control.Region.Dispose();
@@ -27,7 +27,7 @@ namespace CCWin.SkinControl
                 }
                 finally
                 {
-                    if (GraphicsPath != null) GraphicsPath.Dispose();
+                    if (path != null) path.Dispose();
                 }
 
             }

@@ -163,7 +163,7 @@ namespace CCWin.SkinControl
         {
             using (new TextRenderingScope(g))
             {
-                PointF point = xmgPoint(g);
+                PointF point = GetTextLocation(g);
                 Color foreColor = ForeColor;
                 Color bordColor = BorderColor;
                 if (ForeColorSuit)
@@ -281,7 +281,7 @@ namespace CCWin.SkinControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private PointF xmgPoint(Graphics g)
+        private PointF GetTextLocation(Graphics g)
         {
             PointF xyPoint = PointF.Empty;
             SizeF fontSize = g.MeasureString(this.Text, this.Font, PointF.Empty, StringFormat.GenericTypographic);

@@ -304,9 +304,9 @@ namespace CCWin.SkinControl
         {
             if (ControlState != controlstate)
             {
-                Rectangle a = CollapseRect;
+                Rectangle collapseRect = CollapseRect;
                 ControlState = controlstate;
-                this.Invalidate(a);
+                this.Invalidate(collapseRect);
             }
         }
 
@@ -402,10 +402,10 @@ namespace CCWin.SkinControl
         protected override void OnMouseDown(MouseEventArgs e)
         {
 
-            Rectangle a = CollapseRect;
+            Rectangle collapseRect = CollapseRect;
             Point point = e.Location;
 
-            if (a.Contains(point)
+            if (collapseRect.Contains(point)
                 || (CollapsePanel != CollapsePanel.None && _CollapseState == PanelCollapseState.Collapsed))
             {
                 _SplitterState = SplitterState.CollapseButtonDown;
@@ -529,20 +529,20 @@ namespace CCWin.SkinControl
         /// </summary>
         private void GetLineBackRects(Rectangle rect, out Rectangle LineBackRect, out Rectangle LeftLineBackRect, out Rectangle RightLineBackRect)
         {
-            int a;
+            int sideLength;
             if (this.Orientation == System.Windows.Forms.Orientation.Horizontal)
             {
-                a = (rect.Width - DefaultArrowWidth) / 2;  /* ����¼�״̬��ProgressBar��СΪ��ͷ */
-                LineBackRect = new Rectangle(rect.X + a,rect.Y, DefaultArrowWidth, rect.Height);
-                LeftLineBackRect = new Rectangle(rect.X, rect.Y + 1, a, rect.Height - 2);
-                RightLineBackRect = new Rectangle(LineBackRect.Right, rect.Y + 1, a, rect.Height - 2);
+                sideLength = (rect.Width - DefaultArrowWidth) / 2;  /* ����¼�״̬��ProgressBar��СΪ��ͷ */
+                LineBackRect = new Rectangle(rect.X + sideLength,rect.Y, DefaultArrowWidth, rect.Height);
+                LeftLineBackRect = new Rectangle(rect.X, rect.Y + 1, sideLength, rect.Height - 2);
+                RightLineBackRect = new Rectangle(LineBackRect.Right, rect.Y + 1, sideLength, rect.Height - 2);
             }
             else
             {
-                a = (rect.Height - DefaultArrowWidth) / 2;  /* ����¼�״̬��ProgressBar��СΪ��ͷ */
-                LineBackRect = new Rectangle(rect.X, rect.Y + a, rect.Width, DefaultArrowWidth);
-                LeftLineBackRect = new Rectangle(rect.X + 1, rect.Y, rect.Width - 2, a);
-                RightLineBackRect = new Rectangle(rect.X + 1, LineBackRect.Bottom, rect.Width - 2, a);
+                sideLength = (rect.Height - DefaultArrowWidth) / 2;  /* ����¼�״̬��ProgressBar��СΪ��ͷ */
+                LineBackRect = new Rectangle(rect.X, rect.Y + sideLength, rect.Width, DefaultArrowWidth);
+                LeftLineBackRect = new Rectangle(rect.X + 1, rect.Y, rect.Width - 2, sideLength);
+                RightLineBackRect = new Rectangle(rect.X + 1, LineBackRect.Bottom, rect.Width - 2, sideLength);
             }
             
 

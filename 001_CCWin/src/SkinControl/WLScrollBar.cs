@@ -245,8 +245,8 @@ namespace CCWin.SkinControl
         {
             get
             {
-                int ComputedSideButtonLength = XTheme.ShowSideButtons ? XTheme.SideButtonLength : 0;
-                int comprisedLength = (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + ComputedSideButtonLength + XTheme.MiddleButtonOutterSpace1;
+                int sideButtonLength = XTheme.ShowSideButtons ? XTheme.SideButtonLength : 0;
+                int comprisedLength = (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + sideButtonLength + XTheme.MiddleButtonOutterSpace1;
                 return comprisedLength;
             }
         }
@@ -1213,9 +1213,9 @@ namespace CCWin.SkinControl
             {
                 using (SmoothingModeGraphics newg = new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
                 {
-                    using (SolidBrush s1 = new SolidBrush(XTheme.ExtraMiddleLineColor))
+                    using (SolidBrush brush = new SolidBrush(XTheme.ExtraMiddleLineColor))
                     {
-                        g.FillRectangle(s1, GetExtraMiddleLineRectangle());
+                        g.FillRectangle(brush, GetExtraMiddleLineRectangle());
                     }
                 }
             }
