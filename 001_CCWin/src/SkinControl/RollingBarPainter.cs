@@ -40,11 +40,11 @@ namespace CCWin.SkinControl
             {
                 g.FillRectangle(brush, rect);
             }
-            Point point = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
-            PointF val = default(PointF);
-            PointF val2 = default(PointF);
-            double num = 6.2831853071795862 / spokeNum;
-            double num3;
+            Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+            PointF outerPoint = default(PointF);
+            PointF innerPoint = default(PointF);
+            double spokeAngle = 6.2831853071795862 / spokeNum;
+            double angle;
             startAngle = (float)(startAngle * 2f * Math.PI / 360d);
             using (new SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
             using (Pen pen = new Pen(Color.White, penWidth)
@@ -55,14 +55,14 @@ namespace CCWin.SkinControl
             {
                 for (int i = 0; i < spokeNum; i++)
                 {
-                    num3 = startAngle + num * i;
-                    val.X = point.X + (float)((double)(radius2 / 2) * Math.Cos(num3));
-                    val.Y = point.Y + (float)((double)(radius2 / 2) * Math.Sin(num3));
-                    val2.X = point.X + (float)((double)(radius1 / 2) * Math.Cos(num3));
-                    val2.Y = point.Y + (float)((double)(radius1 / 2) * Math.Sin(num3));
+                    angle = startAngle + spokeAngle * i;
+                    outerPoint.X = center.X + (float)((double)(radius2 / 2) * Math.Cos(angle));
+                    outerPoint.Y = center.Y + (float)((double)(radius2 / 2) * Math.Sin(angle));
+                    innerPoint.X = center.X + (float)((double)(radius1 / 2) * Math.Cos(angle));
+                    innerPoint.Y = center.Y + (float)((double)(radius1 / 2) * Math.Sin(angle));
                     pen.Color = ((colorArray.Length >= spokeNum) ? colorArray[i %
                         colorArray.Length] : colorArray[i]);
-                    g.DrawLine(pen, val2, val);
+                    g.DrawLine(pen, innerPoint, outerPoint);
                 }
             }
         }
@@ -126,23 +126,23 @@ namespace CCWin.SkinControl
             {
                 g.FillRectangle(brush, rect);
             }
-            Point point = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+            Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
             startAngle = (float)(startAngle * 2f * Math.PI / 360d);
             using (new SmoothingModeGraphics(g, SmoothingMode.AntiAlias))
             {
-                float num = 4f;
-                PointF empty = PointF.Empty;
+                float diamondSize = 4f;
+                PointF diamondCenter = PointF.Empty;
                 Rectangle rectangle = new Rectangle(rect.X + (rect.Width - radius) / 2, rect.Y + (rect.Height - radius) / 2, radius, radius);
-                empty.X = point.X + (float)(Math.Cos(startAngle) * radius / 2d);
-                empty.Y = point.Y + (float)(Math.Sin(startAngle) * radius / 2d);
+                diamondCenter.X = center.X + (float)(Math.Cos(startAngle) * radius / 2d);
+                diamondCenter.Y = center.Y + (float)(Math.Sin(startAngle) * radius / 2d);
                 using (Pen pen = new Pen(baseColor))
                 {
                     g.DrawEllipse(pen, rectangle);
                 }
-                RectangleF rect2 = new RectangleF(empty.X - num / 2f, empty.Y - num / 2f, num, num);
+                RectangleF diamondRect = new RectangleF(diamondCenter.X - diamondSize / 2f, diamondCenter.Y - diamondSize / 2f, diamondSize, diamondSize);
                 using (SolidBrush brush = new SolidBrush(diamondColor))
                 {
-                    g.FillEllipse(brush, rect2);
+                    g.FillEllipse(brush, diamondRect);
                 }
             }
         }

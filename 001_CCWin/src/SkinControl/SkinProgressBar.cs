@@ -175,12 +175,12 @@ namespace CCWin.SkinControl
 
             #region 绘制进度条背景
             var opacity = 0.45f;
-            var flag = true;
+            var drawValueBar = true;
             if ((Style == ProgressBarStyle.Marquee) && !DesignMode)
             {
-                flag = false;
+                drawValueBar = false;
             }
-            if (flag)
+            if (drawValueBar)
             {
                 opacity = 0.3f;
             }
@@ -203,7 +203,7 @@ namespace CCWin.SkinControl
             barRect.Inflate(-BarMinusSize.Width, -BarMinusSize.Height);
             #endregion
 
-            if (flag)
+            if (drawValueBar)
             {
                 barRect.Width = (int)(((double)(Value - Minimum) / (Maximum - Minimum)) * barRect.Width);
                 if (BarBack == null)
@@ -213,10 +213,10 @@ namespace CCWin.SkinControl
                 }
                 else if (BarBackStyle == 0)
                 {
-                    using (var brush2 = new TextureBrush(BarBack))
+                    using (var tileBrush = new TextureBrush(BarBack))
                     {
-                        brush2.WrapMode = WrapMode.Tile;
-                        graphics.FillRectangle(brush2, barRect);
+                        tileBrush.WrapMode = WrapMode.Tile;
+                        graphics.FillRectangle(tileBrush, barRect);
                     }
                 }
                 else
