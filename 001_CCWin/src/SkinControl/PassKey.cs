@@ -137,8 +137,8 @@ namespace CCWin.SkinControl
                 capsButton.MouseBack = capsMouseImage;
                 return;
             }
-            capsNormalImage = (Image)capsButton.NormlBack;
-            capsMouseImage = (Image)capsButton.MouseBack;
+            capsNormalImage = capsButton.NormlBack;
+            capsMouseImage = capsButton.MouseBack;
             capsButton.NormlBack = capsButton.DownBack;
             capsButton.MouseBack = capsButton.DownBack;
         }
@@ -167,8 +167,8 @@ namespace CCWin.SkinControl
                 shiftButton.MouseBack = shiftMouseImage;
                 return;
             }
-            shiftNormalImage = (Image)shiftButton.NormlBack;
-            shiftMouseImage = (Image)shiftButton.MouseBack;
+            shiftNormalImage = shiftButton.NormlBack;
+            shiftMouseImage = shiftButton.MouseBack;
             shiftButton.NormlBack = shiftButton.DownBack;
             shiftButton.MouseBack = shiftButton.DownBack;
         }

@@ -56,10 +56,10 @@ namespace CCWin.SkinControl
                 for (int i = 0; i < spokeNum; i++)
                 {
                     angle = startAngle + spokeAngle * i;
-                    outerPoint.X = center.X + (float)((double)(radius2 / 2) * Math.Cos(angle));
-                    outerPoint.Y = center.Y + (float)((double)(radius2 / 2) * Math.Sin(angle));
-                    innerPoint.X = center.X + (float)((double)(radius1 / 2) * Math.Cos(angle));
-                    innerPoint.Y = center.Y + (float)((double)(radius1 / 2) * Math.Sin(angle));
+                    outerPoint.X = center.X + (float)((radius2 / 2) * Math.Cos(angle));
+                    outerPoint.Y = center.Y + (float)((radius2 / 2) * Math.Sin(angle));
+                    innerPoint.X = center.X + (float)((radius1 / 2) * Math.Cos(angle));
+                    innerPoint.Y = center.Y + (float)((radius1 / 2) * Math.Sin(angle));
                     pen.Color = ((colorArray.Length >= spokeNum) ? colorArray[i %
                         colorArray.Length] : colorArray[i]);
                     g.DrawLine(pen, innerPoint, outerPoint);
@@ -84,11 +84,10 @@ namespace CCWin.SkinControl
             int radius,
             Color baseColor)
         {
-            Graphics g2 = g;
             using (SolidBrush brush = new SolidBrush(backColor))
-            using (new SmoothingModeGraphics(g2, SmoothingMode.HighSpeed))
+            using (new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
             {
-                g2.FillRectangle(brush, rect);
+                g.FillRectangle(brush, rect);
             }
             Rectangle rectangle = new Rectangle(rect.X + (rect.Width - radius) / 2, rect.Y + (rect.Height - radius) / 2, radius, radius);
             using (Pen pen = new Pen(baseColor, 3f)

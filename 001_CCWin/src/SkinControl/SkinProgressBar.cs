@@ -128,7 +128,7 @@ namespace CCWin.SkinControl
                         NativeMethods.ValidateRect(m.HWnd, ref structPs.rcPaint);
                         NativeMethods.EndPaint(m.HWnd, ref structPs);
                         _isWmPaint = false;
-                        m.Result = (IntPtr)Result.TRUE;
+                        m.Result = Result.TRUE;
                     }
                     else
                         base.WndProc(ref m);
@@ -211,7 +211,7 @@ namespace CCWin.SkinControl
                     barRect.Height -= 1;
                     SkinRendering3.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, BarRadiusStyle, BarRadius, opacity, false, BarGlass, LinearGradientMode.Vertical);
                 }
-                else if (BarBackStyle == 0)
+                else if (BarBackStyle == BackStyle.Tile)
                 {
                     using (var tileBrush = new TextureBrush(BarBack))
                     {

@@ -397,12 +397,11 @@ namespace CCWin.SkinControl
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                Rectangle iconRectDemo = new Rectangle(
+                return new Rectangle(
                                                        base.Width - 20 - 3,
                                                        (base.Height - 20) / 2,
                                                        20,
                                                        20);
-                return iconRectDemo;
             }
         }
 

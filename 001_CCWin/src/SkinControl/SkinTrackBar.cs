@@ -40,7 +40,7 @@ namespace CCWin.SkinControl
                 if (this._baseColor != value)
                 {
                     this._baseColor = value;
-                    this._hsl = (CCWin.Imaging.HslColor)CCWin.Imaging.ColorConverterEx.ColorToHSL(this._baseColor);
+                    this._hsl = CCWin.Imaging.ColorConverterEx.ColorToHSL(this._baseColor);
                     this.Initialize();
                     this.Refresh();
                 }
@@ -174,14 +174,13 @@ namespace CCWin.SkinControl
             float angle = isHorizontal ? 90f : 0f;
             using (SmoothingModeGraphics s = new SmoothingModeGraphics(g))
             {
-                HSLTrackBarStyle barstyle = this._trackBarStyle;
                 if (this._trackBarStyle == HSLTrackBarStyle.Img)
                 {
                     PaintByImg(g, _trackRect, isHorizontal);
                 }
                 else
                 {
-                    switch (barstyle)
+                    switch (this._trackBarStyle)
                     {
                         case HSLTrackBarStyle.Opacity:
                             this.PaintByOpacity(g, _trackRect, isHorizontal);
@@ -219,7 +218,7 @@ namespace CCWin.SkinControl
                 image.RotateFlip((t == TickStyle.TopLeft) ? RotateFlipType.Rotate90FlipNone : RotateFlipType.Rotate270FlipNone);
             }
             g.DrawImage(image, rect);
-            ((IDisposable)image).Dispose();
+            image.Dispose();
         }
 
         private void PaintByImg(Graphics g, Rectangle rect, bool isHorizontal)
@@ -234,7 +233,7 @@ namespace CCWin.SkinControl
                 image.RotateFlip(RotateFlipType.Rotate270FlipNone); 
             }
             ImageDrawRect.DrawRect(g, (Bitmap) image, rect,BackRectangle, 1, 1);
-            ((IDisposable)image).Dispose();
+            image.Dispose();
         }
 
         private void PaintBySaturation(Graphics g, Rectangle rect, bool isHorizontal)
@@ -322,8 +321,7 @@ namespace CCWin.SkinControl
 
         private void Initialize()
         {
-            HSLTrackBarStyle hsl = this._trackBarStyle;
-            if (hsl != HSLTrackBarStyle.Saturation)
+            if (this._trackBarStyle != HSLTrackBarStyle.Saturation)
             {
                 return;
             }

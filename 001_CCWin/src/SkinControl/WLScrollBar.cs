@@ -85,7 +85,7 @@ namespace CCWin.SkinControl
             {
                 _isDrawMiddleButtonBorder = value;
                 _middleButton.IsDrawBorder = value;
-                ((WLControlBase)_middleButton).Invalidate();//当属性改变时执行刷新命令
+                _middleButton.Invalidate();//当属性改变时执行刷新命令
             }
         }
 
@@ -246,8 +246,7 @@ namespace CCWin.SkinControl
             get
             {
                 int sideButtonLength = XTheme.ShowSideButtons ? XTheme.SideButtonLength : 0;
-                int comprisedLength = (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + sideButtonLength + XTheme.MiddleButtonOutterSpace1;
-                return comprisedLength;
+                return (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + sideButtonLength + XTheme.MiddleButtonOutterSpace1;
             }
         }
         #endregion
