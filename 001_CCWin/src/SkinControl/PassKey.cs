@@ -4,7 +4,6 @@ using M_Model;
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CCWin.SkinControl
@@ -74,7 +73,6 @@ namespace CCWin.SkinControl
         private SkinButton skinButton49;
         private SkinButton skinButton50;
         private SkinButton skinButton51;
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PassKey(int x, int y, TextBox txt)
 		{
 			InitializeComponent();
@@ -83,29 +81,24 @@ namespace CCWin.SkinControl
 			top = y;
 			SetStyles();
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.BackgroundImageLayout = ImageLayout.Zoom;
 			base.OnPaint(e);
 		}
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetStyles()
         {
             SetStyle(ControlStyles.DoubleBuffer | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw | ControlStyles.UserPaint, true);
             base.UpdateStyles();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CloseButton_Click(object sender, EventArgs e)
         {
             Close();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void EnterButton_Click(object sender, EventArgs e)
         {
             Close();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BackspaceButton_Click(object sender, EventArgs e)
         {
             if (textBox.Text.Length > 0)
@@ -113,13 +106,11 @@ namespace CCWin.SkinControl
                 textBox.Text = textBox.Text.Substring(0, textBox.Text.Length - 1);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void KeyButton_Click(object sender, EventArgs e)
         {
             SkinButton skinButton = (SkinButton)sender;
             textBox.AppendText(skinButton.Text);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CapsButton_Click(object sender, EventArgs e)
         {
             isCapsLock = !isCapsLock;
@@ -142,7 +133,6 @@ namespace CCWin.SkinControl
             capsButton.NormlBack = capsButton.DownBack;
             capsButton.MouseBack = capsButton.DownBack;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShiftButton_Click(object sender, EventArgs e)
         {
             isCapsLock = !isCapsLock;
@@ -172,16 +162,13 @@ namespace CCWin.SkinControl
             shiftButton.NormlBack = shiftButton.DownBack;
             shiftButton.MouseBack = shiftButton.DownBack;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void PassKey_FormClosing(object sender, FormClosingEventArgs e)
         {
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void PassKey_Load(object sender, EventArgs e)
         {
             base.Location = new Point(left, top);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using CCWin.SkinClass;
-using System.Runtime.CompilerServices;
 
 namespace CCWin.SkinControl
 {
@@ -19,7 +18,6 @@ namespace CCWin.SkinControl
         /// <param name="spokeNum">转轮指针条数</param>
         /// <param name="penWidth">转轮指针宽度</param>
         /// <param name="colorArray">色阶颜色列表</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RenderDefault(
             Graphics g,
             Rectangle rect,
@@ -75,7 +73,6 @@ namespace CCWin.SkinControl
         /// <param name="startAngle">起始角度，在圆的正右方为0度方向</param>
         /// <param name="radius">圆弧直径</param>
         /// <param name="baseColor">画笔颜色</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RenderChromeOneQuarter(
             Graphics g,
             Rectangle rect,
@@ -110,7 +107,6 @@ namespace CCWin.SkinControl
         /// <param name="radius">指针圆周直径</param>
         /// <param name="baseColor">指针圆周边框颜色</param>
         /// <param name="diamondColor">钻石小圆颜色</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RenderDiamondRing(
             Graphics g,
             Rectangle rect,

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CCWin.SkinControl
@@ -11,7 +10,6 @@ namespace CCWin.SkinControl
 	{
 		private IFileTransfersItemText fileTransfersItemText;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTansfersContainer()
 		{
 			this.InitializeComponent();
@@ -22,7 +20,6 @@ namespace CCWin.SkinControl
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IFileTransfersItemText FileTransfersItemText
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (fileTransfersItemText == null)
@@ -31,7 +28,6 @@ namespace CCWin.SkinControl
 				}
 				return fileTransfersItemText;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fileTransfersItemText = value;
@@ -55,7 +51,6 @@ namespace CCWin.SkinControl
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem AddItem(string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
 			SkinFileTransfersItem value = new SkinFileTransfersItem();
@@ -73,7 +68,6 @@ namespace CCWin.SkinControl
 			return value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem AddItem(string name, string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
 			SkinFileTransfersItem result = new SkinFileTransfersItem();
@@ -92,19 +86,16 @@ namespace CCWin.SkinControl
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(SkinFileTransfersItem item)
 		{
 			base.Controls.Remove(item);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(string name)
 		{
 			base.Controls.RemoveByKey(name);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(Predicate<SkinFileTransfersItem> match)
 		{
 			SkinFileTransfersItem skinFileTransfersItem = null;
@@ -132,13 +123,11 @@ namespace CCWin.SkinControl
 			base.Controls.Remove(skinFileTransfersItem);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem Search(string name)
 		{
 			return base.Controls[name] as SkinFileTransfersItem;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem Search(Predicate<SkinFileTransfersItem> match)
 		{
 			IEnumerator enumerator = base.Controls.GetEnumerator();

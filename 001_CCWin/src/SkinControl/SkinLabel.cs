@@ -4,7 +4,6 @@ using System.Drawing;
 using System.ComponentModel;
 using CCWin.SkinClass;
 using System.Drawing.Design;
-using System.Runtime.CompilerServices;
 using TextRendering;
 
 namespace CCWin.SkinControl
@@ -12,7 +11,6 @@ namespace CCWin.SkinControl
     [ToolboxBitmap(typeof(System.Windows.Forms.Label))]
     public partial class SkinLabel : System.Windows.Forms.Label
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkinLabel()
         {
             BorderSize = 1;
@@ -109,7 +107,6 @@ namespace CCWin.SkinControl
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnParentBackColorChanged(EventArgs e)
         {
             base.OnParentBackColorChanged(e);
@@ -120,7 +117,6 @@ namespace CCWin.SkinControl
         /// <summary>
         /// OnPaint
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             if (ArtTextStyle == ArtTextStyle.None)
@@ -143,7 +139,6 @@ namespace CCWin.SkinControl
         /// <param name="txt">要处理的文本</param>
         /// <param name="font">控件Font</param>
         /// <param name="width">控件所需显示的长度</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string SetStrLeng(string txt, Font font, int width)
         {
             Size fontSize = TextRenderer.MeasureText(txt, font);
@@ -158,7 +153,6 @@ namespace CCWin.SkinControl
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwEft(Graphics g)
         {
             using (new TextRenderingScope(g))
@@ -200,7 +194,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwForme(System.Drawing.Graphics g, PointF Xy, Color nForceColor, Color bordColor)
         {
             StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
@@ -222,7 +215,6 @@ namespace CCWin.SkinControl
             format.Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwRelievo(System.Drawing.Graphics g, PointF Xy, Color nForceColor, Color bordColor)
         {
             StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
@@ -245,7 +237,6 @@ namespace CCWin.SkinControl
             format.Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwBorder(System.Drawing.Graphics g, PointF Xy, Color nForceColor, Color bordColor)
         {
             StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
@@ -270,7 +261,6 @@ namespace CCWin.SkinControl
             format.Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrwAnamorphosis(Graphics g, PointF Xy, Color nForceColor, Color bordColor)
         {
             Rectangle rect = new Rectangle(new Point(Convert.ToInt32(Xy.X), Convert.ToInt32(Xy.Y)), ClientRectangle.Size);
@@ -280,7 +270,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private PointF GetTextLocation(Graphics g)
         {
             PointF xyPoint = PointF.Empty;
@@ -324,7 +313,6 @@ namespace CCWin.SkinControl
             return xyPoint;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitStyles()
         {
             this.SetStyle(ControlStyles.ResizeRedraw, true);

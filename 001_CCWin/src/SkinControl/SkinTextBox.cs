@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CCWin.SkinClass;
 using CCWin.Properties;
@@ -26,7 +25,6 @@ namespace CCWin.SkinControl
         private IContainer components;
         private SkinWaterTextBox skinWaterTextBox;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkinTextBox()
         {
             InitializeComponent();
@@ -35,7 +33,6 @@ namespace CCWin.SkinControl
             this.BackColor = Color.Transparent;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Init()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer | ControlStyles.OptimizedDoubleBuffer, true);
@@ -44,7 +41,6 @@ namespace CCWin.SkinControl
         //判断当前输入框是否获得焦点
         public override bool Focused
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 Console.WriteLine(("this.SkinTxt.Focused：") + (SkinTxt.Focused));
@@ -52,7 +48,6 @@ namespace CCWin.SkinControl
             }
         }
         //让当前输入框获得鼠标焦点
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool FocusNew()
         {
             Console.WriteLine("this.SkinTxt.Focused()");
@@ -61,20 +56,15 @@ namespace CCWin.SkinControl
         //选中的文本
         public virtual string SelectedText
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.SelectedText; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.SelectedText = value; }
         }
         //选中文本的起始位置
         public int SelectionStart
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.SelectionStart; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.SelectionStart = value; }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void NonClientColour()
         {
             this.MouseEnter += new EventHandler(SkinCommonRoundTextBox_MouseEnter);
@@ -85,7 +75,6 @@ namespace CCWin.SkinControl
             skinWaterTextBox.MouseMove += new MouseEventHandler(SkinCommonRoundTextBox_MouseMove);
             skinWaterTextBox.MouseDown += new MouseEventHandler(SkinCommonRoundTextBox_MouseDown);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.SkinTxt = new SkinWaterTextBox();
@@ -110,12 +99,10 @@ namespace CCWin.SkinControl
             this.ResumeLayout(false);
             this.PerformLayout();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnGotFocus(EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void PositionTextBox()
         {
             if (this.icon != null)
@@ -143,7 +130,6 @@ namespace CCWin.SkinControl
         //文本框的图标单击事件
         public event EventHandler IconClick;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnIconClick()
         {
             if (IconClick != null)
@@ -155,129 +141,99 @@ namespace CCWin.SkinControl
         [Category("行为"), Description("指定可以在编辑控件中输入的最大字符数。")]
         public int MaxLength
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.MaxLength; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.MaxLength = value; }
         }
         //获取或设置一个值，该值指示编辑控件的文本是否能够跨越多行。
         [Description("控件编辑控件的文本是否能够跨越多行。"), Category("行为")]
         public bool Multiline
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.Multiline; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.Multiline = value; }
         }
         //获取或设置指示将为单行编辑控件的密码输入显示的字符。
         [Category("行为"), Description("指示将为单行编辑控件的密码输入显示的字符。")]
         public char IsPasswordChat
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.PasswordChar; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.PasswordChar = value; }
         }
         //获取或设置一个值，该值指示不能更改编辑控件中的文本。
         [Description("控制能否更改编辑控件中的文本。"), Category("行为")]
         public bool ReadOnly
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.ReadOnly; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.ReadOnly = value; }
         }
         //获取或设置一个值，该值指示编辑控件中的文本是否以默认的密码字符显示。
         [Category("行为"), Description("指示编辑控件中的文本是否以默认的密码字符显示。")]
         public bool IsSystemPasswordChar
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.UseSystemPasswordChar; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.UseSystemPasswordChar = value; }
         }
         //获取或设置一个值，该值指示多行编辑控件是否自动换行。
         [Description("指示多行编辑控件是否自动换行。"), Category("行为")]
         public bool WordWrap
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.WordWrap; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.WordWrap = value; }
         }
         //显示文本的字体。
         [Category("外观"), Description("用于显示控件中文本的字体。")]
         public Font Font
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.Font; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.Font = value; }
         }
         //显示文本的颜色。
         [Category("外观"), Description("此组件的前景色，用于显示文本。")]
         public Color ForeColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.ForeColor; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.ForeColor = value; }
         }
         [Category("外观"), Description("多行编辑中的文本行，作为字符串值的数组。")]
         public string[] Lines
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.Lines; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.Lines = value; }
         }
         [Category("外观"), Description("指示对于多行编辑控件，将为此控件显示哪些滚动条。")]
         public ScrollBars ScrollBars
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.ScrollBars; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.ScrollBars = value; }
         }
         [Description("指示应该如何对齐编辑控件的文本。"), Category("外观")]
         public HorizontalAlignment TextAlign
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.TextAlign; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.TextAlign = value; }
         }
         [Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), EditorBrowsable(EditorBrowsableState.Always)]
         public override string Text
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.Text; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.Text = value; }
         }
         [Description("水印文字"),Category("Skin")]
         public string WaterText
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.WaterText; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.WaterText = value; }
         }
         [Description("水印颜色"), Category("Skin")]
         public Color WaterColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return SkinTxt.WaterColor; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { SkinTxt.WaterColor = value; }
         }
         //文本框状态
         [Description("停止当前状态"), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false), EditorBrowsable(EditorBrowsableState.Never), Category("Skin")]
         public StopStates StopState
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return this.stopState; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.stopState = value; Invalidate();
@@ -286,12 +242,10 @@ namespace CCWin.SkinControl
         [Category("TextBox"), Description("透明水印文本框。"),DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public SkinWaterTextBox SkinTxt
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.skinWaterTextBox;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.skinWaterTextBox = value;
@@ -302,9 +256,7 @@ namespace CCWin.SkinControl
         [Category("Skin")]
         public Bitmap MouseBack
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return mouseBack; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { if (mouseBack != value) { mouseBack = value; Invalidate(); } }
         }
         //正常状态背景
@@ -312,9 +264,7 @@ namespace CCWin.SkinControl
         [Category("Skin")]
         public Bitmap NormlBack
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return normlBack; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { if (normlBack != value) { normlBack = value; Invalidate(); } }
         }
         //点击背景
@@ -322,9 +272,7 @@ namespace CCWin.SkinControl
         [Description("按下时背景框。")]
         public Bitmap DownBack
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return downBack; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (downBack != value)
@@ -338,9 +286,7 @@ namespace CCWin.SkinControl
         [Category("Skin")]
         public Image Icon
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return icon; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (icon != value)
@@ -356,25 +302,19 @@ namespace CCWin.SkinControl
         [Category("Skin")]
         public bool IconIsButton
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return iconbutton; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { iconbutton = value; }
         }
         //定义鼠标的样式
         public override Cursor Cursor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return this.cur; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { this.cur = value; }
         }
         //textbox的鼠标状态
         public ControlState MouseState
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return mouseState; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.mouseState = value; Invalidate();
@@ -383,9 +323,7 @@ namespace CCWin.SkinControl
         //icon按钮的鼠标状态
         public ControlState IconMouseState
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return iconMouseState; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.iconMouseState = value; Invalidate();
@@ -394,7 +332,6 @@ namespace CCWin.SkinControl
         //文本框图标位置
         protected Rectangle IconRect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return new Rectangle(
@@ -405,7 +342,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void BaseText_MouseLeave(object sender, EventArgs e)
         {
             this.MouseState = ControlState.Normal;
@@ -413,14 +349,12 @@ namespace CCWin.SkinControl
         }
 
         //鼠标放上去时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SkinCommonRoundTextBox_MouseEnter(object sender, EventArgs e)
         {
             MouseState = ControlState.Hover;
             Invalidate();
         }
         //鼠标按下时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SkinCommonRoundTextBox_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
@@ -430,7 +364,6 @@ namespace CCWin.SkinControl
             }
         }
         //鼠标移动时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SkinCommonRoundTextBox_MouseMove(object sender, MouseEventArgs e)
         {
             if (this.SkinTxt.Focused)
@@ -441,21 +374,18 @@ namespace CCWin.SkinControl
             this.MouseState = ControlState.Hover;
         }
         //获得焦点事件
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnEnter(EventArgs e)
         {
             SkinTxt.Focus();
             base.OnEnter(e);
         }
         //单击事件
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnClick(EventArgs e)
         {
             SkinTxt.Focus();
             base.OnClick(e);
         }
         //大小改变时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
@@ -469,7 +399,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -511,7 +440,6 @@ namespace CCWin.SkinControl
             }
         }
         //在边框的区域鼠标悬浮时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
@@ -520,7 +448,6 @@ namespace CCWin.SkinControl
         }
 
         //每当鼠标在控件边框上移动时触发
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
@@ -535,7 +462,6 @@ namespace CCWin.SkinControl
         }
 
         //每当鼠标在控件边框上按下时触发
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -550,7 +476,6 @@ namespace CCWin.SkinControl
             }
         }
         //每当鼠标在控件边框上弹起时触发
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
@@ -565,7 +490,6 @@ namespace CCWin.SkinControl
         }
 
         //每当鼠标离开边框时触发
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
@@ -574,7 +498,6 @@ namespace CCWin.SkinControl
         }
 
         //销毁控件
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
