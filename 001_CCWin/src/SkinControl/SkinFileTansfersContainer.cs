@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -31,59 +30,46 @@ namespace CCWin.SkinControl
 			set
 			{
 				fileTransfersItemText = value;
-				IEnumerator enumerator = base.Controls.GetEnumerator();
-				try
+				foreach (SkinFileTransfersItem skinFileTransfersItem in base.Controls)
 				{
-					while (enumerator.MoveNext())
-					{
-						SkinFileTransfersItem skinFileTransfersItem = (SkinFileTransfersItem)enumerator.Current;
-						skinFileTransfersItem.FileTransfersText = fileTransfersItemText;
-					}
-				}
-				finally
-				{
-					IDisposable disposable = enumerator as IDisposable;
-					if (disposable != null)
-					{
-						disposable.Dispose();
-					}
+					skinFileTransfersItem.FileTransfersText = fileTransfersItemText;
 				}
 			}
 		}
 
 		public SkinFileTransfersItem AddItem(string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
-			SkinFileTransfersItem value = new SkinFileTransfersItem();
-			value.Text = text;
-			value.FileName = fileName;
-			value.Image = image;
-			value.FileSize = fileSize;
-			value.Style = style;
-			value.FileTransfersText = FileTransfersItemText;
-			value.Dock = DockStyle.Top;
+			SkinFileTransfersItem item = new SkinFileTransfersItem();
+			item.Text = text;
+			item.FileName = fileName;
+			item.Image = image;
+			item.FileSize = fileSize;
+			item.Style = style;
+			item.FileTransfersText = FileTransfersItemText;
+			item.Dock = DockStyle.Top;
 			base.SuspendLayout();
-			base.Controls.Add(value);
-			value.BringToFront();
+			base.Controls.Add(item);
+			item.BringToFront();
 			this.ResumeLayout(true);
-			return value;
+			return item;
 		}
 
 		public SkinFileTransfersItem AddItem(string name, string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
-			SkinFileTransfersItem result = new SkinFileTransfersItem();
-			result.Name = name;
-			result.Text = text;
-			result.FileName = fileName;
-			result.Image = image;
-			result.FileSize = fileSize;
-			result.Style = style;
-			result.FileTransfersText = FileTransfersItemText;
-			result.Dock = DockStyle.Top;
+			SkinFileTransfersItem item = new SkinFileTransfersItem();
+			item.Name = name;
+			item.Text = text;
+			item.FileName = fileName;
+			item.Image = image;
+			item.FileSize = fileSize;
+			item.Style = style;
+			item.FileTransfersText = FileTransfersItemText;
+			item.Dock = DockStyle.Top;
 			base.SuspendLayout();
-			base.Controls.Add(result);
-			result.BringToFront();
+			base.Controls.Add(item);
+			item.BringToFront();
 			this.ResumeLayout(true);
-			return result;
+			return item;
 		}
 
 		public void RemoveItem(SkinFileTransfersItem item)
@@ -99,25 +85,12 @@ namespace CCWin.SkinControl
 		public void RemoveItem(Predicate<SkinFileTransfersItem> match)
 		{
 			SkinFileTransfersItem skinFileTransfersItem = null;
-			IEnumerator enumerator = base.Controls.GetEnumerator();
-			try
+			foreach (SkinFileTransfersItem item in base.Controls)
 			{
-				while (enumerator.MoveNext())
+				if (match(item))
 				{
-					object current = enumerator.Current;
-					if (match((SkinFileTransfersItem)current))
-					{
-						skinFileTransfersItem = (SkinFileTransfersItem)current;
-						break;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					skinFileTransfersItem = item;
+					break;
 				}
 			}
 			base.Controls.Remove(skinFileTransfersItem);
@@ -130,24 +103,11 @@ namespace CCWin.SkinControl
 
 		public SkinFileTransfersItem Search(Predicate<SkinFileTransfersItem> match)
 		{
-			IEnumerator enumerator = base.Controls.GetEnumerator();
-			try
+			foreach (SkinFileTransfersItem item in base.Controls)
 			{
-				while (enumerator.MoveNext())
+				if (match(item))
 				{
-					object current = enumerator.Current;
-					if (match((SkinFileTransfersItem)current))
-					{
-						return (SkinFileTransfersItem)current;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					return item;
 				}
 			}
 			return null;
