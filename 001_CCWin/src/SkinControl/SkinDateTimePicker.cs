@@ -39,10 +39,10 @@ namespace CCWin.SkinControl
             this.SetStyle(ControlStyles.UserPaint, true);
             this.BackColor = Color.Transparent;
             UserCalendarText.Font = this.Font;
-            this.MouseEnter += new EventHandler(vistaDateTimePicker_MouseEnter);
-            this.Leave += new EventHandler(vistaDateTimePicker_Leave);
-            this.MouseLeave += new System.EventHandler(this.vistaDateTimePicker_MouseLeave);
-            this.MouseDown += new MouseEventHandler(vistaDateTimePicker_MouseDown);
+            this.MouseEnter += new EventHandler(SkinDateTimePicker_MouseEnter);
+            this.Leave += new EventHandler(SkinDateTimePicker_Leave);
+            this.MouseLeave += new System.EventHandler(this.SkinDateTimePicker_MouseLeave);
+            this.MouseDown += new MouseEventHandler(SkinDateTimePicker_MouseDown);
         }
 
         #region 属性
@@ -180,7 +180,7 @@ namespace CCWin.SkinControl
         /// 鼠标单击
         /// </summary>
         /// <param name="e"></param>
-        private void vistaDateTimePicker_MouseDown(object s, MouseEventArgs e)
+        private void SkinDateTimePicker_MouseDown(object s, MouseEventArgs e)
         {
             if (isDropDownShown)
             {
@@ -204,7 +204,7 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="s"></param>
         /// <param name="e"></param>
-        private void vistaDateTimePicker_MouseEnter(object s, EventArgs e)
+        private void SkinDateTimePicker_MouseEnter(object s, EventArgs e)
         {
             ControlState = PickerState.MouseOver;
             this.Invalidate();
@@ -214,7 +214,7 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="s"></param>
         /// <param name="e"></param>
-        private void vistaDateTimePicker_Leave(object s, EventArgs e)
+        private void SkinDateTimePicker_Leave(object s, EventArgs e)
         {
             if (!isDropDownShown)
             {
@@ -227,7 +227,7 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="s"></param>
         /// <param name="e"></param>
-        private void vistaDateTimePicker_MouseLeave(object s, EventArgs e)
+        private void SkinDateTimePicker_MouseLeave(object s, EventArgs e)
         {
             if (!isDropDownShown)
             {

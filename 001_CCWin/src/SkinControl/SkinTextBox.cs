@@ -67,13 +67,13 @@ namespace CCWin.SkinControl
         }
         private void NonClientColour()
         {
-            this.MouseEnter += new EventHandler(SkinCommonRoundTextBox_MouseEnter);
+            this.MouseEnter += new EventHandler(SkinTextBox_MouseEnter);
             this.MouseLeave += new EventHandler(BaseText_MouseLeave);
-            this.MouseMove += new MouseEventHandler(SkinCommonRoundTextBox_MouseMove);
-            skinWaterTextBox.MouseEnter += new EventHandler(SkinCommonRoundTextBox_MouseEnter);
+            this.MouseMove += new MouseEventHandler(SkinTextBox_MouseMove);
+            skinWaterTextBox.MouseEnter += new EventHandler(SkinTextBox_MouseEnter);
             skinWaterTextBox.MouseLeave += new EventHandler(BaseText_MouseLeave);
-            skinWaterTextBox.MouseMove += new MouseEventHandler(SkinCommonRoundTextBox_MouseMove);
-            skinWaterTextBox.MouseDown += new MouseEventHandler(SkinCommonRoundTextBox_MouseDown);
+            skinWaterTextBox.MouseMove += new MouseEventHandler(SkinTextBox_MouseMove);
+            skinWaterTextBox.MouseDown += new MouseEventHandler(SkinTextBox_MouseDown);
         }
         private void InitializeComponent()
         {
@@ -349,13 +349,13 @@ namespace CCWin.SkinControl
         }
 
         //鼠标放上去时
-        private void SkinCommonRoundTextBox_MouseEnter(object sender, EventArgs e)
+        private void SkinTextBox_MouseEnter(object sender, EventArgs e)
         {
             MouseState = ControlState.Hover;
             Invalidate();
         }
         //鼠标按下时
-        private void SkinCommonRoundTextBox_MouseDown(object sender, MouseEventArgs e)
+        private void SkinTextBox_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -364,7 +364,7 @@ namespace CCWin.SkinControl
             }
         }
         //鼠标移动时
-        private void SkinCommonRoundTextBox_MouseMove(object sender, MouseEventArgs e)
+        private void SkinTextBox_MouseMove(object sender, MouseEventArgs e)
         {
             if (this.SkinTxt.Focused)
             {
