@@ -9,10 +9,6 @@ namespace CCWin.SkinControl
     [ToolboxItem(true)]
     public class SkinHScrollBar : SkinScrollBarBase
     {
-        static SkinHScrollBar()
-        {
-        }
-
         public SkinHScrollBar()
         {
         }
