@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CCWin.SkinControl
@@ -11,7 +9,6 @@ namespace CCWin.SkinControl
 	{
 		private IFileTransfersItemText fileTransfersItemText;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTansfersContainer()
 		{
 			this.InitializeComponent();
@@ -22,143 +19,95 @@ namespace CCWin.SkinControl
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IFileTransfersItemText FileTransfersItemText
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (fileTransfersItemText == null)
 				{
-					fileTransfersItemText = new ADQr3T7CZ67wye81Wi.DefaultFileTransfersItemText();
+					fileTransfersItemText = new DefaultFileTransfersItemText();
 				}
 				return fileTransfersItemText;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				fileTransfersItemText = value;
-				IEnumerator enumerator = base.Controls.GetEnumerator();
-				try
+				foreach (SkinFileTransfersItem skinFileTransfersItem in base.Controls)
 				{
-					while (enumerator.MoveNext())
-					{
-						SkinFileTransfersItem skinFileTransfersItem = (SkinFileTransfersItem)enumerator.Current;
-						skinFileTransfersItem.FileTransfersText = fileTransfersItemText;
-					}
-				}
-				finally
-				{
-					IDisposable disposable = enumerator as IDisposable;
-					if (disposable != null)
-					{
-						disposable.Dispose();
-					}
+					skinFileTransfersItem.FileTransfersText = fileTransfersItemText;
 				}
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem AddItem(string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
-			SkinFileTransfersItem value = new SkinFileTransfersItem();
-			value.Text = text;
-			value.FileName = fileName;
-			value.Image = image;
-			value.FileSize = fileSize;
-			value.Style = style;
-			value.FileTransfersText = FileTransfersItemText;
-			value.Dock = DockStyle.Top;
+			SkinFileTransfersItem item = new SkinFileTransfersItem();
+			item.Text = text;
+			item.FileName = fileName;
+			item.Image = image;
+			item.FileSize = fileSize;
+			item.Style = style;
+			item.FileTransfersText = FileTransfersItemText;
+			item.Dock = DockStyle.Top;
 			base.SuspendLayout();
-			base.Controls.Add(value);
-			value.BringToFront();
+			base.Controls.Add(item);
+			item.BringToFront();
 			this.ResumeLayout(true);
-			return value;
+			return item;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem AddItem(string name, string text, string fileName, Image image, long fileSize, FileTransfersItemStyle style)
 		{
-			SkinFileTransfersItem result = new SkinFileTransfersItem();
-			result.Name = name;
-			result.Text = text;
-			result.FileName = fileName;
-			result.Image = image;
-			result.FileSize = fileSize;
-			result.Style = style;
-			result.FileTransfersText = FileTransfersItemText;
-			result.Dock = DockStyle.Top;
+			SkinFileTransfersItem item = new SkinFileTransfersItem();
+			item.Name = name;
+			item.Text = text;
+			item.FileName = fileName;
+			item.Image = image;
+			item.FileSize = fileSize;
+			item.Style = style;
+			item.FileTransfersText = FileTransfersItemText;
+			item.Dock = DockStyle.Top;
 			base.SuspendLayout();
-			base.Controls.Add(result);
-			result.BringToFront();
+			base.Controls.Add(item);
+			item.BringToFront();
 			this.ResumeLayout(true);
-			return result;
+			return item;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(SkinFileTransfersItem item)
 		{
 			base.Controls.Remove(item);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(string name)
 		{
 			base.Controls.RemoveByKey(name);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RemoveItem(Predicate<SkinFileTransfersItem> match)
 		{
 			SkinFileTransfersItem skinFileTransfersItem = null;
-			IEnumerator enumerator = base.Controls.GetEnumerator();
-			try
+			foreach (SkinFileTransfersItem item in base.Controls)
 			{
-				while (enumerator.MoveNext())
+				if (match(item))
 				{
-					object current = enumerator.Current;
-					if (match((SkinFileTransfersItem)current))
-					{
-						skinFileTransfersItem = (SkinFileTransfersItem)current;
-						break;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					skinFileTransfersItem = item;
+					break;
 				}
 			}
 			base.Controls.Remove(skinFileTransfersItem);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem Search(string name)
 		{
 			return base.Controls[name] as SkinFileTransfersItem;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public SkinFileTransfersItem Search(Predicate<SkinFileTransfersItem> match)
 		{
-			IEnumerator enumerator = base.Controls.GetEnumerator();
-			try
+			foreach (SkinFileTransfersItem item in base.Controls)
 			{
-				while (enumerator.MoveNext())
+				if (match(item))
 				{
-					object current = enumerator.Current;
-					if (match((SkinFileTransfersItem)current))
-					{
-						return (SkinFileTransfersItem)current;
-					}
-				}
-			}
-			finally
-			{
-				IDisposable disposable = enumerator as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
+					return item;
 				}
 			}
 			return null;

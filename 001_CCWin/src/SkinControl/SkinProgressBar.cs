@@ -128,7 +128,7 @@ namespace CCWin.SkinControl
                         NativeMethods.ValidateRect(m.HWnd, ref structPs.rcPaint);
                         NativeMethods.EndPaint(m.HWnd, ref structPs);
                         _isWmPaint = false;
-                        m.Result = (IntPtr)Result.TRUE;
+                        m.Result = Result.TRUE;
                     }
                     else
                         base.WndProc(ref m);
@@ -175,12 +175,12 @@ namespace CCWin.SkinControl
 
             #region 绘制进度条背景
             var opacity = 0.45f;
-            var flag = true;
+            var drawValueBar = true;
             if ((Style == ProgressBarStyle.Marquee) && !DesignMode)
             {
-                flag = false;
+                drawValueBar = false;
             }
-            if (flag)
+            if (drawValueBar)
             {
                 opacity = 0.3f;
             }
@@ -203,7 +203,7 @@ namespace CCWin.SkinControl
             barRect.Inflate(-BarMinusSize.Width, -BarMinusSize.Height);
             #endregion
 
-            if (flag)
+            if (drawValueBar)
             {
                 barRect.Width = (int)(((double)(Value - Minimum) / (Maximum - Minimum)) * barRect.Width);
                 if (BarBack == null)
@@ -211,12 +211,12 @@ namespace CCWin.SkinControl
                     barRect.Height -= 1;
                     SkinRendering3.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, BarRadiusStyle, BarRadius, opacity, false, BarGlass, LinearGradientMode.Vertical);
                 }
-                else if (BarBackStyle == 0)
+                else if (BarBackStyle == BackStyle.Tile)
                 {
-                    using (var brush2 = new TextureBrush(BarBack))
+                    using (var tileBrush = new TextureBrush(BarBack))
                     {
-                        brush2.WrapMode = WrapMode.Tile;
-                        graphics.FillRectangle(brush2, barRect);
+                        tileBrush.WrapMode = WrapMode.Tile;
+                        graphics.FillRectangle(tileBrush, barRect);
                     }
                 }
                 else

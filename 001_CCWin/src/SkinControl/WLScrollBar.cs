@@ -85,7 +85,7 @@ namespace CCWin.SkinControl
             {
                 _isDrawMiddleButtonBorder = value;
                 _middleButton.IsDrawBorder = value;
-                ((WLControlBase)_middleButton).Invalidate();//当属性改变时执行刷新命令
+                _middleButton.Invalidate();//当属性改变时执行刷新命令
             }
         }
 
@@ -245,9 +245,8 @@ namespace CCWin.SkinControl
         {
             get
             {
-                int ComputedSideButtonLength = XTheme.ShowSideButtons ? XTheme.SideButtonLength : 0;
-                int comprisedLength = (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + ComputedSideButtonLength + XTheme.MiddleButtonOutterSpace1;
-                return comprisedLength;
+                int sideButtonLength = XTheme.ShowSideButtons ? XTheme.SideButtonLength : 0;
+                return (BarOrientation == Orientation.Vertical ? CtlTop : CtlLeft) + XTheme.InnerPaddingWidth + sideButtonLength + XTheme.MiddleButtonOutterSpace1;
             }
         }
         #endregion
@@ -1213,9 +1212,9 @@ namespace CCWin.SkinControl
             {
                 using (SmoothingModeGraphics newg = new SmoothingModeGraphics(g, SmoothingMode.HighSpeed))
                 {
-                    using (SolidBrush s1 = new SolidBrush(XTheme.ExtraMiddleLineColor))
+                    using (SolidBrush brush = new SolidBrush(XTheme.ExtraMiddleLineColor))
                     {
-                        g.FillRectangle(s1, GetExtraMiddleLineRectangle());
+                        g.FillRectangle(brush, GetExtraMiddleLineRectangle());
                     }
                 }
             }
