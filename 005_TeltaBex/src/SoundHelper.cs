@@ -175,7 +175,7 @@ internal static void SpeakAsync(object o, object x) {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetResourceString(int o) {
-	return bK6rgZpg4a7kTUYc6W.n2BshKN9AMIEFUsQXB.ejyTiLeP9(o);
+	return TeltaBex.SoundStrings.GetString(o);
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -271,7 +271,7 @@ internal static void PlaySynchronously(object o) {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetResourceText(int o) {
-	return bK6rgZpg4a7kTUYc6W.n2BshKN9AMIEFUsQXB.ejyTiLeP9(o);
+	return TeltaBex.SoundStrings.GetString(o);
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
