@@ -33,7 +33,7 @@ public void StartPlay() {
 	if (playThread == null) {
 		o.player = new System.Media.SoundPlayer();
 		playThread = new System.Threading.Thread(new System.Threading.ThreadStart(o.PlayLoop));
-		SetThreadBackground(playThread, (bool)(true));
+		SetThreadBackground(playThread, true);
 		StartThread(playThread);
 	}
 }
@@ -71,7 +71,7 @@ public void PlayReceiveMoney(decimal _money) {
 		 i < array.Length;
 		 i++) {
 			char charVal = array[i];
-			text = ((string)(CombinePath(soundDirectory, ConcatObjects((object)(charVal),soundExtension))));
+			text = ((string)(CombinePath(soundDirectory, ConcatObjects(charVal,soundExtension))));
 			if (FileExists(text)) {
 				soundQueue.Enqueue(text);
 			}
@@ -119,7 +119,7 @@ public SoundHelper() {
 	speech = new SoundSpeech();
 	soundExtension = ((string)(GetResourceString(40)));
 	soundDirectory = ((string)(CombinePath(GetAppStartPath(),GetResourceString(52))));
-	playSignal = new System.Threading.ManualResetEvent((bool)(true));
+	playSignal = new System.Threading.ManualResetEvent(true);
 	soundQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
 }
 
@@ -140,22 +140,22 @@ internal static int GetSoundType() {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object ConcatStrings(object o, object x) {
-	return (object)(((string)(o)) + ((string)(x)));
+	return ((string)(o)) + ((string)(x));
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object CombinePath(object o, object x) {
-	return (object)(System.IO.Path.Combine((string)(o), (string)(x)));
+	return System.IO.Path.Combine((string)(o), (string)(x));
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool FileExists(object o) {
-	return (bool)(System.IO.File.Exists((string)(o)));
+	return System.IO.File.Exists((string)(o));
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool SignalEvent(object o) {
-	return (bool)(((System.Threading.EventWaitHandle)(o)).Set());
+	return ((System.Threading.EventWaitHandle)(o)).Set();
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -180,12 +180,12 @@ internal static object GetResourceString(int o) {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object StringToChars(object o) {
-	return (object)(((string)(o)).ToCharArray());
+	return ((string)(o)).ToCharArray();
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object ConcatObjects(object o, object x) {
-	return (object)(string.Concat(o, x));
+	return string.Concat(o, x);
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,9 +227,8 @@ public void PlayLoop() {
 			if (owner.stopRequested) {
 				break;
 			}
-			string str = ((string)(""));
-			bool flag = ((bool)(owner.soundQueue.TryDequeue(out str)));
-			if (flag) {
+			string str = "";
+			if (owner.soundQueue.TryDequeue(out str)) {
 				SetSoundLocation(player, str);
 				PlaySynchronously(player);
 			}
@@ -246,17 +245,17 @@ public void PlayLoop() {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool IsQueueEmpty(object o) {
-	return (bool)(((System.Collections.Concurrent.ConcurrentQueue<string>)(o)).IsEmpty);
+	return ((System.Collections.Concurrent.ConcurrentQueue<string>)(o)).IsEmpty;
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool WaitForSignal(object o) {
-	return (bool)(((System.Threading.WaitHandle)(o)).WaitOne());
+	return ((System.Threading.WaitHandle)(o)).WaitOne();
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool ResetSignal(object o) {
-	return (bool)(((System.Threading.EventWaitHandle)(o)).Reset());
+	return ((System.Threading.EventWaitHandle)(o)).Reset();
 }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
