@@ -6,53 +6,53 @@ namespace TeltaBex
     {
         public string ConvertSum(decimal _money)
         {
-            var temp = _money.ToString("0.00");
+            var text = _money.ToString("0.00");
             if (_money > 999999999999.99m)
             {
                 return "0";
             }
             var sepDecimalMark = new char[] { '.' };
-            string[] temp2 = temp.Split(sepDecimalMark);
-            int count = temp2.Length;
+            string[] parts = text.Split(sepDecimalMark);
+            int count = parts.Length;
             string str = string.Empty;
             if (count == 1)
             {
-                return Convert2Decimal(temp);
+                return ConvertIntegerPart(text);
             }
-            str = Convert2Decimal(temp2[0]);
-            str += ConvertDecimalPart(temp2[1]);
+            str = ConvertIntegerPart(parts[0]);
+            str += ConvertDecimalPart(parts[1]);
             return str;
         }
 
         /// <summary>
         /// 转换整数部分（最多十二位）
         /// </summary>
-        /// <param name="o">整数部分的数字串</param>
+        /// <param name="digits">整数部分的数字串</param>
         /// <returns></returns>
-        private string Convert2Decimal(string o)
+        private string ConvertIntegerPart(string digits)
         {
             int len = 0;
             string numstr = string.Empty, str = string.Empty;
-            len = o.Length; // 数值长度
+            len = digits.Length; // 数值长度
             if (len <= 4)
             {
-                str = ExtractNum(o);
+                str = ExtractNum(digits);
             }
             else if (len <= 8)
             {
-                numstr = o.Substring(len - 4, 4);
+                numstr = digits.Substring(len - 4, 4);
                 str = ExtractNum(numstr);
-                numstr = o.Substring(0, len - 4);
+                numstr = digits.Substring(0, len - 4);
                 str = ExtractNum(numstr) + "万" + str; // 万元为单位
                 str = str.Replace("零零", "零");
             }
             else if (len <= 12)
             {
-                numstr = o.Substring(len - 4, 4);
+                numstr = digits.Substring(len - 4, 4);
                 str = ExtractNum(numstr);
-                numstr = o.Substring(len - 8, 4);
+                numstr = digits.Substring(len - 8, 4);
                 str = ExtractNum(numstr) + "万" + str;
-                numstr = o.Substring(0, len - 8);
+                numstr = digits.Substring(0, len - 8);
                 str = ExtractNum(numstr) + "亿" + str; // 亿元为单位
                 str = str.Replace("零亿", "亿");
                 str = str.Replace("零万", "零");
@@ -79,18 +79,18 @@ namespace TeltaBex
         /// <summary>
         /// 小数部分逐位转换
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="digits"></param>
         /// <returns></returns>
-        private string ConvertDecimalPart(string o)
+        private string ConvertDecimalPart(string digits)
         {
-            int len = o.Length; // 数值长度
-            string x = string.Empty, rtnstr = "点";
+            int len = digits.Length; // 数值长度
+            string digit = string.Empty, rtnstr = "点";
             if (len == 1)
-                return DigitToChinese(o);
-            x = o.Substring(0, 1);
-            rtnstr += DigitToChinese(x);
-            x = o.Substring(1, 1);
-            rtnstr += DigitToChinese(x);
+                return DigitToChinese(digits);
+            digit = digits.Substring(0, 1);
+            rtnstr += DigitToChinese(digit);
+            digit = digits.Substring(1, 1);
+            rtnstr += DigitToChinese(digit);
             return rtnstr;
         }
         #endregion
@@ -99,25 +99,25 @@ namespace TeltaBex
         /// <summary>
         /// 按位数转换不超过四位的整数
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="digits"></param>
         /// <returns></returns>
-        private string ExtractNum(string o)
+        private string ExtractNum(string digits)
         {
-            int len = o.Length;
+            int len = digits.Length;
             string rtnstr = string.Empty;
             switch (len)
             {
                 case 1:
-                    rtnstr = DigitToChinese(o);
+                    rtnstr = DigitToChinese(digits);
                     break;
                 case 2:
-                    rtnstr = Convert2Digit(o);
+                    rtnstr = Convert2Digit(digits);
                     break;
                 case 3:
-                    rtnstr = ConvertHundreds(o);
+                    rtnstr = ConvertHundreds(digits);
                     break;
                 case 4:
-                    rtnstr = ConvertThousands(o);
+                    rtnstr = ConvertThousands(digits);
                     break;
             }
             if (len == 2)
@@ -130,25 +130,25 @@ namespace TeltaBex
         /// <summary>
         /// 三位数转换
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="digits"></param>
         /// <returns></returns>
-        private string ConvertHundreds(string o)
+        private string ConvertHundreds(string digits)
         {
-            string x = string.Empty, y = string.Empty, z = string.Empty;
+            string hundreds = string.Empty, tens = string.Empty, ones = string.Empty;
             string rtnstr = string.Empty;
             bool sFlag = false;
             char charTemp;
             string strValue;
-            x = o.Substring(0, 1);
-            y = o.Substring(1, 1);
-            z = o.Substring(2, 1);
-            rtnstr += DigitToChinese(x) + "佰";
-            rtnstr += DigitToChinese(y) + "拾";
-            rtnstr += DigitToChinese(z);
+            hundreds = digits.Substring(0, 1);
+            tens = digits.Substring(1, 1);
+            ones = digits.Substring(2, 1);
+            rtnstr += DigitToChinese(hundreds) + "佰";
+            rtnstr += DigitToChinese(tens) + "拾";
+            rtnstr += DigitToChinese(ones);
             sFlag = true; // 首位之后全为零
-            if (o.Length > 1)
+            if (digits.Length > 1)
             {
-                strValue = o.Substring(1);
+                strValue = digits.Substring(1);
                 for (int i = 0; i < strValue.Length; i++)
                 {
                     charTemp = strValue[i];
@@ -160,7 +160,7 @@ namespace TeltaBex
             rtnstr = rtnstr.Replace("零拾", "零");
             rtnstr = rtnstr.Replace("零零", "零");
             rtnstr = rtnstr.Replace("零零", "零");
-            if (sFlag && o[0] != '0')
+            if (sFlag && digits[0] != '0')
                 rtnstr = rtnstr.Replace("零", "");
             return rtnstr;
         }
@@ -168,23 +168,23 @@ namespace TeltaBex
         /// <summary>
         /// 四位数转换
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="digits"></param>
         /// <returns></returns>
-        private string ConvertThousands(string o)
+        private string ConvertThousands(string digits)
         {
-            string x = string.Empty, y = string.Empty, z = string.Empty, aa = string.Empty;
+            string thousands = string.Empty, hundreds = string.Empty, tens = string.Empty, ones = string.Empty;
             string rtnstr = string.Empty;
             bool SpecialFlag = false;
             char charTemp;
             string strValue;
-            x = o.Substring(0, 1);
-            y = o.Substring(1, 1);
-            z = o.Substring(2, 1);
-            aa = o.Substring(3, 1);
-            rtnstr += DigitToChinese(x) + "仟";
-            rtnstr += DigitToChinese(y) + "佰";
-            rtnstr += DigitToChinese(z) + "拾";
-            rtnstr += DigitToChinese(aa);
+            thousands = digits.Substring(0, 1);
+            hundreds = digits.Substring(1, 1);
+            tens = digits.Substring(2, 1);
+            ones = digits.Substring(3, 1);
+            rtnstr += DigitToChinese(thousands) + "仟";
+            rtnstr += DigitToChinese(hundreds) + "佰";
+            rtnstr += DigitToChinese(tens) + "拾";
+            rtnstr += DigitToChinese(ones);
             rtnstr = rtnstr.Replace("零仟", "零");
             rtnstr = rtnstr.Replace("零佰", "零");
             rtnstr = rtnstr.Replace("零拾", "零");
@@ -192,9 +192,9 @@ namespace TeltaBex
             rtnstr = rtnstr.Replace("零零", "零");
             rtnstr = rtnstr.Replace("零零", "零");
             SpecialFlag = true; // 首位之后全为零
-            if (o.Length > 1)
+            if (digits.Length > 1)
             {
-                strValue = o.Substring(1);
+                strValue = digits.Substring(1);
                 for (int i = 0; i < strValue.Length; i++)
                 {
                     charTemp = strValue[i];
@@ -202,7 +202,7 @@ namespace TeltaBex
                         SpecialFlag = false;
                 }
             }
-            if (SpecialFlag && o[0] != '0')
+            if (SpecialFlag && digits[0] != '0')
                 rtnstr = rtnstr.Replace("零", "");
             return rtnstr;
         }
@@ -229,45 +229,45 @@ namespace TeltaBex
         /// <summary>
         /// 单个数字转中文
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="digit"></param>
         /// <returns></returns>
-        private string DigitToChinese(string o)
+        private string DigitToChinese(string digit)
         {
-            string x = string.Empty;
-            switch (o)
+            string chinese = string.Empty;
+            switch (digit)
             {
                 case "0":
-                    x = "零";
+                    chinese = "零";
                     break;
                 case "1":
-                    x = "壹";
+                    chinese = "壹";
                     break;
                 case "2":
-                    x = "贰";
+                    chinese = "贰";
                     break;
                 case "3":
-                    x = "叁";
+                    chinese = "叁";
                     break;
                 case "4":
-                    x = "肆";
+                    chinese = "肆";
                     break;
                 case "5":
-                    x = "伍";
+                    chinese = "伍";
                     break;
                 case "6":
-                    x = "陆";
+                    chinese = "陆";
                     break;
                 case "7":
-                    x = "柒";
+                    chinese = "柒";
                     break;
                 case "8":
-                    x = "捌";
+                    chinese = "捌";
                     break;
                 case "9":
-                    x = "玖";
+                    chinese = "玖";
                     break;
             }
-            return x;
+            return chinese;
         }
         #endregion
     }

@@ -25,14 +25,14 @@ public class SoundHelper
 
     [MethodImpl(MethodImplOptions.NoInlining)]
 public void StartPlay() {
-	SoundHelper.PlayWorker o = null;
+	SoundHelper.PlayWorker worker = null;
 	
-	o = new SoundHelper.PlayWorker();
-	o.owner = this;
+	worker = new SoundHelper.PlayWorker();
+	worker.owner = this;
 	stopRequested = false;
 	if (playThread == null) {
-		o.player = new System.Media.SoundPlayer();
-		playThread = new System.Threading.Thread(new System.Threading.ThreadStart(o.PlayLoop));
+		worker.player = new System.Media.SoundPlayer();
+		playThread = new System.Threading.Thread(new System.Threading.ThreadStart(worker.PlayLoop));
 		SetThreadBackground(playThread, true);
 		StartThread(playThread);
 	}
