@@ -16,7 +16,7 @@ namespace RenteRa
         /// 打印机名称
         /// </summary>
         string strPrinterName = "";
-        object _PortName = "";
+        object _Model = "";
         /// <summary>
         /// 打印字符串数据
         /// </summary>
@@ -149,7 +149,7 @@ namespace RenteRa
         {
             get
             {
-                return _PortName;
+                return _Model;
 
             }
             set
@@ -157,7 +157,7 @@ namespace RenteRa
                 if (value is String)
                 {
                     strPrinterName = (String)value;
-                    _PortName = value;
+                    _Model = value;
                 }
                 else
                 {

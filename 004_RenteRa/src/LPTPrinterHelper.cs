@@ -34,15 +34,15 @@ namespace RenteRa
         /// <returns></returns>
         public bool Print(byte[] data)
         {
-            string PrinterComponment;
-            PrinterComponment = _PrinterName;
+            string portName;
+            portName = _PrinterName;
 
             int DeviceHandle;
             const uint GENERIC_WRITE = 0x40000000;
             uint SizeOfBytes = 0;
 
             //返回值为-1表示error.
-            DeviceHandle = CommonHelper.LPTWinAPI.CreateFile(@"\\.\" + PrinterComponment, GENERIC_WRITE, 0, IntPtr.Zero, 3, 0, IntPtr.Zero);
+            DeviceHandle = CommonHelper.LPTWinAPI.CreateFile(@"\\.\" + portName, GENERIC_WRITE, 0, IntPtr.Zero, 3, 0, IntPtr.Zero);
             if (DeviceHandle == -1)
             {
                 return false;

@@ -25,12 +25,12 @@ namespace RenteRa
         /// <summary>
         /// 数据接受对象
         /// </summary>
-        private SerialPort printer;
+        private SerialPort hostSerial;
 
         /// <summary>
         /// 封装串口打印机
         /// </summary>
-        private LPTPrinterHelper printerModel;
+        private LPTPrinterHelper lptPrinter;
 
         /// <summary>
         /// 接受数据的"生产者线程"
@@ -98,7 +98,7 @@ namespace RenteRa
             int count = 0;
             int total = 0;
             int len = 0;
-            byte[] receiveStr = null;
+            byte[] readBytes = null;
             //获得当前串口缓冲数据的字节数，存到count中
             count = o.BytesToRead;
             //设置读取超时
@@ -115,9 +115,9 @@ namespace RenteRa
                     total += len;
                     if (len > 0)
                     {
-                        receiveStr = new byte[len];
-                        Array.Copy(readBuffer, receiveStr, len);
-                        datas.AddRange(receiveStr);
+                        readBytes = new byte[len];
+                        Array.Copy(readBuffer, readBytes, len);
+                        datas.AddRange(readBytes);
                     }
                 }
                 catch (Exception ex)
@@ -137,21 +137,21 @@ namespace RenteRa
         {
             try
             {
-                this.printerModel = new LPTPrinterHelper();
-                this.printerModel.Model = GlobalParams.GlobalStatic.LPTNumber;
+                this.lptPrinter = new LPTPrinterHelper();
+                this.lptPrinter.Model = GlobalParams.GlobalStatic.LPTNumber;
                 //校验数据
                 if (string.IsNullOrWhiteSpace(GlobalParams.GlobalStatic.TransPrinterIPOrCom))
                 {
                     return false;
                 }
                 //初始化类
-                printer = new SerialPort();
+                hostSerial = new SerialPort();
                 //获得波特率
-                printer.BaudRate = GlobalParams.GlobalStatic.TransBaurateOrPort;
+                hostSerial.BaudRate = GlobalParams.GlobalStatic.TransBaurateOrPort;
                 //获得端口号
-                printer.PortName = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
+                hostSerial.PortName = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
                 //打开串口
-                printer.Open();
+                hostSerial.Open();
 
                 //已取消的绑定不能再启动task
                 if (cancelTaskSource == null || cancelTaskSource.IsCancellationRequested)
@@ -163,7 +163,7 @@ namespace RenteRa
                 //启动task
                 this.produceTask = new Task(() =>
                 {
-                    AcceptTask(printer, ct);
+                    AcceptTask(hostSerial, ct);
                 }, ct);
                 this.produceTask.Start();
             }
@@ -216,16 +216,16 @@ namespace RenteRa
         /// 接受数据执行方法
         /// </summary>
         /// <param name="o"></param>
-        /// <param name="z"></param>
-        private void AcceptTask(SerialPort o, CancellationToken z)
+        /// <param name="token"></param>
+        private void AcceptTask(SerialPort o, CancellationToken token)
         {
-            byte[] bstr = null;
+            byte[] receiveBytes = null;
             bool status = true;
             while (true)
             {
                 try
                 {
-                    if (z.IsCancellationRequested)
+                    if (token.IsCancellationRequested)
                     {
                         //关闭串口
                         SerialPortClose(o);
@@ -234,17 +234,17 @@ namespace RenteRa
                     }
 
                     OpenAndSetBaudRate(o);
-                    bstr = GetBytes(o);
+                    receiveBytes = GetBytes(o);
                     //接收到数据返回没有
                     status = false;
 
                     //如果数据长度>0
-                    if (bstr.Length > 0)
+                    if (receiveBytes.Length > 0)
                     {
                         if (this.receiveData != null)
                         {
                             //执行回调
-                            this.receiveData(bstr, o, out status);
+                            this.receiveData(receiveBytes, o, out status);
                         }
                         else
                         {
@@ -254,7 +254,7 @@ namespace RenteRa
                         //发送数据
                         if (status)
                         {
-                            this.WriteByte(bstr);
+                            this.WriteByte(receiveBytes);
                         }
                     }
                 }
@@ -275,7 +275,7 @@ namespace RenteRa
         {
             try
             {
-                return this.printerModel.Print(bs);
+                return this.lptPrinter.Print(bs);
             }
             catch (Exception ex)
             {
@@ -352,14 +352,14 @@ namespace RenteRa
             //先关闭Serial端口
             try
             {
-                if (printer != null)
+                if (hostSerial != null)
                 {
-                    SerialPortClose(printer);
+                    SerialPortClose(hostSerial);
                     //清除
-                    ObjectDisponse(this.printer);
+                    ObjectDisponse(this.hostSerial);
                 }
 
-                this.printerModel = null;
+                this.lptPrinter = null;
             }
             catch (Exception ex)
             {

@@ -128,7 +128,7 @@ namespace RenteRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetMessage(int id)
         {
-            return (string) ResourceLookup.ResourceLookup.jjgvIsZu8p(id);
+            return (string) ResourceLookup.ResourceLookup.GetString(id);
         }
 
         public object Model

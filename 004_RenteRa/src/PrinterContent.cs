@@ -97,7 +97,7 @@ namespace RenteRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetResourceText(int id)
         {
-            return (string) ResourceLookup.ResourceLookup.jjgvIsZu8p(id);
+            return (string) ResourceLookup.ResourceLookup.GetString(id);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace ResourceLookup
     /// </summary>
     public static class ResourceLookup
     {
-        public static object jjgvIsZu8p(int id)
+        public static object GetString(int id)
         {
             return string.Empty;
         }

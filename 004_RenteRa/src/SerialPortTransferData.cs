@@ -81,30 +81,30 @@ namespace RenteRa
         {
             try
             {
-                string lpt = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
-                string com = GlobalParams.GlobalStatic.LPTNumber;
-                int baudurate = GlobalParams.GlobalStatic.TransBaurateOrPort;
+                string hostPortName = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
+                string printerPortName = GlobalParams.GlobalStatic.LPTNumber;
+                int hostBaudRate = GlobalParams.GlobalStatic.TransBaurateOrPort;
 
-                int receivePort = GlobalStatic.PrinterPort;
+                int printerBaudRate = GlobalStatic.PrinterPort;
 
-                if (string.IsNullOrWhiteSpace(lpt))
+                if (string.IsNullOrWhiteSpace(hostPortName))
                 {
                     return false;
                 }
 
-                if (string.IsNullOrWhiteSpace(com))
+                if (string.IsNullOrWhiteSpace(printerPortName))
                 {
                     return false;
                 }
 
                 hostSerial = new System.IO.Ports.SerialPort();
-                hostSerial.BaudRate = baudurate;
-                hostSerial.PortName = lpt;
+                hostSerial.BaudRate = hostBaudRate;
+                hostSerial.PortName = hostPortName;
                 hostSerial.Open();
 
                 lptSerial = new System.IO.Ports.SerialPort();
-                lptSerial.BaudRate = receivePort;
-                lptSerial.PortName = com;
+                lptSerial.BaudRate = printerBaudRate;
+                lptSerial.PortName = printerPortName;
                 lptSerial.Open();
 
                 cancelSource = new CancellationTokenSource();

@@ -122,7 +122,7 @@ namespace RenteRa
                 LoggerManagerHelp.AddWarn("makex=Exception:", ex);
             }
         }
-        private void receviceTcpMessage(Socket o)
+        private void receviceTcpMessage(Socket client)
         {
             int _bufErrorTimes = 0;
             List<byte> _bufArray = new List<byte>();
@@ -130,12 +130,12 @@ namespace RenteRa
             {
                 if (_bufErrorTimes > 30)
                     break;
-                o.ReceiveTimeout = -1;
+                client.ReceiveTimeout = -1;
                 try
                 {
                     byte[] _buf = new byte[1024];
-                    int recSize = o.Receive(_buf);
-                    Console.WriteLine(o.Connected);
+                    int recSize = client.Receive(_buf);
+                    Console.WriteLine(client.Connected);
                     if (recSize > 0)
                     {
                         Byte[] realBuf = new Byte[recSize];
@@ -144,10 +144,10 @@ namespace RenteRa
                         recBufs.AddRange(realBuf);
                         bool isSendData = true;
                         if (ReceiveByteEvent != null)
-                            ReceiveByteEvent(recBufs, o, out isSendData);
+                            ReceiveByteEvent(recBufs, client, out isSendData);
                         Console.WriteLine("羅 ＜from:" + Encoding.UTF8.GetString(recBufs.ToArray()));
                         if (isSendData)
-                            this.SendData(recBufs.ToArray(), o);
+                            this.SendData(recBufs.ToArray(), client);
                         _bufErrorTimes = 0;
                     }
                     else
@@ -162,7 +162,7 @@ namespace RenteRa
                     if (_bufArray.Count > 0)
                     {
                         Byte[] _bufSend = _bufArray.ToArray();
-                        this.SendData(_bufSend, o);
+                        this.SendData(_bufSend, client);
                     }
                     continue;
                 }
@@ -175,7 +175,7 @@ namespace RenteRa
             }
             try
             {
-                o.Close();
+                client.Close();
             }
             catch
             {
