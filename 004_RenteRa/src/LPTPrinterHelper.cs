@@ -23,7 +23,7 @@ namespace RenteRa
         /// <returns></returns>
         public bool Print(string data, Encoding _Encode)
         {
-            byte[] Content = (byte[])PrinterContent.GetByte(data, _Encode);
+            byte[] Content = PrinterContent.GetByte(data, _Encode);
             return Print(Content);
         }
 
@@ -62,8 +62,7 @@ namespace RenteRa
         /// <returns></returns>
         public System.Collections.Generic.List<string> GetPrinterList()
         {
-            List<string> PrinterList = new List<string>(3) { "LPT1", "LPT2", "LPT3" };
-            return PrinterList;
+            return new List<string>(3) { "LPT1", "LPT2", "LPT3" };
         }
 
         /// <summary>

@@ -312,10 +312,7 @@ namespace RenteRa
                 if (cancelTaskSource != null)
                 {
                     //取消任务绑定
-                    ((Action)(() =>
-                    {
-                        cancelTaskSource.Cancel();
-                    }))();
+                    cancelTaskSource.Cancel();
 
                     i = 0;
                     while (i <= 5)

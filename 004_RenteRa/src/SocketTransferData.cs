@@ -193,8 +193,7 @@ namespace RenteRa
                 {
                     this.WriteByte(bs, false);
 
-                    byte[] _buf = new byte[] { };
-                    _buf = readTcpMessage();
+                    byte[] _buf = readTcpMessage();
                     if (_buf.Length > 0)
                         _client.Send(_buf);
                 }
