@@ -90,9 +90,9 @@ namespace RenteRa
         /// <summary>
         /// 读取数据
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="serialPort"></param>
         /// <returns></returns>
-        private byte[] GetBytes(SerialPort o)
+        private byte[] GetBytes(SerialPort serialPort)
         {
             List<byte> datas = new List<byte>();
             int count = 0;
@@ -100,9 +100,9 @@ namespace RenteRa
             int len = 0;
             byte[] readBytes = null;
             //获得当前串口缓冲数据的字节数，存到count中
-            count = o.BytesToRead;
+            count = serialPort.BytesToRead;
             //设置读取超时
-            o.ReadTimeout = this.sleepTime;
+            serialPort.ReadTimeout = this.sleepTime;
             while (total < count)
             {
                 try
@@ -111,7 +111,7 @@ namespace RenteRa
                     byte[] readBuffer = new byte[count];
                     //用方法 Read(字节数组，字节数组的偏移量0，读入字节的最大个数) 
                     //返回读入字节的个数，存到len中。
-                    len = o.Read(readBuffer, 0, readBuffer.Length);
+                    len = serialPort.Read(readBuffer, 0, readBuffer.Length);
                     total += len;
                     if (len > 0)
                     {
@@ -179,27 +179,27 @@ namespace RenteRa
         /// <summary>
         /// 打开串口
         /// </summary>
-        /// <param name="o"></param>
-        private bool OpenAndSetBaudRate(SerialPort o)
+        /// <param name="serialPort"></param>
+        private bool OpenAndSetBaudRate(SerialPort serialPort)
         {
 
             try
             {
                 //如果处于关闭状态
-                if (!o.IsOpen)
+                if (!serialPort.IsOpen)
                 {
                     //打开
-                    o.Open();
+                    serialPort.Open();
                     //仍未打开时,重新建立串口
-                    if (!o.IsOpen)
+                    if (!serialPort.IsOpen)
                     {
-                        string portName = o.PortName;
-                        int baudRate = o.BaudRate;
-                        ObjectDisponse(o);
-                        o = new SerialPort();
-                        o.PortName = portName;
-                        o.BaudRate = baudRate;
-                        o.Open();
+                        string portName = serialPort.PortName;
+                        int baudRate = serialPort.BaudRate;
+                        ObjectDisponse(serialPort);
+                        serialPort = new SerialPort();
+                        serialPort.PortName = portName;
+                        serialPort.BaudRate = baudRate;
+                        serialPort.Open();
                     }
                 }
             }
@@ -215,9 +215,9 @@ namespace RenteRa
         /// <summary>
         /// 接受数据执行方法
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="serialPort"></param>
         /// <param name="token"></param>
-        private void AcceptTask(SerialPort o, CancellationToken token)
+        private void AcceptTask(SerialPort serialPort, CancellationToken token)
         {
             byte[] receiveBytes = null;
             bool status = true;
@@ -228,13 +228,13 @@ namespace RenteRa
                     if (token.IsCancellationRequested)
                     {
                         //关闭串口
-                        SerialPortClose(o);
-                        ObjectDisponse(o);
+                        SerialPortClose(serialPort);
+                        ObjectDisponse(serialPort);
                         break;
                     }
 
-                    OpenAndSetBaudRate(o);
-                    receiveBytes = GetBytes(o);
+                    OpenAndSetBaudRate(serialPort);
+                    receiveBytes = GetBytes(serialPort);
                     //接收到数据返回没有
                     status = false;
 
@@ -244,7 +244,7 @@ namespace RenteRa
                         if (this.receiveData != null)
                         {
                             //执行回调
-                            this.receiveData(receiveBytes, o, out status);
+                            this.receiveData(receiveBytes, serialPort, out status);
                         }
                         else
                         {
@@ -368,19 +368,19 @@ namespace RenteRa
         /// <summary>
         /// 释放对象
         /// </summary>
-        /// <param name="o"></param>
-        private void ObjectDisponse(SerialPort o)
+        /// <param name="serialPort"></param>
+        private void ObjectDisponse(SerialPort serialPort)
         {
-            o.Dispose();
+            serialPort.Dispose();
         }
 
         /// <summary>
         /// 关闭串口
         /// </summary>
-        /// <param name="o"></param>
-        private void SerialPortClose(SerialPort o)
+        /// <param name="serialPort"></param>
+        private void SerialPortClose(SerialPort serialPort)
         {
-            o.Close();
+            serialPort.Close();
         }
     }
 }
