@@ -23,7 +23,7 @@ namespace RenteRa
         /// <returns></returns>
         public bool Print(string data, Encoding _Encode)
         {
-            byte[] Content = (byte[])PrinterContent.GetByte(data, _Encode);
+            byte[] Content = PrinterContent.GetByte(data, _Encode);
             return Print(Content);
         }
 
@@ -34,15 +34,15 @@ namespace RenteRa
         /// <returns></returns>
         public bool Print(byte[] data)
         {
-            string PrinterComponment;
-            PrinterComponment = _PrinterName;
+            string portName;
+            portName = _PrinterName;
 
             int DeviceHandle;
             const uint GENERIC_WRITE = 0x40000000;
             uint SizeOfBytes = 0;
 
             //返回值为-1表示error.
-            DeviceHandle = CommonHelper.LPTWinAPI.CreateFile(@"\\.\" + PrinterComponment, GENERIC_WRITE, 0, IntPtr.Zero, 3, 0, IntPtr.Zero);
+            DeviceHandle = CommonHelper.LPTWinAPI.CreateFile(@"\\.\" + portName, GENERIC_WRITE, 0, IntPtr.Zero, 3, 0, IntPtr.Zero);
             if (DeviceHandle == -1)
             {
                 return false;
@@ -62,8 +62,7 @@ namespace RenteRa
         /// <returns></returns>
         public System.Collections.Generic.List<string> GetPrinterList()
         {
-            List<string> PrinterList = new List<string>(3) { "LPT1", "LPT2", "LPT3" };
-            return PrinterList;
+            return new List<string>(3) { "LPT1", "LPT2", "LPT3" };
         }
 
         /// <summary>

@@ -25,12 +25,12 @@ namespace RenteRa
         /// <summary>
         /// 数据接受对象
         /// </summary>
-        private SerialPort printer;
+        private SerialPort hostSerial;
 
         /// <summary>
         /// 封装串口打印机
         /// </summary>
-        private LPTPrinterHelper printerModel;
+        private LPTPrinterHelper lptPrinter;
 
         /// <summary>
         /// 接受数据的"生产者线程"
@@ -90,19 +90,19 @@ namespace RenteRa
         /// <summary>
         /// 读取数据
         /// </summary>
-        /// <param name="o"></param>
+        /// <param name="serialPort"></param>
         /// <returns></returns>
-        private byte[] GetBytes(SerialPort o)
+        private byte[] GetBytes(SerialPort serialPort)
         {
             List<byte> datas = new List<byte>();
             int count = 0;
             int total = 0;
             int len = 0;
-            byte[] receiveStr = null;
+            byte[] readBytes = null;
             //获得当前串口缓冲数据的字节数，存到count中
-            count = o.BytesToRead;
+            count = serialPort.BytesToRead;
             //设置读取超时
-            o.ReadTimeout = this.sleepTime;
+            serialPort.ReadTimeout = this.sleepTime;
             while (total < count)
             {
                 try
@@ -111,13 +111,13 @@ namespace RenteRa
                     byte[] readBuffer = new byte[count];
                     //用方法 Read(字节数组，字节数组的偏移量0，读入字节的最大个数) 
                     //返回读入字节的个数，存到len中。
-                    len = o.Read(readBuffer, 0, readBuffer.Length);
+                    len = serialPort.Read(readBuffer, 0, readBuffer.Length);
                     total += len;
                     if (len > 0)
                     {
-                        receiveStr = new byte[len];
-                        Array.Copy(readBuffer, receiveStr, len);
-                        datas.AddRange(receiveStr);
+                        readBytes = new byte[len];
+                        Array.Copy(readBuffer, readBytes, len);
+                        datas.AddRange(readBytes);
                     }
                 }
                 catch (Exception ex)
@@ -137,21 +137,21 @@ namespace RenteRa
         {
             try
             {
-                this.printerModel = new LPTPrinterHelper();
-                this.printerModel.Model = GlobalParams.GlobalStatic.LPTNumber;
+                this.lptPrinter = new LPTPrinterHelper();
+                this.lptPrinter.Model = GlobalParams.GlobalStatic.LPTNumber;
                 //校验数据
                 if (string.IsNullOrWhiteSpace(GlobalParams.GlobalStatic.TransPrinterIPOrCom))
                 {
                     return false;
                 }
                 //初始化类
-                printer = new SerialPort();
+                hostSerial = new SerialPort();
                 //获得波特率
-                printer.BaudRate = GlobalParams.GlobalStatic.TransBaurateOrPort;
+                hostSerial.BaudRate = GlobalParams.GlobalStatic.TransBaurateOrPort;
                 //获得端口号
-                printer.PortName = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
+                hostSerial.PortName = GlobalParams.GlobalStatic.TransPrinterIPOrCom;
                 //打开串口
-                printer.Open();
+                hostSerial.Open();
 
                 //已取消的绑定不能再启动task
                 if (cancelTaskSource == null || cancelTaskSource.IsCancellationRequested)
@@ -163,7 +163,7 @@ namespace RenteRa
                 //启动task
                 this.produceTask = new Task(() =>
                 {
-                    AcceptTask(printer, ct);
+                    AcceptTask(hostSerial, ct);
                 }, ct);
                 this.produceTask.Start();
             }
@@ -179,27 +179,27 @@ namespace RenteRa
         /// <summary>
         /// 打开串口
         /// </summary>
-        /// <param name="o"></param>
-        private bool OpenAndSetBaudRate(SerialPort o)
+        /// <param name="serialPort"></param>
+        private bool OpenAndSetBaudRate(SerialPort serialPort)
         {
 
             try
             {
                 //如果处于关闭状态
-                if (!o.IsOpen)
+                if (!serialPort.IsOpen)
                 {
                     //打开
-                    o.Open();
+                    serialPort.Open();
                     //仍未打开时,重新建立串口
-                    if (!o.IsOpen)
+                    if (!serialPort.IsOpen)
                     {
-                        string portName = o.PortName;
-                        int baudRate = o.BaudRate;
-                        ObjectDisponse(o);
-                        o = new SerialPort();
-                        o.PortName = portName;
-                        o.BaudRate = baudRate;
-                        o.Open();
+                        string portName = serialPort.PortName;
+                        int baudRate = serialPort.BaudRate;
+                        ObjectDisponse(serialPort);
+                        serialPort = new SerialPort();
+                        serialPort.PortName = portName;
+                        serialPort.BaudRate = baudRate;
+                        serialPort.Open();
                     }
                 }
             }
@@ -215,36 +215,36 @@ namespace RenteRa
         /// <summary>
         /// 接受数据执行方法
         /// </summary>
-        /// <param name="o"></param>
-        /// <param name="z"></param>
-        private void AcceptTask(SerialPort o, CancellationToken z)
+        /// <param name="serialPort"></param>
+        /// <param name="token"></param>
+        private void AcceptTask(SerialPort serialPort, CancellationToken token)
         {
-            byte[] bstr = null;
+            byte[] receiveBytes = null;
             bool status = true;
             while (true)
             {
                 try
                 {
-                    if (z.IsCancellationRequested)
+                    if (token.IsCancellationRequested)
                     {
                         //关闭串口
-                        SerialPortClose(o);
-                        ObjectDisponse(o);
+                        SerialPortClose(serialPort);
+                        ObjectDisponse(serialPort);
                         break;
                     }
 
-                    OpenAndSetBaudRate(o);
-                    bstr = GetBytes(o);
+                    OpenAndSetBaudRate(serialPort);
+                    receiveBytes = GetBytes(serialPort);
                     //接收到数据返回没有
                     status = false;
 
                     //如果数据长度>0
-                    if (bstr.Length > 0)
+                    if (receiveBytes.Length > 0)
                     {
                         if (this.receiveData != null)
                         {
                             //执行回调
-                            this.receiveData(bstr, o, out status);
+                            this.receiveData(receiveBytes, serialPort, out status);
                         }
                         else
                         {
@@ -254,7 +254,7 @@ namespace RenteRa
                         //发送数据
                         if (status)
                         {
-                            this.WriteByte(bstr);
+                            this.WriteByte(receiveBytes);
                         }
                     }
                 }
@@ -275,7 +275,7 @@ namespace RenteRa
         {
             try
             {
-                return this.printerModel.Print(bs);
+                return this.lptPrinter.Print(bs);
             }
             catch (Exception ex)
             {
@@ -312,10 +312,7 @@ namespace RenteRa
                 if (cancelTaskSource != null)
                 {
                     //取消任务绑定
-                    ((Action)(() =>
-                    {
-                        cancelTaskSource.Cancel();
-                    }))();
+                    cancelTaskSource.Cancel();
 
                     i = 0;
                     while (i <= 5)
@@ -352,14 +349,14 @@ namespace RenteRa
             //先关闭Serial端口
             try
             {
-                if (printer != null)
+                if (hostSerial != null)
                 {
-                    SerialPortClose(printer);
+                    SerialPortClose(hostSerial);
                     //清除
-                    ObjectDisponse(this.printer);
+                    ObjectDisponse(this.hostSerial);
                 }
 
-                this.printerModel = null;
+                this.lptPrinter = null;
             }
             catch (Exception ex)
             {
@@ -371,19 +368,19 @@ namespace RenteRa
         /// <summary>
         /// 释放对象
         /// </summary>
-        /// <param name="o"></param>
-        private void ObjectDisponse(SerialPort o)
+        /// <param name="serialPort"></param>
+        private void ObjectDisponse(SerialPort serialPort)
         {
-            o.Dispose();
+            serialPort.Dispose();
         }
 
         /// <summary>
         /// 关闭串口
         /// </summary>
-        /// <param name="o"></param>
-        private void SerialPortClose(SerialPort o)
+        /// <param name="serialPort"></param>
+        private void SerialPortClose(SerialPort serialPort)
         {
-            o.Close();
+            serialPort.Close();
         }
     }
 }
