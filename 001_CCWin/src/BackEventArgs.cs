@@ -10,7 +10,7 @@ namespace CCWin
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public BackEventArgs(Image beforeBack, Image afterBack)
         {
-            BackEventArgs.OVfK9CJqLoxYc4YnaT8(this);
+            BackEventArgs.InitializeInstance(this);
             this.beforeBack = beforeBack;
             this.afterBack = afterBack;
         }

@@ -4,33 +4,33 @@ namespace Localization
 {
     internal static class ResourceLookup
     {
-        internal static object D7AaofgQXX(int id)
+        internal static object GetString(int id)
         {
             return string.Empty;
         }
     }
 }
 
-namespace Bootstrap
+namespace Localization
 {
-    internal static class ResourceCache
+    internal static class MessageBoxButtonTexts
     {
-        internal static object ResourceOne { get { return string.Empty; } }
-        internal static object ResourceTwo { get { return string.Empty; } }
-        internal static object ResourceThree { get { return string.Empty; } }
-        internal static object ResourceFour { get { return string.Empty; } }
-        internal static object ResourceFive { get { return string.Empty; } }
-        internal static object ResourceSix { get { return string.Empty; } }
-        internal static object ResourceSeven { get { return string.Empty; } }
+        internal static object Cancel { get { return string.Empty; } }
+        internal static object Ignore { get { return string.Empty; } }
+        internal static object No { get { return string.Empty; } }
+        internal static object Ok { get { return string.Empty; } }
+        internal static object Retry { get { return string.Empty; } }
+        internal static object Yes { get { return string.Empty; } }
+        internal static object Abort { get { return string.Empty; } }
     }
 }
 
-namespace Bootstrap2
+namespace Bootstrap
 {
     internal static class StartupHelper
     {
         internal static void Initialize() { }
-        internal static void FoBoqeDzCfXQm() { }
+        internal static void InitializeDesigner() { }
     }
 }
 
@@ -39,7 +39,7 @@ namespace StartupHelper
     internal static class StartupHelper
     {
         internal static void Initialize() { }
-        internal static void kLjw4iIsCLsZtxc4lksN0j() { }
+        internal static void InitializeDesigner() { }
     }
 }
 
@@ -47,12 +47,12 @@ namespace CCWin
 {
     public partial class BackEventArgs
     {
-        internal static void OVfK9CJqLoxYc4YnaT8(object instance) { }
+        internal static void InitializeInstance(object instance) { }
     }
 
     public partial class ThemeEventArgs
     {
-        internal static void JlS7HcJcMo0Uvc6JuTm(object instance) { }
+        internal static void InitializeInstance(object instance) { }
     }
 }
 

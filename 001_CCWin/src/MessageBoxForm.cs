@@ -1,4 +1,4 @@
-using Bootstrap;
+using Localization;
 using CCWin.SkinClass;
 using CCWin.SkinControl;
 using System;
@@ -183,28 +183,28 @@ namespace CCWin
             switch (buttons)
             {
                 case MessageBoxButtons.OKCancel:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceFour, DialogResult.OK), GetSkinButton((string)ResourceCache.ResourceOne, DialogResult.Cancel) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Ok, DialogResult.OK), GetSkinButton((string)MessageBoxButtonTexts.Cancel, DialogResult.Cancel) };
                     base.CancelButton = this.m_skinButtons[1];
                     break;
                 case MessageBoxButtons.AbortRetryIgnore:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceSeven, DialogResult.Abort), GetSkinButton((string)ResourceCache.ResourceFive, DialogResult.Retry), GetSkinButton((string)ResourceCache.ResourceTwo, DialogResult.Ignore) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Abort, DialogResult.Abort), GetSkinButton((string)MessageBoxButtonTexts.Retry, DialogResult.Retry), GetSkinButton((string)MessageBoxButtonTexts.Ignore, DialogResult.Ignore) };
                     base.CancelButton = this.m_skinButtons[2];
                     break;
                 case MessageBoxButtons.YesNoCancel:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceSix, DialogResult.Yes), GetSkinButton((string)ResourceCache.ResourceThree, DialogResult.No), GetSkinButton((string)ResourceCache.ResourceOne, DialogResult.Cancel) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Yes, DialogResult.Yes), GetSkinButton((string)MessageBoxButtonTexts.No, DialogResult.No), GetSkinButton((string)MessageBoxButtonTexts.Cancel, DialogResult.Cancel) };
                     base.CancelButton = this.m_skinButtons[2];
                     break;
                 case MessageBoxButtons.YesNo:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceSix, DialogResult.Yes), GetSkinButton((string)ResourceCache.ResourceThree, DialogResult.No) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Yes, DialogResult.Yes), GetSkinButton((string)MessageBoxButtonTexts.No, DialogResult.No) };
                     base.CancelButton = this.m_skinButtons[1];
                     break;
                 case MessageBoxButtons.RetryCancel:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceFive, DialogResult.Retry), GetSkinButton((string)ResourceCache.ResourceOne, DialogResult.Cancel) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Retry, DialogResult.Retry), GetSkinButton((string)MessageBoxButtonTexts.Cancel, DialogResult.Cancel) };
                     base.CancelButton = this.m_skinButtons[1];
                     break;
                 case MessageBoxButtons.OK:
                 default:
-                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)ResourceCache.ResourceFour, DialogResult.OK) };
+                    this.m_skinButtons = new SkinButton[] { GetSkinButton((string)MessageBoxButtonTexts.Ok, DialogResult.OK) };
                     base.CancelButton = this.m_skinButtons[0];
                     break;
             }
@@ -428,7 +428,7 @@ namespace CCWin
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static object GetResourceString(int id)
         {
-            return Localization.ResourceLookup.D7AaofgQXX(id);
+            return Localization.ResourceLookup.GetString(id);
         }
     }
 }

@@ -125,7 +125,7 @@ namespace CCWin
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetResourceObject(int index)
         {
-            return Localization.ResourceLookup.D7AaofgQXX(index);
+            return Localization.ResourceLookup.GetString(index);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -137,55 +137,55 @@ namespace CCWin
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseDownBackImage()
         {
-            return CCWin.Properties.Resources.lNFxifcr8a();
+            return CCWin.Properties.Resources.CloseDownBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseMouseBackImage()
         {
-            return CCWin.Properties.Resources.HTtxaZwnbT();
+            return CCWin.Properties.Resources.CloseMouseBackImage();
         }
 	
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseNormlBackImage()
         {
-            return CCWin.Properties.Resources.TUaxuwE5q0();
+            return CCWin.Properties.Resources.CloseNormlBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxDownBackImage()
         {
-            return CCWin.Properties.Resources.LWRtiU560M();
+            return CCWin.Properties.Resources.MaxDownBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxMouseBackImage()
         {
-            return CCWin.Properties.Resources.vaLtaG3P9g();
+            return CCWin.Properties.Resources.MaxMouseBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxNormlBackImage()
         {
-            return CCWin.Properties.Resources.xVNtuk2SFd();
+            return CCWin.Properties.Resources.MaxNormlBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniDownBackImage()
         {
-            return CCWin.Properties.Resources.BUJtEvm94Q();
+            return CCWin.Properties.Resources.MiniDownBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniMouseBackImage()
         {
-            return CCWin.Properties.Resources.rZdtk0r1TB();
+            return CCWin.Properties.Resources.MiniMouseBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniNormlBackImage()
         {
-            return CCWin.Properties.Resources.ELGtFa0WEw();
+            return CCWin.Properties.Resources.MiniNormlBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -197,19 +197,19 @@ namespace CCWin
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreDownBackImage()
         {
-            return CCWin.Properties.Resources.SobqcKBFYh();
+            return CCWin.Properties.Resources.RestoreDownBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreMouseBackImage()
         {
-            return CCWin.Properties.Resources.nnAqETnLcT();
+            return CCWin.Properties.Resources.RestoreMouseBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreNormlBackImage()
         {
-            return CCWin.Properties.Resources.nobqkuyssj();
+            return CCWin.Properties.Resources.RestoreNormlBackImage();
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -8,7 +8,7 @@ namespace CCWin
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ThemeEventArgs(TalteNiaMain afterTheme)
         {
-            ThemeEventArgs.JlS7HcJcMo0Uvc6JuTm(this);
+            ThemeEventArgs.InitializeInstance(this);
             this.afterTheme = afterTheme;
         }
 

@@ -100,7 +100,7 @@ namespace CCWin.Imaging
 
 		internal static object GetResourceString(int a)
 		{
-			return Localization.ResourceLookup.D7AaofgQXX(a);
+			return Localization.ResourceLookup.GetString(a);
 		}
 
 		internal static object FormatString(object a, object b, object c, object e)

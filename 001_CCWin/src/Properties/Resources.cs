@@ -71,23 +71,23 @@ namespace CCWin.Properties
         internal static Bitmap horizonal_bar_right { get { return Blank(16, 16); } }
 
         // 按名字隐藏的图片(用途见调用处)。
-        internal static object lNFxifcr8a() { return Blank(45, 20); }
-        internal static object HTtxaZwnbT() { return Blank(45, 20); }
-        internal static object TUaxuwE5q0() { return Blank(45, 20); }
-        internal static object LWRtiU560M() { return Blank(25, 20); }
-        internal static object vaLtaG3P9g() { return Blank(25, 20); }
-        internal static object xVNtuk2SFd() { return Blank(25, 20); }
-        internal static object BUJtEvm94Q() { return Blank(26, 20); }
-        internal static object rZdtk0r1TB() { return Blank(26, 20); }
-        internal static object ELGtFa0WEw() { return Blank(26, 20); }
-        internal static object SobqcKBFYh() { return Blank(25, 20); }
-        internal static object nnAqETnLcT() { return Blank(25, 20); }
-        internal static object nobqkuyssj() { return Blank(25, 20); }
-        internal static object e2uxtY2uiY() { return Blank(16, 16); }
-        internal static object OUkxxYPVdS() { return Blank(16, 16); }
-        internal static object zQctxwGHoK() { return Blank(16, 16); }
-        internal static object HpdtH4qHIl() { return Blank(16, 16); }
-        internal static object vr1tPUlXat() { return Blank(16, 16); }
-        internal static object AG1tLlgZm5() { return Blank(16, 16); }
+        internal static object CloseDownBackImage() { return Blank(45, 20); }
+        internal static object CloseMouseBackImage() { return Blank(45, 20); }
+        internal static object CloseNormlBackImage() { return Blank(45, 20); }
+        internal static object MaxDownBackImage() { return Blank(25, 20); }
+        internal static object MaxMouseBackImage() { return Blank(25, 20); }
+        internal static object MaxNormlBackImage() { return Blank(25, 20); }
+        internal static object MiniDownBackImage() { return Blank(26, 20); }
+        internal static object MiniMouseBackImage() { return Blank(26, 20); }
+        internal static object MiniNormlBackImage() { return Blank(26, 20); }
+        internal static object RestoreDownBackImage() { return Blank(25, 20); }
+        internal static object RestoreMouseBackImage() { return Blank(25, 20); }
+        internal static object RestoreNormlBackImage() { return Blank(25, 20); }
+        internal static object TabImage1() { return Blank(16, 16); }
+        internal static object TabImage2() { return Blank(16, 16); }
+        internal static object TabImage3() { return Blank(16, 16); }
+        internal static object TabImage4() { return Blank(16, 16); }
+        internal static object TabImage5() { return Blank(16, 16); }
+        internal static object TabImage6() { return Blank(16, 16); }
     }
 }

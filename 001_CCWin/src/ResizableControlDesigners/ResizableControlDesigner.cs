@@ -83,7 +83,7 @@ namespace ResizableControlDesigners
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void RunStartupAction() { Bootstrap2.StartupHelper.FoBoqeDzCfXQm(); }
+        internal static void RunStartupAction() { Bootstrap.StartupHelper.InitializeDesigner(); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetComponent(object designer) { return ((ComponentDesigner)designer).Component; }
@@ -92,7 +92,7 @@ namespace ResizableControlDesigners
         internal static object GetComponentProperties(object component) { return TypeDescriptor.GetProperties(component); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLookupKey(int key) { return Localization.ResourceLookup.D7AaofgQXX(key); }
+        internal static object GetLookupKey(int key) { return Localization.ResourceLookup.GetString(key); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object FindPropertyByName(object properties, object name) { return ((PropertyDescriptorCollection)properties)[(string)name]; }
@@ -109,6 +109,6 @@ namespace ResizableControlDesigners
         [MethodImpl(MethodImplOptions.NoInlining)]
         static ResizableControlDesigner() { InitializeStaticState(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void InitializeStaticState() { StartupHelper.StartupHelper.kLjw4iIsCLsZtxc4lksN0j(); }
+        internal static void InitializeStaticState() { StartupHelper.StartupHelper.InitializeDesigner(); }
     }
 }

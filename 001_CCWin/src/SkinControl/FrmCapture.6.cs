@@ -49,7 +49,7 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string GetString(int a)
         {
-            return (string)Localization.ResourceLookup.D7AaofgQXX(a);
+            return (string)Localization.ResourceLookup.GetString(a);
         }
     }
 }

@@ -1022,7 +1022,7 @@ namespace CCWin.SkinControl
 
         private static string GetResourceString(int id)
         {
-            return (string)Localization.ResourceLookup.D7AaofgQXX(id);
+            return (string)Localization.ResourceLookup.GetString(id);
         }
     }
 }

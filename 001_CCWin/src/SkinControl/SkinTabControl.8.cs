@@ -165,25 +165,25 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage1()
         {
-            return Properties.Resources.e2uxtY2uiY();
+            return Properties.Resources.TabImage1();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage2()
         {
-            return Properties.Resources.OUkxxYPVdS();
+            return Properties.Resources.TabImage2();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage3()
         {
-            return Properties.Resources.zQctxwGHoK();
+            return Properties.Resources.TabImage3();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage4()
         {
-            return Properties.Resources.HpdtH4qHIl();
+            return Properties.Resources.TabImage4();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,13 +195,13 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage5()
         {
-            return Properties.Resources.vr1tPUlXat();
+            return Properties.Resources.TabImage5();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage6()
         {
-            return Properties.Resources.AG1tLlgZm5();
+            return Properties.Resources.TabImage6();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

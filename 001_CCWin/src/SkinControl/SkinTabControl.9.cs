@@ -136,7 +136,7 @@ namespace CCWin.SkinControl
 
         internal static object GetImageByIndex(int id)
         {
-            return Localization.ResourceLookup.D7AaofgQXX(id);
+            return Localization.ResourceLookup.GetString(id);
         }
 
         internal static Size GetItemSize(object control)

@@ -1127,7 +1127,7 @@ namespace CCWin.SkinControl
         {
             if (xtheme == null)
             {
-                throw new ArgumentNullException((string)Localization.ResourceLookup.D7AaofgQXX(14808));
+                throw new ArgumentNullException((string)Localization.ResourceLookup.GetString(14808));
             }
 
             _xtheme = xtheme;

@@ -83,7 +83,7 @@ namespace SkinTabDesign
 
         private static string GetLocalizedText(int id)
         {
-            return (string)Localization.ResourceLookup.D7AaofgQXX(id);
+            return (string)Localization.ResourceLookup.GetString(id);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace TextRendering
         [MethodImpl(MethodImplOptions.NoInlining)]
         static TextRenderingScope() { InitializeStatics(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void PrepareRuntime() { Bootstrap2.StartupHelper.Initialize(); }
+        internal static void PrepareRuntime() { Bootstrap.StartupHelper.Initialize(); }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsEnabled() { return true; }
         [MethodImpl(MethodImplOptions.NoInlining)]
