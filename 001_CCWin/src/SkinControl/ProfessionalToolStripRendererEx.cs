@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.Resources;
 using CCWin.SkinClass;
-using SkinRendering2;
+using SkinRendering.ToolStripPainting;
 
 namespace CCWin.SkinControl
 {

@@ -187,7 +187,7 @@ namespace CCWin.SkinControl
             SmoothingModeGraphics smoothingModeGraphics = new SmoothingModeGraphics(graphics);
             if (Back == null)
             {
-                SkinRendering3.SkinPainter.PaintGradientCore(graphics, rect, TrackBack, Border, InnerBorder, RadiusStyle, Radius, opacity, true, Glass, LinearGradientMode.Vertical);
+                SkinRendering.ProgressBarPainting.SkinPainter.PaintGradientCore(graphics, rect, TrackBack, Border, InnerBorder, RadiusStyle, Radius, opacity, true, Glass, LinearGradientMode.Vertical);
             }
             else
             {
@@ -209,7 +209,7 @@ namespace CCWin.SkinControl
                 if (BarBack == null)
                 {
                     barRect.Height -= 1;
-                    SkinRendering3.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, BarRadiusStyle, BarRadius, opacity, false, BarGlass, LinearGradientMode.Vertical);
+                    SkinRendering.ProgressBarPainting.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, BarRadiusStyle, BarRadius, opacity, false, BarGlass, LinearGradientMode.Vertical);
                 }
                 else if (BarBackStyle == 0)
                 {
@@ -250,7 +250,7 @@ namespace CCWin.SkinControl
                     path.AddEllipse(barRect);
                     graphics.SetClip(path, CombineMode.Intersect);
                 }
-                SkinRendering3.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, RoundStyle.None, 8, opacity, false, BarGlass, LinearGradientMode.Vertical);
+                SkinRendering.ProgressBarPainting.SkinPainter.PaintGradientCore(graphics, barRect, TrackFore, Border, InnerBorder, RoundStyle.None, 8, opacity, false, BarGlass, LinearGradientMode.Vertical);
                 using (var brush = new LinearGradientBrush(barRect, InnerBorder, Color.Transparent, 0f))
                 {
                     var barRectBlend = new Blend();

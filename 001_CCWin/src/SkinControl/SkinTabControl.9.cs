@@ -191,7 +191,7 @@ namespace CCWin.SkinControl
 
         internal static void FillRectangleWithBrush(object graphics, object brush, Rectangle rect)
         {
-            SkinRendering2.SkinPainter.FillRectangleWithBrush(graphics, brush, rect);
+            SkinRendering.ToolStripPainting.SkinPainter.FillRectangleWithBrush(graphics, brush, rect);
         }
 
         internal static Rectangle GetDisplayRectangle2(object control)
@@ -356,12 +356,12 @@ namespace CCWin.SkinControl
 
         internal static void SetColorBlendPositions(object blend, object positions)
         {
-            SkinRendering2.SkinPainter.SetColorBlendPositions(blend, positions);
+            SkinRendering.ToolStripPainting.SkinPainter.SetColorBlendPositions(blend, positions);
         }
 
         internal static void SetColorBlendColors(object blend, object colors)
         {
-            SkinRendering2.SkinPainter.SetColorBlendColors(blend, colors);
+            SkinRendering.ToolStripPainting.SkinPainter.SetColorBlendColors(blend, colors);
         }
 
         internal static void SetInterpolationColors(object brush, object blend)

@@ -7,7 +7,7 @@ using CCWin.SkinClass;
 using CCWin.SkinControl;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-namespace SkinRendering3
+namespace SkinRendering.ProgressBarPainting
 {
 	internal class SkinPainter
 	{

@@ -1,4 +1,4 @@
-namespace SkinRendering2
+namespace SkinRendering.ToolStripPainting
 {
 	internal class SkinPainter
 	{
