@@ -3,48 +3,48 @@ namespace SkinRendering.ToolStripPainting
 	internal class SkinPainter
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PaintRoundedGradient(object a, System.Drawing.Rectangle b, System.Drawing.Color c, System.Drawing.Color e, System.Drawing.Color f, CCWin.SkinClass.RoundStyle g, bool h, bool i, System.Drawing.Drawing2D.LinearGradientMode m)
+		internal static void PaintRoundedGradient(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
-			SkinPainter.PaintGradientWithRadius(a, b, c, e, f, g, 8, h, i, m);
+			SkinPainter.PaintGradientWithRadius(graphics, rect, baseColor, borderColor, innerBorderColor, style, 8, drawBorder, drawGlass, mode);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PaintGradientWithDefaultRatio(object a, System.Drawing.Rectangle b, System.Drawing.Color c, System.Drawing.Color e, System.Drawing.Color f, CCWin.SkinClass.RoundStyle g, int h, bool i, bool m, System.Drawing.Drawing2D.LinearGradientMode n)
+		internal static void PaintGradientWithDefaultRatio(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
-			SkinPainter.PaintGradientAtRatio(a, b, c, e, f, g, h, 0.45f, i, m, n);
+			SkinPainter.PaintGradientAtRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PaintGradientCore(object a, System.Drawing.Rectangle b, System.Drawing.Color c, System.Drawing.Color e, System.Drawing.Color f, CCWin.SkinClass.RoundStyle g, int h, float i, bool m, bool n, System.Drawing.Drawing2D.LinearGradientMode o)
+		internal static void PaintGradientCore(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
-			if (m)
+			if (drawBorder)
 			{
-				b.Width -= 1;
+				rect.Width -= 1;
 			}
-			if (m)
+			if (drawBorder)
 			{
-				b.Height -= 1;
+				rect.Height -= 1;
 			}
-			if (b.Width < 1)
+			if (rect.Width < 1)
 			{
 				return;
 			}
-			if (b.Height < 1)
+			if (rect.Height < 1)
 			{
 				return;
 			}
-			System.Drawing.Drawing2D.LinearGradientBrush linearGradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(b, SkinPainter.TransparentColor(), SkinPainter.TransparentColor(), o);
+			System.Drawing.Drawing2D.LinearGradientBrush linearGradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, SkinPainter.TransparentColor(), SkinPainter.TransparentColor(), mode);
 			try
 			{
-				System.Drawing.Color c2 = SkinPainter.AdjustColor(c, 0, 35, 24, 9);
-				System.Drawing.Color c3 = SkinPainter.AdjustColor(c, 0, 13, 8, 3);
-				System.Drawing.Color c4 = c;
-				System.Drawing.Color c5 = SkinPainter.AdjustColor(c, 0, 35, 24, 9);
+				System.Drawing.Color c2 = SkinPainter.AdjustColor(baseColor, 0, 35, 24, 9);
+				System.Drawing.Color c3 = SkinPainter.AdjustColor(baseColor, 0, 13, 8, 3);
+				System.Drawing.Color c4 = baseColor;
+				System.Drawing.Color c5 = SkinPainter.AdjustColor(baseColor, 0, 35, 24, 9);
 				System.Drawing.Drawing2D.ColorBlend colorBlend = new System.Drawing.Drawing2D.ColorBlend();
-				float[] array = new float[4];
-				SkinPainter.SetColorBlendPositions(colorBlend, array);
-				array[0] = 0f;
-				array[1] = i;
-				array[2] = i + 0.05f;
-				array[3] = 1f;
+				float[] positions = new float[4];
+				SkinPainter.SetColorBlendPositions(colorBlend, positions);
+				positions[0] = 0f;
+				positions[1] = basePosition;
+				positions[2] = basePosition + 0.05f;
+				positions[3] = 1f;
 				SkinPainter.SetColorBlendColors(colorBlend, new System.Drawing.Color[]
 				{
 					c2,
@@ -53,9 +53,9 @@ namespace SkinRendering.ToolStripPainting
 					c5
 				});
 				SkinPainter.SetInterpolationColors(linearGradientBrush, colorBlend);
-				System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(c);
+				System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(baseColor);
 				System.Drawing.Brush brush;
-				if (n)
+				if (drawGlass)
 				{
 					brush = linearGradientBrush;
 				}
@@ -64,12 +64,12 @@ namespace SkinRendering.ToolStripPainting
 					brush = solidBrush;
 				}
 				System.Drawing.Brush brush2 = brush;
-				if (g != CCWin.SkinClass.RoundStyle.None)
+				if (style != CCWin.SkinClass.RoundStyle.None)
 				{
-					System.Drawing.Drawing2D.GraphicsPath graphicsPath = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(b, h, g, false);
+					System.Drawing.Drawing2D.GraphicsPath graphicsPath = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(rect, roundWidth, style, false);
 					try
 					{
-						SkinPainter.FillPathWithBrush(a, brush2, graphicsPath);
+						SkinPainter.FillPathWithBrush(graphics, brush2, graphicsPath);
 					}
 					finally
 					{
@@ -78,38 +78,38 @@ namespace SkinRendering.ToolStripPainting
 							SkinPainter.DisposeObject(graphicsPath);
 						}
 					}
-					if (n)
+					if (drawGlass)
 					{
-						System.Drawing.RectangleF glassRect = SkinPainter.ToRectangleF(b);
-						if (o == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
+						System.Drawing.RectangleF glassRect = SkinPainter.ToRectangleF(rect);
+						if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 						{
-							glassRect.Y = (float)b.Y + (float)b.Height * i;
-							glassRect.Height = ((float)b.Height - (float)b.Height * i) * 2f;
+							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
+							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect.X = (float)b.X + (float)b.Width * i;
-							glassRect.Width = ((float)b.Width - (float)b.Width * i) * 2f;
+							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
+							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
 						}
-						SkinPainter.DrawGlassEffect(a, glassRect, 170, 0);
-						if (c.A > 0)
+						SkinPainter.DrawGlassEffect(graphics, glassRect, 170, 0);
+						if (baseColor.A > 0)
 						{
-							System.Drawing.Rectangle rect = b;
-							if (o == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
+							System.Drawing.Rectangle highlightRect = rect;
+							if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 							{
-								rect.Height = (int)((float)rect.Height * i);
+								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
 							}
 							else
 							{
-								rect.Width = (int)((float)b.Width * i);
+								highlightRect.Width = (int)((float)rect.Width * basePosition);
 							}
-							System.Drawing.Drawing2D.GraphicsPath graphicsPath2 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(rect, h, CCWin.SkinClass.RoundStyle.Top, false);
+							System.Drawing.Drawing2D.GraphicsPath graphicsPath2 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(highlightRect, roundWidth, CCWin.SkinClass.RoundStyle.Top, false);
 							try
 							{
 								System.Drawing.SolidBrush solidBrush2 = new System.Drawing.SolidBrush(SkinPainter.ColorFromArgb(128, 255, 255, 255));
 								try
 								{
-									SkinPainter.FillPathWithBrush(a, solidBrush2, graphicsPath2);
+									SkinPainter.FillPathWithBrush(graphics, solidBrush2, graphicsPath2);
 								}
 								finally
 								{
@@ -128,15 +128,15 @@ namespace SkinRendering.ToolStripPainting
 							}
 						}
 					}
-					if (m)
+					if (drawBorder)
 					{
-						System.Drawing.Drawing2D.GraphicsPath graphicsPath3 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(b, h, g, false);
+						System.Drawing.Drawing2D.GraphicsPath graphicsPath3 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(rect, roundWidth, style, false);
 						try
 						{
-							System.Drawing.Pen pen = new System.Drawing.Pen(e);
+							System.Drawing.Pen pen = new System.Drawing.Pen(borderColor);
 							try
 							{
-								SkinPainter.DrawOutlinePath(a, pen, graphicsPath3);
+								SkinPainter.DrawOutlinePath(graphics, pen, graphicsPath3);
 							}
 							finally
 							{
@@ -153,14 +153,14 @@ namespace SkinRendering.ToolStripPainting
 								SkinPainter.DisposeObject(graphicsPath3);
 							}
 						}
-						b.Inflate(-1, -1);
-						System.Drawing.Drawing2D.GraphicsPath graphicsPath4 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(b, h, g, false);
+						rect.Inflate(-1, -1);
+						System.Drawing.Drawing2D.GraphicsPath graphicsPath4 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(rect, roundWidth, style, false);
 						try
 						{
-							System.Drawing.Pen pen = new System.Drawing.Pen(f);
+							System.Drawing.Pen pen = new System.Drawing.Pen(innerBorderColor);
 							try
 							{
-								SkinPainter.DrawOutlinePath(a, pen, graphicsPath4);
+								SkinPainter.DrawOutlinePath(graphics, pen, graphicsPath4);
 							}
 							finally
 							{
@@ -181,36 +181,36 @@ namespace SkinRendering.ToolStripPainting
 				}
 				else
 				{
-					SkinPainter.FillRectangleWithBrush(a, brush2, b);
-					if (n)
+					SkinPainter.FillRectangleWithBrush(graphics, brush2, rect);
+					if (drawGlass)
 					{
-						System.Drawing.RectangleF glassRect2 = SkinPainter.ToRectangleF(b);
-						if (o == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
+						System.Drawing.RectangleF glassRect2 = SkinPainter.ToRectangleF(rect);
+						if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 						{
-							glassRect2.Y = (float)b.Y + (float)b.Height * i;
-							glassRect2.Height = ((float)b.Height - (float)b.Height * i) * 2f;
+							glassRect2.Y = (float)rect.Y + (float)rect.Height * basePosition;
+							glassRect2.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect2.X = (float)b.X + (float)b.Width * i;
-							glassRect2.Width = ((float)b.Width - (float)b.Width * i) * 2f;
+							glassRect2.X = (float)rect.X + (float)rect.Width * basePosition;
+							glassRect2.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
 						}
-						SkinPainter.DrawGlassEffect(a, glassRect2, 200, 0);
-						if (c.A > 80)
+						SkinPainter.DrawGlassEffect(graphics, glassRect2, 200, 0);
+						if (baseColor.A > 80)
 						{
-							System.Drawing.Rectangle rect2 = b;
-							if (o == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
+							System.Drawing.Rectangle highlightRect = rect;
+							if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 							{
-								rect2.Height = (int)((float)rect2.Height * i);
+								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
 							}
 							else
 							{
-								rect2.Width = (int)((float)b.Width * i);
+								highlightRect.Width = (int)((float)rect.Width * basePosition);
 							}
 							System.Drawing.SolidBrush solidBrush3 = new System.Drawing.SolidBrush(SkinPainter.ColorFromArgb(128, 255, 255, 255));
 							try
 							{
-								SkinPainter.FillRectangleWithBrush(a, solidBrush3, rect2);
+								SkinPainter.FillRectangleWithBrush(graphics, solidBrush3, highlightRect);
 							}
 							finally
 							{
@@ -221,12 +221,12 @@ namespace SkinRendering.ToolStripPainting
 							}
 						}
 					}
-					if (m)
+					if (drawBorder)
 					{
-						System.Drawing.Pen pen2 = new System.Drawing.Pen(e);
+						System.Drawing.Pen pen2 = new System.Drawing.Pen(borderColor);
 						try
 						{
-							SkinPainter.DrawRectangleOutline(a, pen2, b);
+							SkinPainter.DrawRectangleOutline(graphics, pen2, rect);
 						}
 						finally
 						{
@@ -235,11 +235,11 @@ namespace SkinRendering.ToolStripPainting
 								SkinPainter.DisposeObject(pen2);
 							}
 						}
-						b.Inflate(-1, -1);
-						System.Drawing.Pen pen = new System.Drawing.Pen(f);
+						rect.Inflate(-1, -1);
+						System.Drawing.Pen pen = new System.Drawing.Pen(innerBorderColor);
 						try
 						{
-							SkinPainter.DrawRectangleOutline(a, pen, b);
+							SkinPainter.DrawRectangleOutline(graphics, pen, rect);
 						}
 						finally
 						{
@@ -261,109 +261,109 @@ namespace SkinRendering.ToolStripPainting
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DrawArrow(object a, System.Drawing.Rectangle b, System.Windows.Forms.ArrowDirection c, object e)
+		internal static void DrawArrow(object graphics, System.Drawing.Rectangle rect, System.Windows.Forms.ArrowDirection direction, object brush)
 		{
-			System.Drawing.Point point = new System.Drawing.Point(b.Left + b.Width / 2, b.Top + b.Height / 2);
-			System.Drawing.Point[] array = null;
-			switch (c)
+			System.Drawing.Point center = new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+			System.Drawing.Point[] points = null;
+			switch (direction)
 			{
 			case System.Windows.Forms.ArrowDirection.Up:
 			{
 				System.Drawing.Point[] array2 = new System.Drawing.Point[]
 				{
-					new System.Drawing.Point(point.X - 3, point.Y + 2),
-					new System.Drawing.Point(point.X + 3, point.Y + 2),
-					new System.Drawing.Point(point.X, point.Y - 2)
+					new System.Drawing.Point(center.X - 3, center.Y + 2),
+					new System.Drawing.Point(center.X + 3, center.Y + 2),
+					new System.Drawing.Point(center.X, center.Y - 2)
 				};
-				array = array2;
+				points = array2;
 				break;
 			}
 			case System.Windows.Forms.ArrowDirection.Left:
 			{
 				System.Drawing.Point[] array2 = new System.Drawing.Point[]
 				{
-					new System.Drawing.Point(point.X + 2, point.Y - 3),
-					new System.Drawing.Point(point.X + 2, point.Y + 3),
-					new System.Drawing.Point(point.X - 1, point.Y)
+					new System.Drawing.Point(center.X + 2, center.Y - 3),
+					new System.Drawing.Point(center.X + 2, center.Y + 3),
+					new System.Drawing.Point(center.X - 1, center.Y)
 				};
-				array = array2;
+				points = array2;
 				break;
 			}
 			case System.Windows.Forms.ArrowDirection.Right:
 			{
 				System.Drawing.Point[] array2 = new System.Drawing.Point[]
 				{
-					new System.Drawing.Point(point.X - 2, point.Y - 3),
-					new System.Drawing.Point(point.X - 2, point.Y + 3),
-					new System.Drawing.Point(point.X + 1, point.Y)
+					new System.Drawing.Point(center.X - 2, center.Y - 3),
+					new System.Drawing.Point(center.X - 2, center.Y + 3),
+					new System.Drawing.Point(center.X + 1, center.Y)
 				};
-				array = array2;
+				points = array2;
 				break;
 			}
 			default:
 			{
 				System.Drawing.Point[] array2 = new System.Drawing.Point[]
 				{
-					new System.Drawing.Point(point.X - 3, point.Y - 1),
-					new System.Drawing.Point(point.X + 3, point.Y - 1),
-					new System.Drawing.Point(point.X, point.Y + 2)
+					new System.Drawing.Point(center.X - 3, center.Y - 1),
+					new System.Drawing.Point(center.X + 3, center.Y - 1),
+					new System.Drawing.Point(center.X, center.Y + 2)
 				};
-				array = array2;
+				points = array2;
 				break;
 			}
 			}
-			SkinPainter.FillPolygonWithBrush(a, e, array);
+			SkinPainter.FillPolygonWithBrush(graphics, brush, points);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static System.Drawing.Color OffsetColor(System.Drawing.Color a, int b, int c, int e, int f)
+		internal static System.Drawing.Color OffsetColor(System.Drawing.Color color, int alpha, int red, int green, int blue)
 		{
-			int a2 = (int)a.A;
-			int a3 = (int)a.R;
-			int a4 = (int)a.G;
-			int a5 = (int)a.B;
-			if (b + a2 > 255)
+			int baseAlpha = (int)color.A;
+			int baseRed = (int)color.R;
+			int baseGreen = (int)color.G;
+			int baseBlue = (int)color.B;
+			if (alpha + baseAlpha > 255)
 			{
-				b = 255;
+				alpha = 255;
 			}
 			else
 			{
-				b = SkinPainter.MaxInt(0, b + a2);
+				alpha = SkinPainter.MaxInt(0, alpha + baseAlpha);
 			}
-			if (c + a3 > 255)
+			if (red + baseRed > 255)
 			{
-				c = 255;
+				red = 255;
 			}
 			else
 			{
-				c = SkinPainter.MaxInt(0, c + a3);
+				red = SkinPainter.MaxInt(0, red + baseRed);
 			}
-			if (e + a4 > 255)
+			if (green + baseGreen > 255)
 			{
-				e = 255;
+				green = 255;
 			}
 			else
 			{
-				e = SkinPainter.MaxInt(0, e + a4);
+				green = SkinPainter.MaxInt(0, green + baseGreen);
 			}
-			if (f + a5 > 255)
+			if (blue + baseBlue > 255)
 			{
-				f = 255;
+				blue = 255;
 			}
 			else
 			{
-				f = SkinPainter.MaxInt(0, f + a5);
+				blue = SkinPainter.MaxInt(0, blue + baseBlue);
 			}
-			return SkinPainter.ColorFromArgb(b, c, e, f);
+			return SkinPainter.ColorFromArgb(alpha, red, green, blue);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PaintGradientWithRadius(object a, System.Drawing.Rectangle b, System.Drawing.Color c, System.Drawing.Color e, System.Drawing.Color f, CCWin.SkinClass.RoundStyle g, int h, bool i, bool m, System.Drawing.Drawing2D.LinearGradientMode n)
+		internal static void PaintGradientWithRadius(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
-			SkinPainter.PaintGradientWithDefaultRatio(a, b, c, e, f, g, h, i, m, n);
+			SkinPainter.PaintGradientWithDefaultRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void PaintGradientAtRatio(object a, System.Drawing.Rectangle b, System.Drawing.Color c, System.Drawing.Color e, System.Drawing.Color f, CCWin.SkinClass.RoundStyle g, int h, float i, bool m, bool n, System.Drawing.Drawing2D.LinearGradientMode o)
+		internal static void PaintGradientAtRatio(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
-			SkinPainter.PaintGradientCore(a, b, c, e, f, g, h, i, m, n, o);
+			SkinPainter.PaintGradientCore(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, basePosition, drawBorder, drawGlass, mode);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color TransparentColor()
@@ -371,24 +371,24 @@ namespace SkinRendering.ToolStripPainting
 			return System.Drawing.Color.Transparent;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static System.Drawing.Color AdjustColor(System.Drawing.Color a, int b, int c, int e, int f)
+		internal static System.Drawing.Color AdjustColor(System.Drawing.Color color, int alpha, int red, int green, int blue)
 		{
-			return SkinPainter.OffsetColor(a, b, c, e, f);
+			return SkinPainter.OffsetColor(color, alpha, red, green, blue);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetColorBlendPositions(object a, object b)
+		internal static void SetColorBlendPositions(object blend, object positions)
 		{
-			((System.Drawing.Drawing2D.ColorBlend)a).Positions = (float[])b;
+			((System.Drawing.Drawing2D.ColorBlend)blend).Positions = (float[])positions;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetColorBlendColors(object a, object b)
+		internal static void SetColorBlendColors(object blend, object colors)
 		{
-			((System.Drawing.Drawing2D.ColorBlend)a).Colors = (System.Drawing.Color[])b;
+			((System.Drawing.Drawing2D.ColorBlend)blend).Colors = (System.Drawing.Color[])colors;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void SetInterpolationColors(object a, object b)
+		internal static void SetInterpolationColors(object brush, object blend)
 		{
-			((System.Drawing.Drawing2D.LinearGradientBrush)a).InterpolationColors = (System.Drawing.Drawing2D.ColorBlend)b;
+			((System.Drawing.Drawing2D.LinearGradientBrush)brush).InterpolationColors = (System.Drawing.Drawing2D.ColorBlend)blend;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object CreateRoundedPath(System.Drawing.Rectangle rect, int radius, CCWin.SkinClass.RoundStyle style, bool correction)
@@ -396,54 +396,54 @@ namespace SkinRendering.ToolStripPainting
 			return CCWin.SkinClass.GraphicsPathHelper.CreatePath(rect, radius, style, correction);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void FillPathWithBrush(object a, object b, object c)
+		internal static void FillPathWithBrush(object graphics, object brush, object path)
 		{
-			((System.Drawing.Graphics)a).FillPath((System.Drawing.Brush)b, (System.Drawing.Drawing2D.GraphicsPath)c);
+			((System.Drawing.Graphics)graphics).FillPath((System.Drawing.Brush)brush, (System.Drawing.Drawing2D.GraphicsPath)path);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DisposeObject(object a)
+		internal static void DisposeObject(object disposable)
 		{
-			((System.IDisposable)a).Dispose();
+			((System.IDisposable)disposable).Dispose();
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static System.Drawing.RectangleF ToRectangleF(System.Drawing.Rectangle a)
+		internal static System.Drawing.RectangleF ToRectangleF(System.Drawing.Rectangle rect)
 		{
-			return a;
+			return rect;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DrawGlassEffect(object a, System.Drawing.RectangleF glassRect, int alphaCenter, int alphaSurround)
+		internal static void DrawGlassEffect(object graphics, System.Drawing.RectangleF glassRect, int alphaCenter, int alphaSurround)
 		{
-			CCWin.SkinControl.ControlPaintEx.DrawGlass((System.Drawing.Graphics)a, glassRect, alphaCenter, alphaSurround);
+			CCWin.SkinControl.ControlPaintEx.DrawGlass((System.Drawing.Graphics)graphics, glassRect, alphaCenter, alphaSurround);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static System.Drawing.Color ColorFromArgb(int a, int b, int c, int e)
+		internal static System.Drawing.Color ColorFromArgb(int alpha, int red, int green, int blue)
 		{
-			return System.Drawing.Color.FromArgb(a, b, c, e);
+			return System.Drawing.Color.FromArgb(alpha, red, green, blue);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DrawOutlinePath(object a, object b, object c)
+		internal static void DrawOutlinePath(object graphics, object pen, object path)
 		{
-			((System.Drawing.Graphics)a).DrawPath((System.Drawing.Pen)b, (System.Drawing.Drawing2D.GraphicsPath)c);
+			((System.Drawing.Graphics)graphics).DrawPath((System.Drawing.Pen)pen, (System.Drawing.Drawing2D.GraphicsPath)path);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void FillRectangleWithBrush(object a, object b, System.Drawing.Rectangle c)
+		internal static void FillRectangleWithBrush(object graphics, object brush, System.Drawing.Rectangle rect)
 		{
-			((System.Drawing.Graphics)a).FillRectangle((System.Drawing.Brush)b, c);
+			((System.Drawing.Graphics)graphics).FillRectangle((System.Drawing.Brush)brush, rect);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void DrawRectangleOutline(object a, object b, System.Drawing.Rectangle c)
+		internal static void DrawRectangleOutline(object graphics, object pen, System.Drawing.Rectangle rect)
 		{
-			((System.Drawing.Graphics)a).DrawRectangle((System.Drawing.Pen)b, c);
+			((System.Drawing.Graphics)graphics).DrawRectangle((System.Drawing.Pen)pen, rect);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static void FillPolygonWithBrush(object a, object b, object c)
+		internal static void FillPolygonWithBrush(object graphics, object brush, object points)
 		{
-			((System.Drawing.Graphics)a).FillPolygon((System.Drawing.Brush)b, (System.Drawing.Point[])c);
+			((System.Drawing.Graphics)graphics).FillPolygon((System.Drawing.Brush)brush, (System.Drawing.Point[])points);
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal static int MaxInt(int a, int b)
+		internal static int MaxInt(int first, int second)
 		{
-			return System.Math.Max(a, b);
+			return System.Math.Max(first, second);
 		}
 	}
 }
