@@ -32,8 +32,8 @@ namespace CCWin
                 long sumAlpha = 0;//Alpha像素值总数
                 int count = width * height;//像素点总数
 
-                for (int x = 0; x < height; x++) {
-                    for (int y = 0; y < width; y++) {
+                for (int row = 0; row < height; row++) {
+                    for (int column = 0; column < width; column++) {
                         //Blue->Green->Red->Alpha
                         sumBlue += bBits[0];
                         bBits += 1;

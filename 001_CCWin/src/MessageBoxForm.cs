@@ -165,10 +165,10 @@ namespace CCWin
             }
             this.InitializeMessage();
             this.InitializeMessageIconRectangle();
-            this.InitializeMessageMessageRectangle();
+            this.InitializeMessageRectangle();
             this.InitializeButtons();
-            Form form2 = window as Form;
-            if (form2 != null && form2.TopMost)
+            Form ownerForm = window as Form;
+            if (ownerForm != null && ownerForm.TopMost)
             {
                 this.TopMost = true;
             }
@@ -277,7 +277,7 @@ namespace CCWin
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InitializeMessageMessageRectangle()
+        private void InitializeMessageRectangle()
         {
             int top = this.m_IconRectangle.Y;
             int left;

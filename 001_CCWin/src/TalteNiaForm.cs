@@ -13,7 +13,7 @@ namespace CCWin
     {
 
         private List<IntPtr> bitmaps = new List<IntPtr>();
-        //这个窗体，作为CCSkinForm的主体走
+        //这个窗体，作为TalteNiaMain的主体走
         private TalteNiaMain mySkinForm;
 
         private System.ComponentModel.IContainer components = null;
@@ -109,93 +109,93 @@ namespace CCWin
             else
                 alpha = 180;
             CornerColors[0] = Color.FromArgb(alpha, mySkinForm.ShadowColor);
-            Size corSize = new Size(mySkinForm.ShadowWidth + mySkinForm.Radius, mySkinForm.ShadowWidth + mySkinForm.Radius);
-            Size Sizeoh = new Size(mySkinForm.ShadowWidth, this.Size.Height - corSize.Height * 2);
-            Size Sizeow = new Size(this.Size.Width - corSize.Width * 2, mySkinForm.ShadowWidth);
-            DrawLines(g, corSize, Sizeoh, Sizeow);
-            DrawCorners(g, corSize);
+            Size cornerSize = new Size(mySkinForm.ShadowWidth + mySkinForm.Radius, mySkinForm.ShadowWidth + mySkinForm.Radius);
+            Size verticalEdgeSize = new Size(mySkinForm.ShadowWidth, this.Size.Height - cornerSize.Height * 2);
+            Size horizontalEdgeSize = new Size(this.Size.Width - cornerSize.Width * 2, mySkinForm.ShadowWidth);
+            DrawLines(g, cornerSize, verticalEdgeSize, horizontalEdgeSize);
+            DrawCorners(g, cornerSize);
         }
 
-        private void DrawCorners(Graphics g, Size corSize)
+        private void DrawCorners(Graphics g, Size cornerSize)
         {
             Action<int> draw = (i) =>
             {
                 using (GraphicsPath path = new GraphicsPath())
                 {
-                    Size csize = new Size(corSize.Width * 2, corSize.Height * 2);
-                    Size cSize1 = new Size(mySkinForm.Radius * 2, mySkinForm.Radius * 2);
+                    Size arcSize = new Size(cornerSize.Width * 2, cornerSize.Height * 2);
+                    Size innerArcSize = new Size(mySkinForm.Radius * 2, mySkinForm.Radius * 2);
 
-                    Point cp;
+                    Point arcLocation;
                     Point point1, point2;
-                    PointF ptf;
+                    PointF centerPoint;
                     float fAngle;
-                    Rectangle r;
+                    Rectangle arcRect;
                     switch (i)
                     {
                         case 1:
                             {
-                                cp = new Point(0, 0);
+                                arcLocation = new Point(0, 0);
                                 fAngle = 180;
-                                ptf = new PointF(csize.Width - cSize1.Width * 0.5f, csize.Height - cSize1.Height * 0.5f);
-                                point1 = new Point(corSize.Width, mySkinForm.ShadowWidth);
-                                point2 = new Point(mySkinForm.ShadowWidth, corSize.Height);
+                                centerPoint = new PointF(arcSize.Width - innerArcSize.Width * 0.5f, arcSize.Height - innerArcSize.Height * 0.5f);
+                                point1 = new Point(cornerSize.Width, mySkinForm.ShadowWidth);
+                                point2 = new Point(mySkinForm.ShadowWidth, cornerSize.Height);
                                 break;
                             }
                         case 3:
                             {
-                                cp = new Point(Width - csize.Width, 0);
+                                arcLocation = new Point(Width - arcSize.Width, 0);
                                 fAngle = 270;
-                                ptf = new PointF(cp.X + cSize1.Width * 0.5f, csize.Height - cSize1.Height * 0.5f);
-                                point1 = new Point(Width - mySkinForm.ShadowWidth, corSize.Height);
-                                point2 = new Point(Width - corSize.Width, mySkinForm.ShadowWidth);
+                                centerPoint = new PointF(arcLocation.X + innerArcSize.Width * 0.5f, arcSize.Height - innerArcSize.Height * 0.5f);
+                                point1 = new Point(Width - mySkinForm.ShadowWidth, cornerSize.Height);
+                                point2 = new Point(Width - cornerSize.Width, mySkinForm.ShadowWidth);
                                 break;
                             }
                         case 7:
                             {
-                                cp = new Point(0, Height - csize.Height);
+                                arcLocation = new Point(0, Height - arcSize.Height);
                                 fAngle = 90;
-                                ptf = new PointF(csize.Width - cSize1.Width * 0.5f, cp.Y + cSize1.Height * 0.5f);
-                                point1 = new Point(mySkinForm.ShadowWidth, Height - corSize.Height);
-                                point2 = new Point(corSize.Width, Height - mySkinForm.ShadowWidth);
+                                centerPoint = new PointF(arcSize.Width - innerArcSize.Width * 0.5f, arcLocation.Y + innerArcSize.Height * 0.5f);
+                                point1 = new Point(mySkinForm.ShadowWidth, Height - cornerSize.Height);
+                                point2 = new Point(cornerSize.Width, Height - mySkinForm.ShadowWidth);
                                 break;
                             }
                         default:
                             {
-                                cp = new Point(Width - csize.Width, Height - csize.Height);
+                                arcLocation = new Point(Width - arcSize.Width, Height - arcSize.Height);
                                 fAngle = 0;
-                                ptf = new PointF(cp.X + cSize1.Width * 0.5f, cp.Y + cSize1.Height * 0.5f);
-                                point1 = new Point(Width - corSize.Width, Height - mySkinForm.ShadowWidth);
-                                point2 = new Point(Width - mySkinForm.ShadowWidth, Height - corSize.Height);
+                                centerPoint = new PointF(arcLocation.X + innerArcSize.Width * 0.5f, arcLocation.Y + innerArcSize.Height * 0.5f);
+                                point1 = new Point(Width - cornerSize.Width, Height - mySkinForm.ShadowWidth);
+                                point2 = new Point(Width - mySkinForm.ShadowWidth, Height - cornerSize.Height);
                                 break;
                             }
                     }
-                    r = new Rectangle(cp, csize);
-                    Point innerPoint = new Point(cp.X + (csize.Width - cSize1.Width) / 2, cp.Y + (csize.Height - cSize1.Height) / 2);
-                    Rectangle r1 = new Rectangle(innerPoint, cSize1);
-                    path.AddArc(r, fAngle, 90);
+                    arcRect = new Rectangle(arcLocation, arcSize);
+                    Point innerPoint = new Point(arcLocation.X + (arcSize.Width - innerArcSize.Width) / 2, arcLocation.Y + (arcSize.Height - innerArcSize.Height) / 2);
+                    Rectangle innerArcRect = new Rectangle(innerPoint, innerArcSize);
+                    path.AddArc(arcRect, fAngle, 90);
                     if (mySkinForm.Radius > 3)
                     {
-                        path.AddArc(r1, fAngle + 90, -90);
+                        path.AddArc(innerArcRect, fAngle + 90, -90);
                     }
                     else
                     {
                         path.AddLine(point1, point2);
                     }
 
-                    using (PathGradientBrush pthGrBrush = new PathGradientBrush(path))
+                    using (PathGradientBrush pathBrush = new PathGradientBrush(path))
                     {
-                        Color[] clr = new Color[2];
-                        float[] fs = new float[2];
+                        Color[] colors = new Color[2];
+                        float[] positions = new float[2];
                         ColorBlend blend = new ColorBlend();
-                        clr[0] = CornerColors[1];
-                        clr[1] = CornerColors[0];
-                        fs[0] = 0.0f;
-                        fs[1] = 1.0f;
-                        blend.Colors = clr;
-                        blend.Positions = fs;
-                        pthGrBrush.InterpolationColors = blend;
-                        pthGrBrush.CenterPoint = ptf;
-                        g.FillPath(pthGrBrush, path);
+                        colors[0] = CornerColors[1];
+                        colors[1] = CornerColors[0];
+                        positions[0] = 0.0f;
+                        positions[1] = 1.0f;
+                        blend.Colors = colors;
+                        blend.Positions = positions;
+                        pathBrush.InterpolationColors = blend;
+                        pathBrush.CenterPoint = centerPoint;
+                        g.FillPath(pathBrush, path);
                     }
                 }
             };
@@ -205,21 +205,21 @@ namespace CCWin
             draw(9);
         }
 
-        private void DrawLines(Graphics g, Size corSize, Size Sizeoh, Size Sizeow)
+        private void DrawLines(Graphics g, Size cornerSize, Size verticalEdgeSize, Size horizontalEdgeSize)
         {
-            Rectangle topRect = new Rectangle(new Point(corSize.Width, 0), Sizeow);
-            Rectangle leftRect = new Rectangle(new Point(0, corSize.Width), Sizeoh);
-            Rectangle rightRect = new Rectangle(new Point(this.Size.Width - mySkinForm.ShadowWidth, corSize.Width), Sizeoh);
-            Rectangle bottomRect = new Rectangle(new Point(corSize.Width, this.Size.Height - mySkinForm.ShadowWidth), Sizeow);
-            using (LinearGradientBrush brush = new LinearGradientBrush(topRect, ShadowColors[1], ShadowColors[0], LinearGradientMode.Vertical))
-            using (LinearGradientBrush brush1 = new LinearGradientBrush(leftRect, ShadowColors[1], ShadowColors[0], LinearGradientMode.Horizontal))
-            using (LinearGradientBrush brush2 = new LinearGradientBrush(rightRect, ShadowColors[0], ShadowColors[1], LinearGradientMode.Horizontal))
-            using (LinearGradientBrush brush3 = new LinearGradientBrush(bottomRect, ShadowColors[0], ShadowColors[1], LinearGradientMode.Vertical))
+            Rectangle topRect = new Rectangle(new Point(cornerSize.Width, 0), horizontalEdgeSize);
+            Rectangle leftRect = new Rectangle(new Point(0, cornerSize.Width), verticalEdgeSize);
+            Rectangle rightRect = new Rectangle(new Point(this.Size.Width - mySkinForm.ShadowWidth, cornerSize.Width), verticalEdgeSize);
+            Rectangle bottomRect = new Rectangle(new Point(cornerSize.Width, this.Size.Height - mySkinForm.ShadowWidth), horizontalEdgeSize);
+            using (LinearGradientBrush topBrush = new LinearGradientBrush(topRect, ShadowColors[1], ShadowColors[0], LinearGradientMode.Vertical))
+            using (LinearGradientBrush leftBrush = new LinearGradientBrush(leftRect, ShadowColors[1], ShadowColors[0], LinearGradientMode.Horizontal))
+            using (LinearGradientBrush rightBrush = new LinearGradientBrush(rightRect, ShadowColors[0], ShadowColors[1], LinearGradientMode.Horizontal))
+            using (LinearGradientBrush bottomBrush = new LinearGradientBrush(bottomRect, ShadowColors[0], ShadowColors[1], LinearGradientMode.Vertical))
             {
-                g.FillRectangle(brush, topRect);
-                g.FillRectangle(brush1, leftRect);
-                g.FillRectangle(brush2, rightRect);
-                g.FillRectangle(brush3, bottomRect);
+                g.FillRectangle(topBrush, topRect);
+                g.FillRectangle(leftBrush, leftRect);
+                g.FillRectangle(rightBrush, rightRect);
+                g.FillRectangle(bottomBrush, bottomRect);
             }
         }
 
@@ -227,9 +227,9 @@ namespace CCWin
         {
             get
             {
-                CreateParams Result = base.CreateParams;
-                Result.ExStyle |= 0x80000;
-                return Result;
+                CreateParams createParams = base.CreateParams;
+                createParams.ExStyle |= 0x80000;
+                return createParams;
             }
         }
 
@@ -237,8 +237,8 @@ namespace CCWin
         {
             public static void SetTaskMenu(Form form)
             {
-                int oldstyle1 = NativeMethods.GetWindowLong(new HandleRef(form, form.Handle), -16);
-                NativeMethods.SetWindowLong(new HandleRef(form, form.Handle), -16, oldstyle1 | 0x80000 | 0x20000);
+                int oldStyle = NativeMethods.GetWindowLong(new HandleRef(form, form.Handle), -16);
+                NativeMethods.SetWindowLong(new HandleRef(form, form.Handle), -16, oldStyle | 0x80000 | 0x20000);
             }
         }
 
@@ -253,7 +253,7 @@ namespace CCWin
             Bitmap canvas;
             Graphics g;
             tar = rec;
-            Rectangle rec1 = new Rectangle(mySkinForm.ShadowWidth - 1, mySkinForm.ShadowWidth - 1, mySkinForm.Width + 1, mySkinForm.Height + 1);
+            Rectangle innerRect = new Rectangle(mySkinForm.ShadowWidth - 1, mySkinForm.ShadowWidth - 1, mySkinForm.Width + 1, mySkinForm.Height + 1);
             canvas = new Bitmap(tar.Width, tar.Height, PixelFormat.Format32bppArgb);
             g = Graphics.FromImage(canvas);
             using (Pen pen = new Pen(Color.FromArgb(30, clr), mySkinForm.ShadowWidth * 2 - 2))
@@ -262,7 +262,7 @@ namespace CCWin
             }
             using (Pen pen = new Pen(Color.FromArgb(60, clr)))
             {
-                g.DrawRectangle(pen, rec1);
+                g.DrawRectangle(pen, innerRect);
             }
             g.Flush();
             g.Dispose();
@@ -323,7 +323,7 @@ namespace CCWin
                 hBitMap = CommonHelperMelmeza.GetBitMapInptr(canvas, Color.FromArgb(0), bitmaps);
                 oldBits = NativeMethods.SelectObject(memdc, hBitMap);
                 blendFunc.BlendOp = 0;
-                blendFunc.SourceConstantAlpha = byte.Parse("80"); //透明度
+                blendFunc.SourceConstantAlpha = 80; //透明度
                 blendFunc.AlphaFormat = 1;
                 blendFunc.BlendFlags = 0;
                 NativeMethods.UpdateLayeredWindow(this.Handle, screenDc, ref topPos, ref mySkinsSize, memdc, ref leftTop, 0, ref blendFunc, 2);

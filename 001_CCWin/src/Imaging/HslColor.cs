@@ -93,19 +93,19 @@ namespace CCWin.Imaging
 			return (string)FormatString(GetResourceString(2758), hue, saturation, luminance);
 		}
 
-		internal static double LimitValue(double a, double b)
+		internal static double LimitValue(double value, double max)
 		{
-			return Math.Min(a, b);
+			return Math.Min(value, max);
 		}
 
-		internal static object GetResourceString(int a)
+		internal static object GetResourceString(int id)
 		{
-			return Localization.ResourceLookup.GetString(a);
+			return Localization.ResourceLookup.GetString(id);
 		}
 
-		internal static object FormatString(object a, object b, object c, object e)
+		internal static object FormatString(object format, object arg0, object arg1, object arg2)
 		{
-			return string.Format((string)a, b, c, e);
+			return string.Format((string)format, arg0, arg1, arg2);
 		}
 	}
 }
