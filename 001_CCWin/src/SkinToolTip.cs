@@ -59,8 +59,8 @@ namespace CCWin
         private void Init()
         {
             this.ReshowDelay = 800;
-            this.Popup += new PopupEventHandler(sthis_Popup);
-            this.Draw += new DrawToolTipEventHandler(ksthis_Draw);
+            this.Popup += new PopupEventHandler(SkinToolTip_Popup);
+            this.Draw += new DrawToolTipEventHandler(SkinToolTip_Draw);
             this.InitialDelay = 500;
             this.OwnerDraw = true;
         }
@@ -255,8 +255,7 @@ namespace CCWin
                     System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 if (pi == null)
                     return IntPtr.Zero;
-                IntPtr p = (IntPtr)pi.GetValue(this, null);
-                return p;
+                return (IntPtr)pi.GetValue(this, null);
             }
         }
 
@@ -288,13 +287,13 @@ namespace CCWin
 
         #region 事件
 
-        void sthis_Popup(object sender, PopupEventArgs e)
+        void SkinToolTip_Popup(object sender, PopupEventArgs e)
         {
             if (opacity < 1)
                 BackImage();
         }
 
-        void ksthis_Draw(object sender, DrawToolTipEventArgs e)
+        void SkinToolTip_Draw(object sender, DrawToolTipEventArgs e)
         {
             Graphics g = e.Graphics;
             g.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
@@ -302,7 +301,7 @@ namespace CCWin
 
             int alpha = (int)(opacity * 255);
 
-            int margeX = 5;
+            int marginX = 5;
             int titleHeight = 20;
             int textX = 5;
             int textY = 3;
@@ -315,14 +314,14 @@ namespace CCWin
                 g.ReleaseHdc(hdc);
             }
 
-            Color backcolors = Color.FromArgb(alpha, BackColor);
-            Color backcolor2s = Color.FromArgb(alpha, BackColor2);
-            Color bor = Color.FromArgb(alpha, Border);
+            Color topColor = Color.FromArgb(alpha, BackColor);
+            Color bottomColor = Color.FromArgb(alpha, BackColor2);
+            Color borderColor = Color.FromArgb(alpha, Border);
 
             Brush br;
 
             //背景色。
-            LinearGradientBrush lgBr = new LinearGradientBrush(rect, backcolors, backcolor2s, LinearGradientMode.Vertical);
+            LinearGradientBrush lgBr = new LinearGradientBrush(rect, topColor, bottomColor, LinearGradientMode.Vertical);
             try
             {
                 g.FillRectangle(lgBr, rect);
@@ -334,15 +333,15 @@ namespace CCWin
             }
 
             //画边线。
-            ControlPaint.DrawBorder(g, rect, bor, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(g, rect, borderColor, ButtonBorderStyle.Solid);
 
             Rectangle iconRect = Rectangle.Empty;
 
             if (base.ToolTipIcon != ToolTipIcon.None)
             {
-                textX = margeX;
+                textX = marginX;
                 textY = titleHeight;
-                iconRect = new Rectangle(rect.X + margeX - (this.Size.Width - 16) / 2, rect.Y + (titleHeight - this.size.Height) / 2 + 2, this.size.Width, this.size.Height);
+                iconRect = new Rectangle(rect.X + marginX - (this.Size.Width - 16) / 2, rect.Y + (titleHeight - this.size.Height) / 2 + 2, this.size.Width, this.size.Height);
 
                 Image icon = image;
                 bool disposeIcon = false;
@@ -360,7 +359,7 @@ namespace CCWin
                 if (icon != null)
                 {
                     //图标。
-                    SkinClass.InterpolationModeGraphics gte = new SkinClass.InterpolationModeGraphics(g);
+                    SkinClass.InterpolationModeGraphics interpolationScope = new SkinClass.InterpolationModeGraphics(g);
                     try
                     {
                         if (opacity < 1)
@@ -370,8 +369,8 @@ namespace CCWin
                     }
                     finally
                     {
-                        if (gte != null)
-                            gte.Dispose();
+                        if (interpolationScope != null)
+                            interpolationScope.Dispose();
                     }
 
                     if (disposeIcon)
@@ -384,10 +383,10 @@ namespace CCWin
 
             if (!string.IsNullOrEmpty(ToolTipTitle))
             {
-                textX = margeX;
+                textX = marginX;
                 textY = titleHeight;
 
-                int titleX = iconRect.IsEmpty ? margeX : iconRect.Right + 3;
+                int titleX = iconRect.IsEmpty ? marginX : iconRect.Right + 3;
                 Rectangle titleRect = new Rectangle(titleX, rect.Y + 2, rect.Width - titleX, titleHeight);
 
                 //标题。
@@ -429,13 +428,13 @@ namespace CCWin
 
         private void BackImage()
         {
-            IntPtr zero = Handle;
+            IntPtr handle = Handle;
 
-            if (zero == IntPtr.Zero)
+            if (handle == IntPtr.Zero)
                 return;
 
             RECT rect = new RECT();
-            NativeMethods.GetWindowRect(zero, ref rect);
+            NativeMethods.GetWindowRect(handle, ref rect);
 
             Size size = new Size(rect.Right - rect.Left, rect.Bottom - rect.Top);
 

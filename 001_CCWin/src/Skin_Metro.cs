@@ -11,8 +11,8 @@ namespace CCWin
     public class Skin_Metro : TalteNiaMain
     {
         #region 声明
-        private Color intBCol = Color.FromArgb(139, 143, 194);
-        private Color intBackCol = Color.FromArgb(240, 240, 240);
+        private Color internalBorderColor = Color.FromArgb(139, 143, 194);
+        private Color internalBackColor = Color.FromArgb(240, 240, 240);
 
         private System.ComponentModel.IContainer components = null;//定义一个IContainer接口给components
         #endregion
@@ -21,12 +21,12 @@ namespace CCWin
         [Category("Metro"), Description("内部边框颜色"), DefaultValue(typeof(Color), "100, 255, 255, 255")]
         public Color InternalBorderColor
         {
-            get { return intBCol; }
+            get { return internalBorderColor; }
             set
             {
-                if (intBCol != value)
+                if (internalBorderColor != value)
                 {
-                    intBCol = value;
+                    internalBorderColor = value;
                     this.Invalidate();
                 }
             }
@@ -34,12 +34,12 @@ namespace CCWin
         [Category("Metro"), Description("内部背景颜色"), DefaultValue(typeof(Color), "240, 240, 240")]
         public Color InternalBackColor
         {
-            get { return intBackCol; }
+            get { return internalBackColor; }
             set
             {
-                if (intBackCol != value)
+                if (internalBackColor != value)
                 {
-                    intBackCol = value;
+                    internalBackColor = value;
 
                     this.Invalidate();
                 }
@@ -95,27 +95,27 @@ namespace CCWin
         public override void SkinPaint(Graphics g, TalteNiaMain f)
         {
             g.SmoothingMode = SmoothingMode.Default;
-            Pen p1 = new Pen(InternalBorderColor, 1);
+            Pen borderPen = new Pen(InternalBorderColor, 1);
             if (f.IsMdiContainer)
             {
                 if (this.MdiBorderStyle == MdiBorderStyle.Default)
                 {
-                    Brush b = new SolidBrush(InternalBackColor);
-                    g.DrawRectangle(p1, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
+                    Brush backBrush = new SolidBrush(InternalBackColor);
+                    g.DrawRectangle(borderPen, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
                     //绘制内部背景蒙版
-                    g.FillRectangle(b, 8, 30, f.Width - 16, f.Height - 30 - 8);
-                    b.Dispose();
+                    g.FillRectangle(backBrush, 8, 30, f.Width - 16, f.Height - 30 - 8);
+                    backBrush.Dispose();
                 }
             }
             else
             {
-                Brush b = new SolidBrush(InternalBackColor);
-                g.DrawRectangle(p1, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
+                Brush backBrush = new SolidBrush(InternalBackColor);
+                g.DrawRectangle(borderPen, 7, 29, f.Width - 16 + 1, f.Height - 30 - 8 + 1);
                 //绘制内部背景蒙版
-                g.FillRectangle(b, 8, 30, f.Width - 16, f.Height - 30 - 8);
-                b.Dispose();
+                g.FillRectangle(backBrush, 8, 30, f.Width - 16, f.Height - 30 - 8);
+                backBrush.Dispose();
             }
-            p1.Dispose();
+            borderPen.Dispose();
             base.SkinPaint(g, f);
         }
         #endregion
