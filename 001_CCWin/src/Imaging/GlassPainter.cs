@@ -181,35 +181,34 @@ namespace CCWin.Imaging
         /// <returns>返回玻璃纹理锥形椭圆中心点坐标</returns>
         static PointF GetEllipsePoint(Rectangle rect, GlassPosition position, float positionFactor)
         {
-            PointF empty = new PointF(rect.X + (rect.Width * 0.5F), rect.Y + rect.Height * 0.5F);
-            GlassPosition pos = position;
+            PointF center = new PointF(rect.X + (rect.Width * 0.5F), rect.Y + rect.Height * 0.5F);
 
-            if (pos == GlassPosition.Top)
+            if (position == GlassPosition.Top)
             {
-                empty.Y = rect.Y + (rect.Height * positionFactor);
+                center.Y = rect.Y + (rect.Height * positionFactor);
             }
             else
             {
-                if (pos == GlassPosition.Right)
+                if (position == GlassPosition.Right)
                 {
-                    empty.X = rect.Right - (rect.Width * positionFactor);
+                    center.X = rect.Right - (rect.Width * positionFactor);
                 }
                 else
                 {
-                    if (pos == GlassPosition.Left)
+                    if (position == GlassPosition.Left)
                     {
-                        empty.X = rect.X + (rect.Width * positionFactor);
+                        center.X = rect.X + (rect.Width * positionFactor);
                     }
                     else
                     {
-                        if (pos == GlassPosition.Bottom)
+                        if (position == GlassPosition.Bottom)
                         {
-                            empty.Y = rect.Bottom - (rect.Height * positionFactor);
+                            center.Y = rect.Bottom - (rect.Height * positionFactor);
                         }
                     }
                 }
             }
-            return empty;
+            return center;
         }
 
         /// <summary>

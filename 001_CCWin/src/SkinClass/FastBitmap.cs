@@ -113,7 +113,7 @@ namespace CCWin.SkinClass
         public byte GetIntensity(int x, int y)
         {
             Color pixel = GetPixel(x, y);
-            return (byte)((double)pixel.R * 0.3 + (double)pixel.G * 0.59 + (double)pixel.B * 0.11 + 0.5);
+            return (byte)(pixel.R * 0.3 + pixel.G * 0.59 + pixel.B * 0.11 + 0.5);
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace CCWin.SkinClass
             }
             else if (lockedData.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb)
             {
-                byte* dataPtr = (byte*)(long)scan0 + y * lockedData.Stride + x * 3;
+                byte* dataPtr = (byte*)scan0 + y * lockedData.Stride + x * 3;
                 return Color.FromArgb(dataPtr[2], dataPtr[1], dataPtr[0]);
             }
 

@@ -145,7 +145,7 @@ namespace SkinTabDesign
         {
             base.WndProc(ref m);
             // WM_NCHITTEST
-            if (m.Msg != 0x0084)
+            if (m.Msg != CCWin.Win32.WM.NCHITTEST)
                 return;
             // HTTRANSPARENT -> HTCLIENT
             if (m.Result.ToInt32() != -1)
@@ -162,21 +162,21 @@ namespace SkinTabDesign
             if (GetSelectionService().PrimarySelection != Control)
                 return false;
 
-            TCHITTESTINFO tCHITTESTINFO = default(TCHITTESTINFO);
-            tCHITTESTINFO.Point = Control.PointToClient(point);
-            tCHITTESTINFO.Flags = 0;
+            TCHITTESTINFO hitTestInfo = default(TCHITTESTINFO);
+            hitTestInfo.Point = Control.PointToClient(point);
+            hitTestInfo.Flags = 0;
             Message m = new Message();
             m.HWnd = Control.Handle;
             // TCM_HITTEST
             m.Msg = 0x130D;
-            IntPtr intPtr = Marshal.AllocHGlobal(Marshal.SizeOf(tCHITTESTINFO));
-            Marshal.StructureToPtr(tCHITTESTINFO, intPtr, false);
-            m.LParam = intPtr;
+            IntPtr hitTestBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(hitTestInfo));
+            Marshal.StructureToPtr(hitTestInfo, hitTestBuffer, false);
+            m.LParam = hitTestBuffer;
             base.WndProc(ref m);
-            Marshal.FreeHGlobal(intPtr);
+            Marshal.FreeHGlobal(hitTestBuffer);
             if (m.Result.ToInt32() == -1)
                 return false;
-            return (int)tCHITTESTINFO.Flags != 1;
+            return hitTestInfo.Flags != 1;
         }
 
         protected override void PreFilterProperties(IDictionary properties)
