@@ -60,7 +60,7 @@ namespace SkinRendering
                 SetBlendPositions(blend, positions);
                 SetBlendColors(blend, colors);
                 SetInterpolationColors(brush, blend);
-                if (style != 0)
+                if (style != RoundStyle.None)
                 {
                     GraphicsPath path = (GraphicsPath)CreateRoundPath(rect, roundWidth, style, false);
                     try
@@ -448,7 +448,7 @@ namespace SkinRendering
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RectangleF ToRectangleF(Rectangle rect)
         {
-            return (RectangleF)rect;
+            return rect;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -63,11 +63,11 @@ namespace SkinRendering.ProgressBarPainting
 							Rectangle rectangle = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								rectangle.Height = (int)((float)rectangle.Height * basePosition);
+								rectangle.Height = (int)(rectangle.Height * basePosition);
 							}
 							else
 							{
-								rectangle.Width = (int)((float)rect.Width * basePosition);
+								rectangle.Width = (int)(rect.Width * basePosition);
 							}
 							using (GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(rectangle, roundWidth, RoundStyle.Top, false))
 							{
@@ -80,13 +80,13 @@ namespace SkinRendering.ProgressBarPainting
 						RectangleF glassRect = ToRectangleF(rect);
 						if (mode == LinearGradientMode.Vertical)
 						{
-							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						DrawGlassEffect(graphics, glassRect, 170, 0);
 					}
@@ -119,11 +119,11 @@ namespace SkinRendering.ProgressBarPainting
 							Rectangle rectangle2 = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								rectangle2.Height = (int)((float)rectangle2.Height * basePosition);
+								rectangle2.Height = (int)(rectangle2.Height * basePosition);
 							}
 							else
 							{
-								rectangle2.Width = (int)((float)rect.Width * basePosition);
+								rectangle2.Width = (int)(rect.Width * basePosition);
 							}
 							using (SolidBrush highlightBrush2 = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
 							{
@@ -133,13 +133,13 @@ namespace SkinRendering.ProgressBarPainting
 						RectangleF glassRect2 = ToRectangleF(rect);
 						if (mode == LinearGradientMode.Vertical)
 						{
-							glassRect2.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect2.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect2.Y = rect.Y + rect.Height * basePosition;
+							glassRect2.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect2.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect2.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect2.X = rect.X + rect.Width * basePosition;
+							glassRect2.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						DrawGlassEffect(graphics, glassRect2, 200, 0);
 					}

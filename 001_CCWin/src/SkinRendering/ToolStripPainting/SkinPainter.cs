@@ -63,13 +63,12 @@ namespace SkinRendering.ToolStripPainting
 				{
 					brush = solidBrush;
 				}
-				System.Drawing.Brush brush2 = brush;
 				if (style != CCWin.SkinClass.RoundStyle.None)
 				{
 					System.Drawing.Drawing2D.GraphicsPath graphicsPath = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(rect, roundWidth, style, false);
 					try
 					{
-						SkinPainter.FillPathWithBrush(graphics, brush2, graphicsPath);
+						SkinPainter.FillPathWithBrush(graphics, brush, graphicsPath);
 					}
 					finally
 					{
@@ -83,13 +82,13 @@ namespace SkinRendering.ToolStripPainting
 						System.Drawing.RectangleF glassRect = SkinPainter.ToRectangleF(rect);
 						if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 						{
-							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						SkinPainter.DrawGlassEffect(graphics, glassRect, 170, 0);
 						if (baseColor.A > 0)
@@ -97,11 +96,11 @@ namespace SkinRendering.ToolStripPainting
 							System.Drawing.Rectangle highlightRect = rect;
 							if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 							{
-								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								highlightRect.Width = (int)((float)rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
 							System.Drawing.Drawing2D.GraphicsPath graphicsPath2 = (System.Drawing.Drawing2D.GraphicsPath)SkinPainter.CreateRoundedPath(highlightRect, roundWidth, CCWin.SkinClass.RoundStyle.Top, false);
 							try
@@ -181,19 +180,19 @@ namespace SkinRendering.ToolStripPainting
 				}
 				else
 				{
-					SkinPainter.FillRectangleWithBrush(graphics, brush2, rect);
+					SkinPainter.FillRectangleWithBrush(graphics, brush, rect);
 					if (drawGlass)
 					{
 						System.Drawing.RectangleF glassRect2 = SkinPainter.ToRectangleF(rect);
 						if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 						{
-							glassRect2.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect2.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect2.Y = rect.Y + rect.Height * basePosition;
+							glassRect2.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect2.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect2.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect2.X = rect.X + rect.Width * basePosition;
+							glassRect2.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						SkinPainter.DrawGlassEffect(graphics, glassRect2, 200, 0);
 						if (baseColor.A > 80)
@@ -201,11 +200,11 @@ namespace SkinRendering.ToolStripPainting
 							System.Drawing.Rectangle highlightRect = rect;
 							if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 							{
-								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								highlightRect.Width = (int)((float)rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
 							System.Drawing.SolidBrush solidBrush3 = new System.Drawing.SolidBrush(SkinPainter.ColorFromArgb(128, 255, 255, 255));
 							try
@@ -269,46 +268,42 @@ namespace SkinRendering.ToolStripPainting
 			{
 			case System.Windows.Forms.ArrowDirection.Up:
 			{
-				System.Drawing.Point[] array2 = new System.Drawing.Point[]
+				points = new System.Drawing.Point[]
 				{
 					new System.Drawing.Point(center.X - 3, center.Y + 2),
 					new System.Drawing.Point(center.X + 3, center.Y + 2),
 					new System.Drawing.Point(center.X, center.Y - 2)
 				};
-				points = array2;
 				break;
 			}
 			case System.Windows.Forms.ArrowDirection.Left:
 			{
-				System.Drawing.Point[] array2 = new System.Drawing.Point[]
+				points = new System.Drawing.Point[]
 				{
 					new System.Drawing.Point(center.X + 2, center.Y - 3),
 					new System.Drawing.Point(center.X + 2, center.Y + 3),
 					new System.Drawing.Point(center.X - 1, center.Y)
 				};
-				points = array2;
 				break;
 			}
 			case System.Windows.Forms.ArrowDirection.Right:
 			{
-				System.Drawing.Point[] array2 = new System.Drawing.Point[]
+				points = new System.Drawing.Point[]
 				{
 					new System.Drawing.Point(center.X - 2, center.Y - 3),
 					new System.Drawing.Point(center.X - 2, center.Y + 3),
 					new System.Drawing.Point(center.X + 1, center.Y)
 				};
-				points = array2;
 				break;
 			}
 			default:
 			{
-				System.Drawing.Point[] array2 = new System.Drawing.Point[]
+				points = new System.Drawing.Point[]
 				{
 					new System.Drawing.Point(center.X - 3, center.Y - 1),
 					new System.Drawing.Point(center.X + 3, center.Y - 1),
 					new System.Drawing.Point(center.X, center.Y + 2)
 				};
-				points = array2;
 				break;
 			}
 			}
@@ -317,10 +312,10 @@ namespace SkinRendering.ToolStripPainting
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color OffsetColor(System.Drawing.Color color, int alpha, int red, int green, int blue)
 		{
-			int baseAlpha = (int)color.A;
-			int baseRed = (int)color.R;
-			int baseGreen = (int)color.G;
-			int baseBlue = (int)color.B;
+			int baseAlpha = color.A;
+			int baseRed = color.R;
+			int baseGreen = color.G;
+			int baseBlue = color.B;
 			if (alpha + baseAlpha > 255)
 			{
 				alpha = 255;
