@@ -60,16 +60,16 @@ namespace SkinRendering.ProgressBarPainting
 					{
 						if (baseColor.A > 80)
 						{
-							Rectangle rectangle = rect;
+							Rectangle highlightRect = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								rectangle.Height = (int)(rectangle.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								rectangle.Width = (int)(rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
-							using (GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(rectangle, roundWidth, RoundStyle.Top, false))
+							using (GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(highlightRect, roundWidth, RoundStyle.Top, false))
 							{
 								using (SolidBrush highlightBrush = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
 								{
@@ -116,43 +116,43 @@ namespace SkinRendering.ProgressBarPainting
 					{
 						if (baseColor.A > 80)
 						{
-							Rectangle rectangle2 = rect;
+							Rectangle highlightRect = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								rectangle2.Height = (int)(rectangle2.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								rectangle2.Width = (int)(rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
-							using (SolidBrush highlightBrush2 = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
+							using (SolidBrush highlightBrush = new SolidBrush(MakeArgbColor(128, byte.MaxValue, byte.MaxValue, byte.MaxValue)))
 							{
-								FillRectangleWithBrush(graphics, highlightBrush2, rectangle2);
+								FillRectangleWithBrush(graphics, highlightBrush, highlightRect);
 							}
 						}
-						RectangleF glassRect2 = ToRectangleF(rect);
+						RectangleF glassRect = ToRectangleF(rect);
 						if (mode == LinearGradientMode.Vertical)
 						{
-							glassRect2.Y = rect.Y + rect.Height * basePosition;
-							glassRect2.Height = (rect.Height - rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect2.X = rect.X + rect.Width * basePosition;
-							glassRect2.Width = (rect.Width - rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
-						DrawGlassEffect(graphics, glassRect2, 200, 0);
+						DrawGlassEffect(graphics, glassRect, 200, 0);
 					}
 					if (drawBorder)
 					{
-						using (Pen borderPen2 = new Pen(borderColor))
+						using (Pen borderPen = new Pen(borderColor))
 						{
-							DrawRectangleWithPen(graphics, borderPen2, rect);
+							DrawRectangleWithPen(graphics, borderPen, rect);
 						}
 						rect.Inflate(-1, -1);
-						using (Pen innerBorderPen2 = new Pen(innerBorderColor))
+						using (Pen innerBorderPen = new Pen(innerBorderColor))
 						{
-							DrawRectangleWithPen(graphics, innerBorderPen2, rect);
+							DrawRectangleWithPen(graphics, innerBorderPen, rect);
 						}
 					}
 				}
@@ -210,7 +210,7 @@ namespace SkinRendering.ProgressBarPainting
 				SetColorMapNewColor(colorMap, MakeArgbColor(0, 0, 0, 0));
 				ColorMap[] remapTable = new ColorMap[1];
 				remapTable[0] = colorMap;
-				SetRemapTable2(imageAttributes, remapTable, ColorAdjustType.Bitmap);
+				SetRemapTable(imageAttributes, remapTable, ColorAdjustType.Bitmap);
 				float[][] matrixItems = new float[5][];
 				matrixItems[0] = new float[5] { 1f, 0f, 0f, 0f, 0f };
 				matrixItems[1] = new float[5] { 0f, 1f, 0f, 0f, 0f };
@@ -218,7 +218,7 @@ namespace SkinRendering.ProgressBarPainting
 				matrixItems[3] = new float[5] { 0f, 0f, 0f, alpha, 0f };
 				matrixItems[4] = new float[5] { 0f, 0f, 0f, 0f, 1f };
 				ColorMatrix colorMatrix = new ColorMatrix(matrixItems);
-				SetColorMatrix2(imageAttributes, colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+				SetColorMatrix(imageAttributes, colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 				DrawImageWithAttributes(graphics, image, rect, 0, 0, GetImageWidth(image), GetImageHeight(image), GraphicsUnit.Pixel, imageAttributes);
 			}
 		}
@@ -379,13 +379,13 @@ namespace SkinRendering.ProgressBarPainting
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetRemapTable2(object imageAttributes, object map, ColorAdjustType type)
+		internal static void SetRemapTable(object imageAttributes, object map, ColorAdjustType type)
 		{
 			((ImageAttributes)imageAttributes).SetRemapTable((ColorMap[])map, type);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void SetColorMatrix2(object imageAttributes, object matrix, ColorMatrixFlag flags, ColorAdjustType type)
+		internal static void SetColorMatrix(object imageAttributes, object matrix, ColorMatrixFlag flags, ColorAdjustType type)
 		{
 			((ImageAttributes)imageAttributes).SetColorMatrix((ColorMatrix)matrix, flags, type);
 		}

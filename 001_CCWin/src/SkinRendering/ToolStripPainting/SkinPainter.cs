@@ -183,18 +183,18 @@ namespace SkinRendering.ToolStripPainting
 					SkinPainter.FillRectangleWithBrush(graphics, brush, rect);
 					if (drawGlass)
 					{
-						System.Drawing.RectangleF glassRect2 = SkinPainter.ToRectangleF(rect);
+						System.Drawing.RectangleF glassRect = SkinPainter.ToRectangleF(rect);
 						if (mode == System.Drawing.Drawing2D.LinearGradientMode.Vertical)
 						{
-							glassRect2.Y = rect.Y + rect.Height * basePosition;
-							glassRect2.Height = (rect.Height - rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect2.X = rect.X + rect.Width * basePosition;
-							glassRect2.Width = (rect.Width - rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
-						SkinPainter.DrawGlassEffect(graphics, glassRect2, 200, 0);
+						SkinPainter.DrawGlassEffect(graphics, glassRect, 200, 0);
 						if (baseColor.A > 80)
 						{
 							System.Drawing.Rectangle highlightRect = rect;
