@@ -97,7 +97,7 @@ namespace CCWin
             blend.Colors = colors;
             blend.Positions = positions;
             int bottomHeight = 35;
-            RectangleF rect = new RectangleF(0f, 0f, (float)form.Width, (float)(form.Height - bottomHeight));
+            RectangleF rect = new RectangleF(0f, 0f, form.Width, form.Height - bottomHeight);
             using (LinearGradientBrush brush = new LinearGradientBrush(rect, Color.White, Color.Black, LinearGradientMode.Vertical))
             {
                 brush.InterpolationColors = blend;
