@@ -16,11 +16,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.closeImagePressed;
+                return this.headBackImage;
             }
             set
             {
-                this.closeImagePressed = value;
+                this.headBackImage = value;
                 InvalidateControl(this);
             }
         }
@@ -36,8 +36,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = this.headPalace != value;
-                if (flag)
+                if (this.headPalace != value)
                 {
                     this.headPalace = value;
                     InvalidateControl(this);
@@ -56,8 +55,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = AreRectanglesDifferent(this.headBackRectangle, value);
-                if (flag)
+                if (AreRectanglesDifferent(this.headBackRectangle, value))
                 {
                     this.headBackRectangle = value;
                 }
@@ -73,14 +71,13 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.autoSizeEnabled;
+                return this.pagePalace;
             }
             set
             {
-                bool flag = this.autoSizeEnabled != value;
-                if (flag)
+                if (this.pagePalace != value)
                 {
-                    this.autoSizeEnabled = value;
+                    this.pagePalace = value;
                     InvalidateControl(this);
                 }
             }
@@ -97,8 +94,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = AreRectanglesDifferent(this.pageBackRectangle, value);
-                if (flag)
+                if (AreRectanglesDifferent(this.pageBackRectangle, value))
                 {
                     this.pageBackRectangle = value;
                 }
@@ -128,11 +124,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.disabledPageImage;
+                return this.pageArrowDownImage;
             }
             set
             {
-                this.disabledPageImage = value;
+                this.pageArrowDownImage = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -144,11 +140,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.fixedTabWidth;
+                return this.pageArrowVisible;
             }
             set
             {
-                this.fixedTabWidth = value;
+                this.pageArrowVisible = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -160,14 +156,13 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.autoClose;
+                return this.pageArrowPalace;
             }
             set
             {
-                bool flag = this.autoClose != value;
-                if (flag)
+                if (this.pageArrowPalace != value)
                 {
-                    this.autoClose = value;
+                    this.pageArrowPalace = value;
                     InvalidateControl(this);
                 }
             }
@@ -184,8 +179,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = AreRectanglesDifferent(this.pageArrowRectangle, value);
-                if (flag)
+                if (AreRectanglesDifferent(this.pageArrowRectangle, value))
                 {
                     this.pageArrowRectangle = value;
                 }
@@ -263,11 +257,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.hoverImage;
+                return this.pageHoverImage;
             }
             set
             {
-                this.hoverImage = value;
+                this.pageHoverImage = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -298,8 +292,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = value < 1;
-                if (flag)
+                if (value < 1)
                 {
                     value = 1;
                 }
@@ -351,14 +344,12 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool animationStart = this.AnimationStart;
-                if (!animationStart)
+                if (!this.AnimationStart)
                 {
                     return;
                 }
 
-                bool flag = value != GetAnimationType(this.GetAnimator());
-                if (flag)
+                if (value != GetAnimationType(this.GetAnimator()))
                 {
                     SetAnimationType(this.GetAnimator(), value);
                 }
@@ -376,8 +367,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                bool flag = this.animationStart != value;
-                if (flag)
+                if (this.animationStart != value)
                 {
                     this.animationStart = value;
                 }
@@ -392,11 +382,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.borderColorSelected;
+                return this.pageBaseColor;
             }
             set
             {
-                this.borderColorSelected = value;
+                this.pageBaseColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -408,11 +398,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.ButtonBackColor;
+                return this.controlBackColor;
             }
             set
             {
-                this.ButtonBackColor = value;
+                this.controlBackColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -452,11 +442,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.gradientColorStart;
+                return this.pageBorderColor;
             }
             set
             {
-                this.gradientColorStart = value;
+                this.pageBorderColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -468,11 +458,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.ButtonHoverColor;
+                return this.arrowColor;
             }
             set
             {
-                this.ButtonHoverColor = value;
+                this.arrowColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -484,11 +474,11 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.ButtonBorderColor;
+                return this.arrowBorderColor;
             }
             set
             {
-                this.ButtonBorderColor = value;
+                this.arrowBorderColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
@@ -500,16 +490,16 @@ namespace CCWin.SkinControl
         {
             get
             {
-                return this.borderColor;
+                return this.arrowBaseColor;
             }
             set
             {
-                this.borderColor = value;
+                this.arrowBaseColor = value;
                 InvalidateControlAndChildren(this, true);
             }
         }
 
-        internal IntPtr GetNativeHandle()
+        internal IntPtr GetUpDownHandle()
         {
             return FindUpDownHandle();
         }

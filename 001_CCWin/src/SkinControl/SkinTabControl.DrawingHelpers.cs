@@ -109,16 +109,16 @@ namespace CCWin.SkinControl
         internal void DrawArrowButton(Graphics g, Rectangle r, Color light, Color dark, Color fill, ArrowDirection dir)
         {
             DrawGradientBackground(g, r, light, dark, 0.45f, true, LinearGradientMode.Vertical);
-            SolidBrush fill2 = new SolidBrush(fill);
+            SolidBrush fillBrush = new SolidBrush(fill);
             try
             {
-                DrawArrow(g, r, dir, fill2);
+                DrawArrow(g, r, dir, fillBrush);
             }
             finally
             {
-                if (fill2 != null)
+                if (fillBrush != null)
                 {
-                    DisposeObject(fill2);
+                    DisposeObject(fillBrush);
                 }
             }
         }
@@ -223,11 +223,11 @@ namespace CCWin.SkinControl
                     Rectangle r2 = r;
                     if (gradientMode == LinearGradientMode.Vertical)
                     {
-                        r2.Height = (int)((float)r2.Height * percent);
+                        r2.Height = (int)(r2.Height * percent);
                     }
                     else
                     {
-                        r2.Width = (int)((float)r.Width * percent);
+                        r2.Width = (int)(r.Width * percent);
                     }
                     using (SolidBrush solidBrush = new SolidBrush(CreateColorFromArgb(80, 255, 255, 255)))
                     {

@@ -28,7 +28,7 @@ namespace CCWin.SkinControl
             // Keep the native scroll buttons out of the painted area.
             if (horizontal)
             {
-                IntPtr handle = GetNativeHandle();
+                IntPtr handle = GetUpDownHandle();
                 if (IsHandleNotEqual(handle, IntPtr.Zero) && NativeMethods.IsWindowVisible(handle))
                 {
                     RECT windowRect = new RECT();
@@ -101,8 +101,8 @@ namespace CCWin.SkinControl
 
                 bool hover = IsInDesignMode(this) ? rect.Contains(MouseLocation) : index == HotTabIndex;
                 bool selected = GetSelectedIndex(this) == index;
-                Color baseColor = borderColorSelected;
-                Color backColor = gradientColorStart;
+                Color baseColor = pageBaseColor;
+                Color backColor = pageBorderColor;
                 Image backImage = PageNorml;
                 Color textColor = PageNormlTxtColor;
                 Image arrowImage = null;
@@ -110,13 +110,13 @@ namespace CCWin.SkinControl
 
                 if (selected)
                 {
-                    baseColor = OffsetColor(borderColorSelected, 0, -45, -30, -14);
+                    baseColor = OffsetColor(pageBaseColor, 0, -45, -30, -14);
                     backImage = PageDown;
                     textColor = PageDownTxtColor;
                 }
                 else if (hover)
                 {
-                    baseColor = OffsetColor(borderColorSelected, 0, 35, 24, 9);
+                    baseColor = OffsetColor(pageBaseColor, 0, 35, 24, 9);
                     backImage = PageHover;
                     textColor = PageHoverTxtColor;
                 }
@@ -153,7 +153,7 @@ namespace CCWin.SkinControl
                             {
                                 if (IsArrowPressed)
                                 {
-                                    arrowImage = disabledPageImage;
+                                    arrowImage = pageArrowDownImage;
                                     ShowAtPoint(menu, menuLocation);
                                 }
                                 else
@@ -164,7 +164,7 @@ namespace CCWin.SkinControl
                             }
                             else if (IsArrowPressed)
                             {
-                                arrowImage = disabledPageImage;
+                                arrowImage = pageArrowDownImage;
                                 ShowAtPoint(menu, menuLocation);
                             }
 
@@ -198,7 +198,7 @@ namespace CCWin.SkinControl
                 imageRect.Y = imageRect.Y + ImgTxtOffset.Y;
                 textRect.X = textRect.X + ImgTxtOffset.X;
                 textRect.Y = textRect.Y + ImgTxtOffset.Y;
-                DrawTabPage(g, page, imageRect, selected, hover);
+                DrawTabImage(g, page, imageRect, selected, hover);
                 DrawTextWithFormat(g, GetControlText(page), GetControlFont(page), textRect, textColor, GetTextFormatFlags(PageTextAlign, GetRightToLeft(page) == RightToLeft.Yes, page));
 
                 if (PageCloseVisble)
@@ -208,10 +208,10 @@ namespace CCWin.SkinControl
                     {
                         closeRect = new Rectangle(rect.Right - CloseRect.Width - CloseRect.X, CloseRect.Y + rect.Y, CloseRect.Width, CloseRect.Height);
                     }
-                    bool closeHover = PreviousTabIndex == index;
+                    bool closeHover = closeHoverTabIndex == index;
                     if (DrawType == DrawStyle.Draw)
                     {
-                        Color closeColor = closeHover ? OffsetColor(borderColorSelected, 0, 35, 24, 9) : borderColorSelected;
+                        Color closeColor = closeHover ? OffsetColor(pageBaseColor, 0, 35, 24, 9) : pageBaseColor;
                         DrawGradientBackground(g, closeRect, closeColor, backColor, 0.45f, true, LinearGradientMode.Vertical);
                         Pen pen = new Pen(BlackColor());
                         try

@@ -17,12 +17,12 @@ namespace CCWin.SkinControl
         {
             Graphics graphics = e.Graphics;
             System.Drawing.Rectangle rectangle = e.ClipRectangle;
-            Color upBaseColor = this.borderColor;
-            Color upBorderColor = this.ButtonBorderColor;
-            Color upArrowColor = this.ButtonHoverColor;
-            Color downBaseColor = this.borderColor;
-            Color downBorderColor = this.ButtonBorderColor;
-            Color downArrowColor = this.ButtonHoverColor;
+            Color upBaseColor = this.arrowBaseColor;
+            Color upBorderColor = this.arrowBorderColor;
+            Color upArrowColor = this.arrowColor;
+            Color downBaseColor = this.arrowBaseColor;
+            Color downBorderColor = this.arrowBorderColor;
+            Color downArrowColor = this.arrowColor;
             System.Drawing.Rectangle upRect = rectangle;
             upRect.Width = (rectangle.Width / 2) - 1;
             upRect.Height -= 2;
@@ -38,20 +38,20 @@ namespace CCWin.SkinControl
                     {
                         if (IsMouseInUpButton(e))
                         {
-                            upBaseColor = this.OffsetColor(this.borderColor, 0, -35, -24, -9);
+                            upBaseColor = this.OffsetColor(this.arrowBaseColor, 0, -35, -24, -9);
                         }
                         else
                         {
-                            downBaseColor = this.OffsetColor(this.borderColor, 0, -35, -24, -9);
+                            downBaseColor = this.OffsetColor(this.arrowBaseColor, 0, -35, -24, -9);
                         }
                     }
                     else if (IsMouseInUpButton(e))
                     {
-                        upBaseColor = this.OffsetColor(this.borderColor, 0, 0x23, 0x18, 9);
+                        upBaseColor = this.OffsetColor(this.arrowBaseColor, 0, 0x23, 0x18, 9);
                     }
                     else
                     {
-                        downBaseColor = this.OffsetColor(this.borderColor, 0, 0x23, 0x18, 9);
+                        downBaseColor = this.OffsetColor(this.arrowBaseColor, 0, 0x23, 0x18, 9);
                     }
                 }
             }
@@ -65,7 +65,7 @@ namespace CCWin.SkinControl
                 downArrowColor = GetControlDarkColor();
             }
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            using (SolidBrush brush = new SolidBrush(this.ButtonBackColor))
+            using (SolidBrush brush = new SolidBrush(this.controlBackColor))
             {
                 rectangle.Inflate(1, 1);
                 graphics.FillRectangle(brush, rectangle);
@@ -90,7 +90,7 @@ namespace CCWin.SkinControl
             if (!this.DesignMode && this.AnimationStart)
             {
                 this.GetAnimator().BeginUpdateSync(this, false, null, new System.Drawing.Rectangle(0, base.ItemSize.Height + 3, base.Width, base.Height - base.ItemSize.Height - 3));
-                MethodInvoker method = new MethodInvoker(this.ApplyTheme);
+                MethodInvoker method = new MethodInvoker(this.EndPageAnimation);
                 base.BeginInvoke(method);
             }
             this.Invalidate();
@@ -102,10 +102,10 @@ namespace CCWin.SkinControl
             System.Drawing.Rectangle tabRect = base.GetTabRect(index);
             if (this.ItemStretch && (base.Width > 0) && ((base.Alignment == TabAlignment.Top) || (base.Alignment == TabAlignment.Bottom)))
             {
-                int num = base.Width / base.TabCount;
-                int num2 = base.ItemSize.Height;
-                int num5 = (this.DrawType == DrawStyle.Draw) ? 0 : 2;
-                tabRect = new System.Drawing.Rectangle((index * num) + num5, tabRect.Y, num, num2);
+                int itemWidth = base.Width / base.TabCount;
+                int itemHeight = base.ItemSize.Height;
+                int itemOffset = (this.DrawType == DrawStyle.Draw) ? 0 : 2;
+                tabRect = new System.Drawing.Rectangle((index * itemWidth) + itemOffset, tabRect.Y, itemWidth, itemHeight);
             }
             int width = (base.Alignment == TabAlignment.Right) ? 1 : (-2);
             int height = (base.Alignment == TabAlignment.Bottom) ? 1 : (-2);
@@ -121,11 +121,11 @@ namespace CCWin.SkinControl
             {
                 return;
             }
-            this.PreviousTabIndex = -1;
+            this.closeHoverTabIndex = -1;
             this.MouseLocation = e.Location;
-            for (int num = 0; num < this.TabCount; num++)
+            for (int index = 0; index < this.TabCount; index++)
             {
-                System.Drawing.Rectangle tabRect = this.GetTabRectClient(num);
+                System.Drawing.Rectangle tabRect = this.GetTabRectClient(index);
                 if (!tabRect.Contains(this.MouseLocation))
                 {
                     continue;
@@ -135,20 +135,20 @@ namespace CCWin.SkinControl
                 {
                     closeRect = new System.Drawing.Rectangle(tabRect.Right - this.CloseRect.Width - this.CloseRect.X, this.CloseRect.Y + tabRect.Y, this.CloseRect.Width, this.CloseRect.Height);
                 }
-                if (this.IsMouseDown && closeRect.Contains(this.MouseLocation))
+                if (this.pageCloseVisible && closeRect.Contains(this.MouseLocation))
                 {
                     this.HoveredCloseRect = closeRect;
-                    this.PreviousTabIndex = num;
+                    this.closeHoverTabIndex = index;
                 }
-                if (this.HotTabIndex != num)
+                if (this.HotTabIndex != index)
                 {
-                    this.HotTabIndex = num;
-                    if (!this.IsMouseDown)
+                    this.HotTabIndex = index;
+                    if (!this.pageCloseVisible)
                     {
                         this.Invalidate();
                     }
                 }
-                if (this.IsMouseDown)
+                if (this.pageCloseVisible)
                 {
                     this.Invalidate();
                 }
@@ -185,17 +185,17 @@ namespace CCWin.SkinControl
             System.Drawing.Rectangle tabRect = this.GetTabRectClient(this.SelectedIndex);
             if (this.ItemStretch && (base.Width > 0) && ((base.Alignment == TabAlignment.Top) || (base.Alignment == TabAlignment.Bottom)))
             {
-                int num = base.Width / base.TabCount;
-                int num2 = base.ItemSize.Height;
-                int num5 = (this.DrawType == DrawStyle.Draw) ? 0 : 2;
-                tabRect = new System.Drawing.Rectangle((this.SelectedIndex * num) + num5, tabRect.Y, num, num2);
+                int itemWidth = base.Width / base.TabCount;
+                int itemHeight = base.ItemSize.Height;
+                int itemOffset = (this.DrawType == DrawStyle.Draw) ? 0 : 2;
+                tabRect = new System.Drawing.Rectangle((this.SelectedIndex * itemWidth) + itemOffset, tabRect.Y, itemWidth, itemHeight);
             }
-            System.Drawing.Rectangle rectangle3 = new System.Drawing.Rectangle(this.CloseRect.X + tabRect.X, this.CloseRect.Y + tabRect.Y, this.CloseRect.Width, this.CloseRect.Height);
+            System.Drawing.Rectangle closeRect = new System.Drawing.Rectangle(this.CloseRect.X + tabRect.X, this.CloseRect.Y + tabRect.Y, this.CloseRect.Width, this.CloseRect.Height);
             if (this.PageCloseLeftToRight)
             {
-                rectangle3 = new System.Drawing.Rectangle(tabRect.Right - this.CloseRect.Width - this.CloseRect.X, this.CloseRect.Y + tabRect.Y, this.CloseRect.Width, this.CloseRect.Height);
+                closeRect = new System.Drawing.Rectangle(tabRect.Right - this.CloseRect.Width - this.CloseRect.X, this.CloseRect.Y + tabRect.Y, this.CloseRect.Width, this.CloseRect.Height);
             }
-            if (rectangle3.Contains(e.Location) && this.PageCloseVisble)
+            if (closeRect.Contains(e.Location) && this.PageCloseVisble)
             {
                 TabPageEventArgs closing = new TabPageEventArgs(this.SelectedTab);
                 this.OnTabePageClosing(closing);

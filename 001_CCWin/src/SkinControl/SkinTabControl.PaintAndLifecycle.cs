@@ -43,9 +43,9 @@ namespace CCWin.SkinControl
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
+            if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
             {
-                tabStyle = new ResourceHolder(this);
+                upDownButtonWindow = new UpDownButtonWindow(this);
             }
         }
 
@@ -53,9 +53,9 @@ namespace CCWin.SkinControl
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
-            if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
+            if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
             {
-                tabStyle = new ResourceHolder(this);
+                upDownButtonWindow = new UpDownButtonWindow(this);
             }
             AddSizeChangedHandler(this, new EventHandler(OnLayoutChanged));
             AddControlAddedHandler(this, new ControlEventHandler(OnControlAdded));
@@ -64,18 +64,18 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnControlAdded(object sender, ControlEventArgs e)
         {
-            if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
+            if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
             {
-                tabStyle = new ResourceHolder(this);
+                upDownButtonWindow = new UpDownButtonWindow(this);
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLayoutChanged(object sender, EventArgs e)
         {
-            if (IsHandleNotEqual(GetNativeHandle(), IntPtr.Zero) && tabStyle == null)
+            if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
             {
-                tabStyle = new ResourceHolder(this);
+                upDownButtonWindow = new UpDownButtonWindow(this);
             }
         }
 
@@ -83,10 +83,10 @@ namespace CCWin.SkinControl
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
-            if (tabStyle != null)
+            if (upDownButtonWindow != null)
             {
-                DisposeHost(tabStyle);
-                tabStyle = null;
+                DisposeHost(upDownButtonWindow);
+                upDownButtonWindow = null;
             }
         }
 
@@ -143,7 +143,7 @@ namespace CCWin.SkinControl
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private System.IntPtr FindUpDownHandle()
         {
-            return CCWin.Win32.NativeMethods.FindWindowEx(GetControlHandle(this), System.IntPtr.Zero, (string)GetImageByIndex(15032), null);
+            return CCWin.Win32.NativeMethods.FindWindowEx(GetControlHandle(this), System.IntPtr.Zero, (string)GetString(15032), null);
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace CCWin.SkinControl
                     rect = new System.Drawing.Rectangle(0, 0, 0, 0);
                     break;
             }
-            System.Drawing.Color color = IsControlEnabled(this) ? ButtonBackColor : GetControlColor();
+            System.Drawing.Color color = IsControlEnabled(this) ? controlBackColor : GetControlColor();
             using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(color))
             {
                 FillRectangleWithBrush(graphics, brush, GetClientRectangle(this));

@@ -17,7 +17,7 @@ namespace CCWin.SkinControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DrawTabPage(Graphics g, TabPage page, Rectangle rect, bool isSelected, bool isHover)
+        private void DrawTabImage(Graphics g, TabPage page, Rectangle rect, bool isSelected, bool isHover)
         {
             Image image = null;
             if (page is SkinTabPage)
@@ -50,23 +50,23 @@ namespace CCWin.SkinControl
             if (IcoStateSwitch)
             {
                 Bitmap bitmap = new Bitmap(image);
-                int num = GetImageWidth(bitmap) / 3;
-                int num2 = GetImageHeight(bitmap);
-                Bitmap bitmap2 = new Bitmap(num, num2);
-                using (Graphics graphics = (Graphics)CreateGraphicsFromImage(bitmap2))
+                int frameWidth = GetImageWidth(bitmap) / 3;
+                int frameHeight = GetImageHeight(bitmap);
+                Bitmap frame = new Bitmap(frameWidth, frameHeight);
+                using (Graphics graphics = (Graphics)CreateGraphicsFromImage(frame))
                 {
                     FillGraphicsBackground(graphics, TransparentColor());
                     if (isSelected)
                     {
-                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(2 * num, 0, num, num2), GraphicsUnit.Pixel);
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, frameWidth, frameHeight), new Rectangle(2 * frameWidth, 0, frameWidth, frameHeight), GraphicsUnit.Pixel);
                     }
                     else if (isHover)
                     {
-                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(num, 0, num, num2), GraphicsUnit.Pixel);
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, frameWidth, frameHeight), new Rectangle(frameWidth, 0, frameWidth, frameHeight), GraphicsUnit.Pixel);
                     }
                     else
                     {
-                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, num, num2), new Rectangle(0, 0, num, num2), GraphicsUnit.Pixel);
+                        DrawGraphicsImage(graphics, bitmap, new Rectangle(0, 0, frameWidth, frameHeight), new Rectangle(0, 0, frameWidth, frameHeight), GraphicsUnit.Pixel);
                     }
                 }
                 DisposeObject(bitmap);
@@ -74,7 +74,7 @@ namespace CCWin.SkinControl
                 {
                     DisposeObject(image);
                 }
-                image = bitmap2;
+                image = frame;
             }
             DrawImageInRect(g, image, rect);
             if (image != itemImage)
@@ -133,19 +133,19 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         private Color OffsetColor(Color color, int alpha, int red, int green, int blue)
         {
-            int num = color.A;
+            int a = color.A;
             int r = color.R;
-            int num2 = color.G;
-            int num3 = color.B;
-            alpha = (((alpha + num) <= 255) ? MaxInt(alpha + num, 0) : 255);
+            int g = color.G;
+            int b = color.B;
+            alpha = (((alpha + a) <= 255) ? MaxInt(alpha + a, 0) : 255);
             red = (((red + r) <= 255) ? MaxInt(red + r, 0) : 255);
-            green = (((green + num2) <= 255) ? MaxInt(green + num2, 0) : 255);
-            blue = (((blue + num3) <= 255) ? MaxInt(blue + num3, 0) : 255);
+            green = (((green + g) <= 255) ? MaxInt(green + g, 0) : 255);
+            blue = (((blue + b) <= 255) ? MaxInt(blue + b, 0) : 255);
             return CreateColorFromArgb(alpha, red, green, blue);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ApplyTheme()
+        private void EndPageAnimation()
         {
             EndAnimatorUpdate(GetAnimator(), this);
         }

@@ -134,7 +134,7 @@ namespace CCWin.SkinControl
             return ((Control)control).Handle;
         }
 
-        internal static object GetImageByIndex(int id)
+        internal static object GetString(int id)
         {
             return Localization.ResourceLookup.D7AaofgQXX(id);
         }
@@ -460,16 +460,16 @@ namespace CCWin.SkinControl
             }
         }
 
-        private partial class ResourceHolder : NativeWindow, IDisposable
+        private partial class UpDownButtonWindow : NativeWindow, IDisposable
         {
             private SkinTabControl owner;
-            private bool eraseBlocked;
+            private bool isPainting;
 
-            public ResourceHolder(SkinTabControl owner)
+            public UpDownButtonWindow(SkinTabControl owner)
             {
                 InitializeBase(this);
                 this.owner = owner;
-                base.AssignHandle(owner.GetNativeHandle());
+                base.AssignHandle(owner.GetUpDownHandle());
             }
 
             private bool IsLeftButtonDown()
@@ -507,14 +507,14 @@ namespace CCWin.SkinControl
             {
                 if (m.Msg == 15)
                 {
-                    if (!this.eraseBlocked)
+                    if (!this.isPainting)
                     {
                         CCWin.Win32.Struct.PAINTSTRUCT ps = new CCWin.Win32.Struct.PAINTSTRUCT();
-                        this.eraseBlocked = true;
+                        this.isPainting = true;
                         NativeMethods.BeginPaint(m.HWnd, ref ps);
                         this.PaintUpDownButtons();
                         NativeMethods.EndPaint(m.HWnd, ref ps);
-                        this.eraseBlocked = false;
+                        this.isPainting = false;
                         m.Result = Result.TRUE;
                     }
                     else

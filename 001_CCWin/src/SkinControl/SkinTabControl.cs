@@ -19,13 +19,13 @@ namespace CCWin.SkinControl
     public partial class SkinTabControl : TabControl
     {
         // 字段
-        private ResourceHolder tabStyle;
-        private Color borderColorSelected;
-        private Color borderColor;
-        private Color ButtonBackColor;
-        private Color gradientColorStart;
-        private Color ButtonBorderColor;
-        private Color ButtonHoverColor;
+        private UpDownButtonWindow upDownButtonWindow;
+        private Color pageBaseColor;
+        private Color arrowBaseColor;
+        private Color controlBackColor;
+        private Color pageBorderColor;
+        private Color arrowBorderColor;
+        private Color arrowColor;
         private ePageImagePosition imagePosition;
         private System.Drawing.ContentAlignment pageTextAlign;
         private int cornerRadius;
@@ -34,7 +34,7 @@ namespace CCWin.SkinControl
         private DrawStyle drawType;
         private bool itemStretch;
         private Size imageSize;
-        private bool autoSizeEnabled;
+        private bool pagePalace;
         private Rectangle pageBackRectangle;
         private bool animationStart;
         private Rectangle PageArrowRect;
@@ -46,26 +46,26 @@ namespace CCWin.SkinControl
         private Point imageTextOffset;
         private Rectangle closeButtonRect;
         private bool closeButtonOnRight;
-        private bool IsMouseDown;
+        private bool pageCloseVisible;
         private Image hoverCloseImage;
         private Image normalCloseImage;
-        private Image closeImagePressed;
+        private Image headBackImage;
         private bool headPalace;
         private Rectangle headBackRectangle;
         private Image pageArrowHoverImage;
-        private Image disabledPageImage;
-        private bool fixedTabWidth;
-        private bool autoClose;
+        private Image pageArrowDownImage;
+        private bool pageArrowVisible;
+        private bool pageArrowPalace;
         private Rectangle pageArrowRectangle;
         private Color pageNormalTxtColor;
         private Color pageHoverTxtColor;
         private Color pageDownTxtColor;
         private Image pageNormalImage;
-        private Image hoverImage;
+        private Image pageHoverImage;
         private Image pageDownImage;
         private Rectangle HoveredCloseRect;
         private int HotTabIndex;
-        private int PreviousTabIndex;
+        private int closeHoverTabIndex;
         private Point MouseLocation;
 
         // 事件
@@ -175,33 +175,33 @@ namespace CCWin.SkinControl
         public SkinTabControl()
         {
             this.drawType = DrawStyle.Img;
-            this.borderColorSelected = Color.FromArgb(0xa6, 0xde, 0xff);
-            this.borderColor = Color.FromArgb(0xa6, 0xde, 0xff);
-            this.gradientColorStart = Color.FromArgb(0x17, 0xa9, 0xfe);
-            this.ButtonBorderColor = Color.FromArgb(0x17, 0xa9, 0xfe);
-            this.ButtonHoverColor = Color.FromArgb(0, 0x4f, 0x7d);
+            this.pageBaseColor = Color.FromArgb(0xa6, 0xde, 0xff);
+            this.arrowBaseColor = Color.FromArgb(0xa6, 0xde, 0xff);
+            this.pageBorderColor = Color.FromArgb(0x17, 0xa9, 0xfe);
+            this.arrowBorderColor = Color.FromArgb(0x17, 0xa9, 0xfe);
+            this.arrowColor = Color.FromArgb(0, 0x4f, 0x7d);
             this.pageNormalTxtColor = Color.Black;
             this.pageHoverTxtColor = Color.Black;
             this.pageDownTxtColor = Color.Black;
-            this.ButtonBackColor = Color.Transparent;
+            this.controlBackColor = Color.Transparent;
             this.pageTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.closeButtonRect = new Rectangle(2, 2, 12, 12);
             this.closeButtonOnRight = true;
             this.normalCloseImage = (Image)global::CCWin.Properties.Resources.M_CloseNormal;
             this.hoverCloseImage = (Image)global::CCWin.Properties.Resources.M_CloseHover;
-            this.disabledPageImage = (Image)global::CCWin.Properties.Resources.skin1;
+            this.pageArrowDownImage = (Image)global::CCWin.Properties.Resources.skin1;
             this.imageTextOffset = new Point(0, 0);
             this.pageDownImage = (Image)global::CCWin.Properties.Resources.skin;
-            this.hoverImage = (Image)global::CCWin.Properties.Resources.skin1;
+            this.pageHoverImage = (Image)global::CCWin.Properties.Resources.skin1;
             this.pageArrowHoverImage = (Image)global::CCWin.Properties.Resources.skin;
             this.pageBackRectangle = new Rectangle(10, 10, 10, 10);
             this.headBackRectangle = new Rectangle(10, 10, 10, 10);
             this.pageArrowRectangle = new Rectangle(4, 4, 4, 4);
-            this.fixedTabWidth = true;
+            this.pageArrowVisible = true;
             this.cornerRadius = 6;
             this.imageTextSpace = 4;
             this.PageArrowRect = Rectangle.Empty;
-            this.PreviousTabIndex = -1;
+            this.closeHoverTabIndex = -1;
             this.HotTabIndex = -1;
             this.imageSize = new Size(20, 20);
             this.SetTabStyles();
@@ -334,14 +334,14 @@ namespace CCWin.SkinControl
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return this.IsMouseDown;
+                return this.pageCloseVisible;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                if (this.IsMouseDown != value)
+                if (this.pageCloseVisible != value)
                 {
-                    this.IsMouseDown = value;
+                    this.pageCloseVisible = value;
                     this.Invalidate();
                 }
             }
