@@ -78,18 +78,15 @@ namespace CCWin.SkinControl
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (true)
+            Graphics g = e.Graphics;
+            if (BorderColor != Color.Transparent)
             {
-                Graphics g = e.Graphics;
-                if (BorderColor != Color.Transparent)
+                using (Pen newPen = new Pen(BorderColor))
                 {
-                    using (Pen newPen = new Pen(BorderColor))
-                    {
-                        Rectangle rect = this.ClientRectangle;
-                        rect.Width -= 1;
-                        rect.Height -= 1;
-                        g.DrawRectangle(newPen, rect);
-                    }
+                    Rectangle rect = this.ClientRectangle;
+                    rect.Width -= 1;
+                    rect.Height -= 1;
+                    g.DrawRectangle(newPen, rect);
                 }
             }
         }
