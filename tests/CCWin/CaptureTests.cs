@@ -145,7 +145,7 @@ namespace Tests.CCWin
                         Press(form, "rectangleButton");
                         Drag(box, new Point(620, 420), new Point(680, 470));
                         Assert.True(Red(form.BmpLayerCurrent, 20, 45));
-                        Press(form, "penSizeButton");
+                        Press(form, "finishButton");
                         return true;
                     });
                 Assert.Equal(DialogResult.OK, result);
@@ -155,11 +155,11 @@ namespace Tests.CCWin
         }
 
         [Theory]
-        [InlineData("rectangleButton", "fillButton", 20, 45)]
-        [InlineData("rectangleButton", "eraserButton", 22, 45)]
-        [InlineData("selectButton", "fillButton", 20, 45)]
-        [InlineData("copyButton", "brushButton", 50, 45)]
-        [InlineData("textButton", "fillButton", 50, 45)]
+        [InlineData("rectangleButton", "smallSizeButton", 20, 45)]
+        [InlineData("rectangleButton", "largeSizeButton", 22, 45)]
+        [InlineData("ellipseButton", "smallSizeButton", 20, 45)]
+        [InlineData("arrowButton", "mediumSizeButton", 50, 45)]
+        [InlineData("penButton", "smallSizeButton", 50, 45)]
         public void EachToolDrawsInTheChosenColourAndSize(string tool, string size, int x, int y)
         {
             using (var form = new FrmCapture())
@@ -182,19 +182,19 @@ namespace Tests.CCWin
         }
 
         [Theory]
-        [InlineData("fillButton", 10f)]
-        [InlineData("eraserButton", 14f)]
+        [InlineData("smallSizeButton", 10f)]
+        [InlineData("largeSizeButton", 14f)]
         public void TextToolWritesTheTypedTextInTheChosenSize(string size, float points)
         {
             using (var form = new FrmCapture())
             {
                 ImageProcessBox box = form.Controls.OfType<ImageProcessBox>().Single();
-                TextBox text = Field<TextBox>(form, "fontSizeBox");
+                TextBox text = Field<TextBox>(form, "textInputBox");
                 Run(form,
                     () => Select(form),
                     () =>
                     {
-                        Press(form, "ellipseButton");
+                        Press(form, "textButton");
                         Press(form, size);
                         Mouse(box, "Down", MouseButtons.Left, new Point(650, 450));
                         Assert.True(text.Visible);
@@ -225,13 +225,13 @@ namespace Tests.CCWin
                         Drag(box, new Point(620, 420), new Point(680, 470));
                         Drag(box, new Point(700, 420), new Point(760, 470));
                         Assert.True(Red(form.BmpLayerCurrent, 100, 45));
-                        Press(form, "saveButton");
+                        Press(form, "undoButton");
                         Assert.False(Red(form.BmpLayerCurrent, 100, 45));
                         Assert.True(Red(form.BmpLayerCurrent, 20, 45));
-                        Press(form, "saveButton");
+                        Press(form, "undoButton");
                         Assert.False(Red(form.BmpLayerCurrent, 20, 45));
                         Assert.True(box.IsDrawed);
-                        Press(form, "saveButton");
+                        Press(form, "undoButton");
                         Assert.False(box.IsDrawed);
                         Assert.False(Field<Panel>(form, "toolPanel").Visible);
                         form.Close();
@@ -305,7 +305,7 @@ namespace Tests.CCWin
                     if (button)
                     {
                         Select(form);
-                        Press(form, "colorButton");
+                        Press(form, "cancelButton");
                     }
                     else
                     {

@@ -9,7 +9,7 @@ namespace CCWin.SkinControl
 {
    public partial class FrmCapture:Form
    {
-        private void DrawShapeOnMouse(object sender, MouseEventArgs e)
+        private void OnImageMouseMove(object sender, MouseEventArgs e)
         {
             anchorPoint = e.Location;
             if (imageBox.SelectedRectangle.Contains(e.Location) && AnyButtonChecked() && imageBox.IsDrawed)
@@ -24,19 +24,19 @@ namespace CCWin.SkinControl
             {
                 LayoutToolbar();
             }
-            if (!isSelecting || baseLayer == null)
+            if (!isDrawing || strokeLayer == null)
             {
                 return;
             }
-            Graphics g = Graphics.FromImage(baseLayer);
+            Graphics g = Graphics.FromImage(strokeLayer);
             try
             {
                 int w = 1;
-                if (brushButton.IsSelected)
+                if (mediumSizeButton.IsSelected)
                 {
                     w = 3;
                 }
-                if (eraserButton.IsSelected)
+                if (largeSizeButton.IsSelected)
                 {
                     w = 5;
                 }
@@ -51,13 +51,13 @@ namespace CCWin.SkinControl
                     g.DrawRectangle(p, x2 - selection.Left, y2 - selection.Top, Math.Abs(e.X - lastMousePoint.X), Math.Abs(e.Y - lastMousePoint.Y));
                     imageBox.Invalidate();
                 }
-                if (selectButton.IsSelected)
+                if (ellipseButton.IsSelected)
                 {
                     g.Clear(Color.Transparent);
                     g.DrawEllipse(p, lastMousePoint.X - selection.Left, lastMousePoint.Y - selection.Top, e.X - lastMousePoint.X, e.Y - lastMousePoint.Y);
                     imageBox.Invalidate();
                 }
-                if (copyButton.IsSelected)
+                if (arrowButton.IsSelected)
                 {
                     g.Clear(Color.Transparent);
                     AdjustableArrowCap lineArrow = new AdjustableArrowCap(5, 5, true);
@@ -65,7 +65,7 @@ namespace CCWin.SkinControl
                     g.DrawLine(p, new Point(lastMousePoint.X - selection.X, lastMousePoint.Y - selection.Y), new Point(anchorPoint.X - selection.X, anchorPoint.Y - selection.Y));
                     imageBox.Invalidate();
                 }
-                if (textButton.IsSelected)
+                if (penButton.IsSelected)
                 {
                     Point start = new Point(lastMousePoint.X - selection.X, lastMousePoint.Y - selection.Y);
                     p.LineJoin = LineJoin.Round;
@@ -95,7 +95,7 @@ namespace CCWin.SkinControl
                 imageBox.IsDrawOperationDot = false;
                 bitmapHistory.Clear();
                 sourceImage = null;
-                baseLayer = null;
+                strokeLayer = null;
                 ResetButtonStates();
                 toolPanel.Visible = false;
                 colorPanel.Visible = false;
@@ -110,20 +110,20 @@ namespace CCWin.SkinControl
                 LayoutToolbar();
                 toolPanel.Visible = true;
                 sourceImage = (Bitmap)imageBox.GetResultBmp();
-                baseLayer = new Bitmap(sourceImage.Width, sourceImage.Height);
+                strokeLayer = new Bitmap(sourceImage.Width, sourceImage.Height);
             }
             if (imageBox.Cursor == Cursors.SizeAll && lastMousePoint != e.Location)
             {
                 sourceImage.Dispose();
                 sourceImage = (Bitmap)imageBox.GetResultBmp();
             }
-            if (!isSelecting)
+            if (!isDrawing)
             {
                 return;
             }
             Cursor.Clip = Rectangle.Empty;
-            isSelecting = false;
-            if (e.Location != lastMousePoint || textButton.IsSelected)
+            isDrawing = false;
+            if (e.Location != lastMousePoint || penButton.IsSelected)
             {
                 CaptureFrame();
             }
@@ -137,24 +137,24 @@ namespace CCWin.SkinControl
             {
                 graphics.DrawImage(bitmapHistory[bitmapHistory.Count - 1], imageBox.SelectedRectangle.Location);
             }
-            if (baseLayer != null)
+            if (strokeLayer != null)
             {
-                graphics.DrawImage(baseLayer, imageBox.SelectedRectangle.Location);
+                graphics.DrawImage(strokeLayer, imageBox.SelectedRectangle.Location);
             }
         }
 
-        private void AdjustFontSizeBoxWidth(object sender, EventArgs e)
+        private void AdjustTextInputBoxSize(object sender, EventArgs e)
         {
-            Size size = TextRenderer.MeasureText(fontSizeBox.Text, fontSizeBox.Font);
-            fontSizeBox.Size = size.IsEmpty ? new Size(50, fontSizeBox.Font.Height) : size;
+            Size size = TextRenderer.MeasureText(textInputBox.Text, textInputBox.Font);
+            textInputBox.Size = size.IsEmpty ? new Size(50, textInputBox.Font.Height) : size;
         }
 
         private void DrawTextOverlay(object sender, CancelEventArgs e)
         {
-            fontSizeBox.Visible = false;
-            if (string.IsNullOrEmpty(fontSizeBox.Text.Trim()))
+            textInputBox.Visible = false;
+            if (string.IsNullOrEmpty(textInputBox.Text.Trim()))
             {
-                fontSizeBox.Text = "";
+                textInputBox.Text = "";
                 return;
             }
             Graphics graphics = Graphics.FromImage(sourceImage);
@@ -162,9 +162,9 @@ namespace CCWin.SkinControl
             {
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 SolidBrush brush = new SolidBrush(colorBox.SelectedColor); //画刷
-                graphics.DrawString(fontSizeBox.Text, fontSizeBox.Font, brush, fontSizeBox.Left - imageBox.SelectedRectangle.Left, fontSizeBox.Top - imageBox.SelectedRectangle.Top);
+                graphics.DrawString(textInputBox.Text, textInputBox.Font, brush, textInputBox.Left - imageBox.SelectedRectangle.Left, textInputBox.Top - imageBox.SelectedRectangle.Top);
                 brush.Dispose();
-                fontSizeBox.Text = "";
+                textInputBox.Text = "";
                 CaptureFrame();
                 imageBox.Invalidate();
             }
@@ -178,18 +178,18 @@ namespace CCWin.SkinControl
         private void UpdateFontSize(object sender, EventArgs e)
         {
             int size = 10;
-            if (brushButton.IsSelected)
+            if (mediumSizeButton.IsSelected)
             {
                 size = 12;
             }
-            if (eraserButton.IsSelected)
+            if (largeSizeButton.IsSelected)
             {
                 size = 14;
             }
-            if (fontSizeBox.Font.Size != size)
+            if (textInputBox.Font.Size != size)
             {
-                Font oldFont = fontSizeBox.Font;
-                fontSizeBox.Font = new Font(this.Font.FontFamily, size);
+                Font oldFont = textInputBox.Font;
+                textInputBox.Font = new Font(this.Font.FontFamily, size);
                 if (oldFont != this.Font)
                 {
                     oldFont.Dispose();
@@ -197,9 +197,9 @@ namespace CCWin.SkinControl
             }
         }
 
-        private void RefreshCanvas(object sender, EventArgs e)
+        private void UndoClick(object sender, EventArgs e)
         {
-            Graphics g = Graphics.FromImage(baseLayer);
+            Graphics g = Graphics.FromImage(strokeLayer);
             try
             {
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;

@@ -23,7 +23,7 @@ namespace CCWin.SkinControl
             ReleaseLayers();
         }
 
-        private void OnLoadSetDefaultCursor(object sender, EventArgs e)
+        private void OnImageClickSetDefaultCursor(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Default;
         }
@@ -34,17 +34,17 @@ namespace CCWin.SkinControl
             ReleaseLayers();
         }
 
-        private void OnShownSetDefaultCursor(object sender, EventArgs e)
+        private void OnImageClickResetCursor(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Default;
         }
 
-        private void PaintPreviewPanelBorder(object sender, PaintEventArgs e)
+        private void PaintToolPanelBorder(object sender, PaintEventArgs e)
         {
             DrawRectangleOnGraphics(e.Graphics, GetSteelBluePen(), 0, 0, toolPanel.Width - 1, toolPanel.Height - 1);
         }
 
-        private void PaintOverlayPanelBorder(object sender, PaintEventArgs e)
+        private void PaintColorPanelBorder(object sender, PaintEventArgs e)
         {
             DrawRectangleOnGraphics(e.Graphics, GetSteelBluePen(), 0, 0, colorPanel.Width - 1, colorPanel.Height - 1);
         }
@@ -57,7 +57,7 @@ namespace CCWin.SkinControl
 
         private void OnColorChangedUpdateText(object sender, ColorChangedEventArgs e)
         {
-            fontSizeBox.ForeColor = ReadChangedColor(e);
+            textInputBox.ForeColor = ReadChangedColor(e);
         }
 
         private void DisableForm()
@@ -113,7 +113,7 @@ namespace CCWin.SkinControl
             ((Form)form).ShowInTaskbar = value;
         }
 
-        internal static void AddFormClosingHandler2(object form, object handler)
+        internal static void AddFormClosingHandler(object form, object handler)
         {
             ((Form)form).FormClosing += (FormClosingEventHandler)handler;
         }
@@ -258,7 +258,7 @@ namespace CCWin.SkinControl
             ((ColorBox)colorBox).ColorChanged += (ColorBox.ColorChangedHandler)handler;
         }
 
-        internal static object CombineBooleans(bool first, bool second)
+        internal static object GetScreenshot(bool first, bool second)
         {
             return ComposeScreenshot(first, second);
         }

@@ -20,8 +20,7 @@ namespace CCWin.SkinControl
             fileDialog.FileName = BuildTimestampName();
             if (fileDialog.ShowDialog() == DialogResult.OK)
             {
-                int saveType = fileDialog.FilterIndex;
-                switch (saveType)
+                switch (fileDialog.FilterIndex)
                 {
                     case 1:
                         using (Bitmap clone = sourceImage.Clone(new Rectangle(0, 0, sourceImage.Width, sourceImage.Height), PixelFormat.Format24bppRgb))
@@ -56,14 +55,14 @@ namespace CCWin.SkinControl
             Close();
         }
 
-        private void OpenEditorClick(object sender, EventArgs e)
+        private void PinImageClick(object sender, EventArgs e)
         {
             new FrmOut(sourceImage.Clone() as Bitmap).Show();
             DialogResult = DialogResult.Cancel;
             Close();
         }
 
-        private void ClearAllClick(object sender, EventArgs e)
+        private void OnImageDoubleClick(object sender, EventArgs e)
         {
             if (sourceImage != null)
             {
@@ -75,7 +74,7 @@ namespace CCWin.SkinControl
             Close();
         }
 
-        private void AlignPreview(object sender, EventArgs e)
+        private void OnRefreshTimerTick(object sender, EventArgs e)
         {
             if (Disposing) return;
             Point p = Control.MousePosition;
@@ -208,13 +207,13 @@ namespace CCWin.SkinControl
         {
             if (rectangleButton.IsSelected)
                 return true;
-            if (selectButton.IsSelected)
+            if (ellipseButton.IsSelected)
                 return true;
-            if (copyButton.IsSelected)
+            if (arrowButton.IsSelected)
                 return true;
-            if (textButton.IsSelected)
+            if (penButton.IsSelected)
                 return true;
-            return ellipseButton.IsSelected;
+            return textButton.IsSelected;
         }
 
         /// <summary>
@@ -222,11 +221,7 @@ namespace CCWin.SkinControl
         /// </summary>
         private void ResetButtonStates()
         {
-            ToolButton t1 = rectangleButton;
-            ToolButton t2 = selectButton;
-            ToolButton t3 = copyButton;
-            ToolButton t4 = textButton;
-            t1.IsSelected = t2.IsSelected = t3.IsSelected = t4.IsSelected = ellipseButton.IsSelected = false;
+            rectangleButton.IsSelected = ellipseButton.IsSelected = arrowButton.IsSelected = penButton.IsSelected = textButton.IsSelected = false;
         }
         #endregion
 
@@ -239,10 +234,9 @@ namespace CCWin.SkinControl
             using (Graphics g = Graphics.FromImage(sourceImage))
             {
                 g.SmoothingMode = SmoothingMode.HighQuality;
-                g.DrawImage(baseLayer, 0, 0);
+                g.DrawImage(strokeLayer, 0, 0);
             }
-            Bitmap img = sourceImage.Clone() as Bitmap;
-            bitmapHistory.Add(img);
+            bitmapHistory.Add(sourceImage.Clone() as Bitmap);
         }
 
         /// <summary>
@@ -250,8 +244,7 @@ namespace CCWin.SkinControl
         /// </summary>
         private string BuildTimestampName()
         {
-            DateTime now = DateTime.Now;
-            return now.ToString("yyyyMMdd HHmmss");
+            return DateTime.Now.ToString("yyyyMMdd HHmmss");
         }
 
         protected override void Dispose(bool disposing)

@@ -13,31 +13,31 @@ namespace CCWin.SkinControl
         private bool fromClipBoard;
         private MouseHook mouseHook;
         private List<Bitmap> bitmapHistory;
-        private bool isSelecting;
+        private bool isDrawing;
         private Point lastMousePoint;
         private Point anchorPoint;
         private Bitmap sourceImage;
-        private Bitmap baseLayer;
+        private Bitmap strokeLayer;
         private IContainer components;
         private Panel toolPanel;
-        private ToolButton selectButton;
-        private ToolButton rectangleButton;
-        private ToolButton copyButton;
-        private ToolButton textButton;
         private ToolButton ellipseButton;
-        private ToolButton penSizeButton;
-        private ToolButton colorButton;
+        private ToolButton rectangleButton;
+        private ToolButton arrowButton;
+        private ToolButton penButton;
+        private ToolButton textButton;
+        private ToolButton finishButton;
+        private ToolButton cancelButton;
         private ToolButton saveImageButton;
-        private ToolButton saveButton;
-        private PictureBox previewBox;
-        private PictureBox cursorBox;
+        private ToolButton undoButton;
+        private PictureBox toolsSeparatorBox;
+        private PictureBox closeSeparatorBox;
         private ImageProcessBox imageBox;
         private Panel colorPanel;
         private ColorBox colorBox;
-        private ToolButton fillButton;
-        private ToolButton eraserButton;
-        private ToolButton brushButton;
-        private TextBox fontSizeBox;
+        private ToolButton smallSizeButton;
+        private ToolButton largeSizeButton;
+        private ToolButton mediumSizeButton;
+        private TextBox textInputBox;
         private Timer refreshTimer;
         private ToolButton pinButton;
 
@@ -51,7 +51,7 @@ namespace CCWin.SkinControl
             base.ShowInTaskbar = false;
             this.mouseHook = new MouseHook();
             base.FormClosing += new FormClosingEventHandler(this.OnFormClosingReleaseHook);
-            this.imageBox.Click += new EventHandler(this.OnLoadSetDefaultCursor);
+            this.imageBox.Click += new EventHandler(this.OnImageClickSetDefaultCursor);
             this.bitmapHistory = new List<Bitmap>();
         }
 
@@ -66,7 +66,7 @@ namespace CCWin.SkinControl
             base.ShowInTaskbar = false;
             this.mouseHook = new MouseHook();
             base.FormClosing += new FormClosingEventHandler(this.OnFormClosingUnhook);
-            this.imageBox.Click += new EventHandler(this.OnShownSetDefaultCursor);
+            this.imageBox.Click += new EventHandler(this.OnImageClickResetCursor);
             this.bitmapHistory = new List<Bitmap>();
         }
 
@@ -76,9 +76,9 @@ namespace CCWin.SkinControl
             {
                 this.sourceImage.Dispose();
             }
-            if (this.baseLayer != null)
+            if (this.strokeLayer != null)
             {
-                this.baseLayer.Dispose();
+                this.strokeLayer.Dispose();
             }
             foreach (Bitmap bitmap in this.bitmapHistory)
             {
@@ -155,20 +155,20 @@ namespace CCWin.SkinControl
             this.colorPanel.Visible = false;
             this.toolPanel.BackColor = Color.White;
             this.colorPanel.BackColor = Color.White;
-            this.toolPanel.Height = this.penSizeButton.Bottom + 3;
-            this.toolPanel.Width = this.penSizeButton.Right + 3;
+            this.toolPanel.Height = this.finishButton.Bottom + 3;
+            this.toolPanel.Width = this.finishButton.Right + 3;
             this.colorPanel.Height = this.colorBox.Height;
-            this.toolPanel.Paint += new PaintEventHandler(this.PaintPreviewPanelBorder);
-            this.colorPanel.Paint += new PaintEventHandler(this.PaintOverlayPanelBorder);
+            this.toolPanel.Paint += new PaintEventHandler(this.PaintToolPanelBorder);
+            this.colorPanel.Paint += new PaintEventHandler(this.PaintColorPanelBorder);
             this.rectangleButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.selectButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.copyButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.textButton.Click += new EventHandler(this.OnToolButtonClick);
             this.ellipseButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.colorButton.Click += new EventHandler(this.OnCancelButtonClick);
-            this.fontSizeBox.BorderStyle = BorderStyle.None;
-            this.fontSizeBox.Visible = false;
-            this.fontSizeBox.ForeColor = Color.Red;
+            this.arrowButton.Click += new EventHandler(this.OnToolButtonClick);
+            this.penButton.Click += new EventHandler(this.OnToolButtonClick);
+            this.textButton.Click += new EventHandler(this.OnToolButtonClick);
+            this.cancelButton.Click += new EventHandler(this.OnCancelButtonClick);
+            this.textInputBox.BorderStyle = BorderStyle.None;
+            this.textInputBox.Visible = false;
+            this.textInputBox.ForeColor = Color.Red;
             this.colorBox.ColorChanged += new ColorBox.ColorChangedHandler(this.OnColorChangedUpdateText);
         }
 
@@ -184,7 +184,7 @@ namespace CCWin.SkinControl
             }
         }
 
-        private void OnTimerTick(object sender, EventArgs e)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             this.InitializeToolEvents();
             this.imageBox.BaseImage = ComposeScreenshot(this.captureCursor, this.fromClipBoard);
@@ -225,7 +225,7 @@ namespace CCWin.SkinControl
             this.LayoutToolbar();
         }
 
-        private void OnImageMouseMove(object sender, MouseEventArgs e)
+        private void OnImageMouseDown(object sender, MouseEventArgs e)
         {
             if (this.imageBox.Cursor != Cursors.SizeAll && this.imageBox.Cursor != Cursors.Default)
             {
@@ -233,18 +233,17 @@ namespace CCWin.SkinControl
             }
             if (e.Button == MouseButtons.Left && this.imageBox.IsDrawed && this.AnyButtonChecked())
             {
-                Rectangle rectangle = this.imageBox.SelectedRectangle;
-                if (rectangle.Contains(e.Location))
+                if (this.imageBox.SelectedRectangle.Contains(e.Location))
                 {
-                    if (this.ellipseButton.IsSelected)
+                    if (this.textButton.IsSelected)
                     {
                         this.UpdateFontSize(sender, e);
-                        this.fontSizeBox.Location = e.Location;
-                        this.fontSizeBox.Visible = true;
-                        this.fontSizeBox.Focus();
+                        this.textInputBox.Location = e.Location;
+                        this.textInputBox.Visible = true;
+                        this.textInputBox.Focus();
                         return;
                     }
-                    this.isSelecting = true;
+                    this.isDrawing = true;
                     Cursor.Clip = this.imageBox.SelectedRectangle;
                 }
             }
