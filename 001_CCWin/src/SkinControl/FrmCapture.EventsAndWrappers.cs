@@ -11,7 +11,7 @@ using System.Windows.Forms;
 namespace CCWin.SkinControl
 {
     /// <summary>
-    /// 鎴浘绐椾綋
+    /// 截图窗体
     /// </summary>
     public partial class FrmCapture : Form
     {
@@ -66,7 +66,7 @@ namespace CCWin.SkinControl
         }
 
         /// <summary>
-        /// 鐢荤瑪鍙栨秷浜嬩欢
+        /// 画笔取消事件
         /// </summary>
         private void OnCancelAction()
         {
