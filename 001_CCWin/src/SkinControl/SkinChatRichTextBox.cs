@@ -291,12 +291,12 @@ namespace CCWin.SkinControl
         /// <param name="_oCtrl">可视对象</param>
         public void InsertControl(Control _oCtrl)
         {
-            OleManager.WyVdJlYr79(_oCtrl);
+            OleManager.InsertControl(_oCtrl);
         }
 
         public void InsertControl(Control _oCtrl, int _nPostion, uint dwUser)
         {
-            OleManager.rdYdZxd9HS(_oCtrl, _nPostion, dwUser);
+            OleManager.InsertControl(_oCtrl, _nPostion, dwUser);
         }
         /// <summary>
         /// 插入内置emotion控件
@@ -405,7 +405,7 @@ namespace CCWin.SkinControl
             int i = 0;
             uint pos = 0;
             cbc = new ChatBoxContent(this.Text, this.Font,this.ForeColor);
-            _listRObj = OleManager.UkodRMCOxg();
+            _listRObj = OleManager.GetObjects();
             GifBox gif = null;
             for (i = 0 ; i < _listRObj.Count ; i++)
             {
@@ -514,7 +514,7 @@ namespace CCWin.SkinControl
         {
             try
             {
-                List<REOBJECT> _listRObj = OleManager.UkodRMCOxg();
+                List<REOBJECT> _listRObj = OleManager.GetObjects();
                 int i;//资源迭代变量
                 GifBox pCtl = null;
                 for (i = 0 ; i < _listRObj.Count ; i++)
@@ -947,7 +947,7 @@ namespace CCWin.SkinControl
             get
             {
                 listControl.Clear();
-                var list = OleManager.UkodRMCOxg();
+                var list = OleManager.GetObjects();
                 for (int i =0 ; i < list.Count ; i++)
                 {
                     var obj = list[i];
@@ -969,7 +969,7 @@ namespace CCWin.SkinControl
             Point newP = GetPositionFromCharIndex(pos);
             Control q = null;
             bool cross = false;
-            var list = OleManager.UkodRMCOxg();
+            var list = OleManager.GetObjects();
             for (int i = 0 ; i < list.Count ; i++)
             {
                 if (list[i].posistion == pos || list[i].posistion + 1 == pos)
@@ -1044,7 +1044,7 @@ namespace CCWin.SkinControl
             {
                 if (gif != null && string.IsNullOrEmpty(this.SelectedText.Trim()))
                 {
-                    selectedImage = (Image) gif.Image;
+                    selectedImage = gif.Image;
                 }
                 else
                 {
@@ -1059,7 +1059,7 @@ namespace CCWin.SkinControl
             {
                 if (gif != null)
                 {
-                    selectedImage = (Image) gif.Image;
+                    selectedImage = gif.Image;
                     this.ContextMenuStrip = picMenu;
                 }
                 else if (string.IsNullOrEmpty(this.SelectedText))
@@ -1107,7 +1107,7 @@ namespace CCWin.SkinControl
         {
             if (OleManager == null)
                 return;
-            var list = OleManager.UkodRMCOxg();
+            var list = OleManager.GetObjects();
             for (int i = 0 ; i < list.Count ; i++)
             {
                 var obj = list[i];
@@ -1115,7 +1115,7 @@ namespace CCWin.SkinControl
                 if (c is GifBox)
                 {
                     GifBox gif = (GifBox) c;
-                    gif.Size = LimitImageSize(((Image) gif.Image).Size);
+                    gif.Size = LimitImageSize(gif.Image.Size);
                 }
             }
         }
@@ -1169,7 +1169,7 @@ namespace CCWin.SkinControl
                     }
                     else
                     {
-                        ImageForm newEmoj = new ImageForm(((Image) gif.Image));
+                        ImageForm newEmoj = new ImageForm(gif.Image);
                         newEmoj.Show();
                     }
                 }

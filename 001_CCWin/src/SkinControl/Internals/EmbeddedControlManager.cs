@@ -80,15 +80,15 @@ namespace CCWin.SkinControl.Internals
         /// <summary>
         /// 在光标处插入控件
         /// </summary>
-        public void WyVdJlYr79(Control control)
+        public void InsertControl(Control control)
         {
-            rdYdZxd9HS(control, REO_CP_SELECTION, 0);
+            InsertControl(control, REO_CP_SELECTION, 0);
         }
 
         /// <summary>
         /// 在指定位置插入控件,dwUser 随对象保存
         /// </summary>
-        public void rdYdZxd9HS(Control control, int position, uint dwUser)
+        public void InsertControl(Control control, int position, uint dwUser)
         {
             if (richEditOle == null)
                 return;
@@ -125,7 +125,7 @@ namespace CCWin.SkinControl.Internals
         /// <summary>
         /// 列出所有嵌入的对象(按字符位置的先后)
         /// </summary>
-        public List<REOBJECT> UkodRMCOxg()
+        public List<REOBJECT> GetObjects()
         {
             List<REOBJECT> list = new List<REOBJECT>();
             if (richEditOle == null)
