@@ -31,16 +31,16 @@ namespace CCWin.SkinControl
             Graphics g = Graphics.FromImage(strokeLayer);
             try
             {
-                int w = 1;
+                int penWidth = 1;
                 if (mediumSizeButton.IsSelected)
                 {
-                    w = 3;
+                    penWidth = 3;
                 }
                 if (largeSizeButton.IsSelected)
                 {
-                    w = 5;
+                    penWidth = 5;
                 }
-                Pen p = new Pen(colorBox.SelectedColor, w);
+                Pen p = new Pen(colorBox.SelectedColor, penWidth);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 Rectangle selection = imageBox.SelectedRectangle;
                 if (rectangleButton.IsSelected)

@@ -203,7 +203,7 @@ namespace CCWin.SkinControl
                 {
                     return;
                 }
-                TabPage closedPage = (TabPage)CloneTabPage(this.SelectedTab);
+                TabPage closedPage = (TabPage)AsObject(this.SelectedTab);
                 this.TabPages.Remove(this.SelectedTab);
                 this.OnTabePageClosed(new TabPageEventArgs(closedPage));
             }

@@ -74,7 +74,7 @@ namespace CCWin.SkinControl
             return ((SkinTabPage)page).IsSelectTab;
         }
 
-        internal static object CloneTabPage(object page)
+        internal static object AsObject(object page)
         {
             return page;
         }
