@@ -44,17 +44,17 @@ namespace CCWin.SkinControl
 
         protected override void OnClick(EventArgs e)
         {
-            Color selectedColor = this.image.GetPixel(this.mousePosition.X, this.mousePosition.Y);
-            if (selectedColor.ToArgb() != Color.FromArgb(0xff, 0xfe, 0xfe, 0xfe).ToArgb()
-                && selectedColor.ToArgb() != Color.FromArgb(0xff, 0x85, 0x8d, 0x97).ToArgb()
-                && selectedColor.ToArgb() != Color.FromArgb(0xff, 110, 0x7e, 0x95).ToArgb())
+            Color clickedColor = this.image.GetPixel(this.mousePosition.X, this.mousePosition.Y);
+            if (clickedColor.ToArgb() != Color.FromArgb(0xff, 0xfe, 0xfe, 0xfe).ToArgb()
+                && clickedColor.ToArgb() != Color.FromArgb(0xff, 0x85, 0x8d, 0x97).ToArgb()
+                && clickedColor.ToArgb() != Color.FromArgb(0xff, 110, 0x7e, 0x95).ToArgb())
             {
-                if (ColorBox.IsColorDifferent(this.selectedColor, selectedColor))
+                if (ColorBox.IsColorDifferent(this.selectedColor, clickedColor))
                 {
-                    this.selectedColor = selectedColor;
+                    this.selectedColor = clickedColor;
                 }
                 base.Invalidate();
-                this.OnColorChanged(new ColorChangedEventArgs(selectedColor));
+                this.OnColorChanged(new ColorChangedEventArgs(clickedColor));
             }
             base.OnClick(e);
         }
@@ -69,12 +69,12 @@ namespace CCWin.SkinControl
                 {
                     return;
                 }
-                Color moveColor = this.image.GetPixel(this.mousePosition.X, this.mousePosition.Y);
-                if (ColorBox.IsColorDifferent(moveColor, this.moveColor))
+                Color hoverColor = this.image.GetPixel(this.mousePosition.X, this.mousePosition.Y);
+                if (ColorBox.IsColorDifferent(hoverColor, this.moveColor))
                 {
-                    if (moveColor.ToArgb() == Color.FromArgb(0xff, 0xfe, 0xfe, 0xfe).ToArgb()
-                        || moveColor.ToArgb() == Color.FromArgb(0xff, 0x85, 0x8d, 0x97).ToArgb()
-                        || moveColor.ToArgb() == Color.FromArgb(0xff, 110, 0x7e, 0x95).ToArgb()
+                    if (hoverColor.ToArgb() == Color.FromArgb(0xff, 0xfe, 0xfe, 0xfe).ToArgb()
+                        || hoverColor.ToArgb() == Color.FromArgb(0xff, 0x85, 0x8d, 0x97).ToArgb()
+                        || hoverColor.ToArgb() == Color.FromArgb(0xff, 110, 0x7e, 0x95).ToArgb()
                         || e.X <= 0x27)
                     {
                         this.rectangle.X = this.rectangle.Y = -100;
@@ -86,7 +86,7 @@ namespace CCWin.SkinControl
                     }
                     base.Invalidate();
                 }
-                this.moveColor = moveColor;
+                this.moveColor = hoverColor;
             }
             finally
             {

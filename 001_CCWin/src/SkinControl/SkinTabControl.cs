@@ -81,8 +81,8 @@ namespace CCWin.SkinControl
                 do
                 {
                     previous = current;
-                    ClosedTabePageHandler handler2 = (ClosedTabePageHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange<ClosedTabePageHandler>(ref this.tabPageClosedHandler, handler2, previous);
+                    ClosedTabePageHandler updated = (ClosedTabePageHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange<ClosedTabePageHandler>(ref this.tabPageClosedHandler, updated, previous);
                 }
                 while (current != previous);
             }
@@ -94,8 +94,8 @@ namespace CCWin.SkinControl
                 do
                 {
                     previous = current;
-                    ClosedTabePageHandler handler2 = (ClosedTabePageHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange<ClosedTabePageHandler>(ref this.tabPageClosedHandler, handler2, previous);
+                    ClosedTabePageHandler updated = (ClosedTabePageHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange<ClosedTabePageHandler>(ref this.tabPageClosedHandler, updated, previous);
                 }
                 while (current != previous);
             }
@@ -112,8 +112,8 @@ namespace CCWin.SkinControl
                 do
                 {
                     previous = current;
-                    ClosingTabePageHandler handler2 = (ClosingTabePageHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange<ClosingTabePageHandler>(ref this.tabPageClosingHandler, handler2, previous);
+                    ClosingTabePageHandler updated = (ClosingTabePageHandler)Delegate.Combine(previous, value);
+                    current = Interlocked.CompareExchange<ClosingTabePageHandler>(ref this.tabPageClosingHandler, updated, previous);
                 }
                 while (current != previous);
             }
@@ -125,8 +125,8 @@ namespace CCWin.SkinControl
                 do
                 {
                     previous = current;
-                    ClosingTabePageHandler handler2 = (ClosingTabePageHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange<ClosingTabePageHandler>(ref this.tabPageClosingHandler, handler2, previous);
+                    ClosingTabePageHandler updated = (ClosingTabePageHandler)Delegate.Remove(previous, value);
+                    current = Interlocked.CompareExchange<ClosingTabePageHandler>(ref this.tabPageClosingHandler, updated, previous);
                 }
                 while (current != previous);
             }
