@@ -7,7 +7,6 @@ namespace CCWin
     /// </summary>
     public partial class BackEventArgs
     {
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public BackEventArgs(Image beforeBack, Image afterBack)
         {
             BackEventArgs.InitializeInstance(this);
@@ -20,7 +19,6 @@ namespace CCWin
         /// </summary>
         public Image BeforeBack
         {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return this.beforeBack;
@@ -32,7 +30,6 @@ namespace CCWin
         /// </summary>
         public Image AfterBack
         {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return this.afterBack;

@@ -1,13 +1,11 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 
 namespace CCWin
 {
     public static class BitmapHelper
     {
-       [MethodImpl(MethodImplOptions.NoInlining)]
 		[System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand, UnmanagedCode = true)]
 		public static unsafe Color GetImageAverageColor(Bitmap bitmap) {
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 
 namespace CCWin
 {
@@ -19,13 +18,11 @@ namespace CCWin
 
         #region constructors
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         
         public MessageBoxArgs()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         
         public MessageBoxArgs(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, Icon icon, MessageBoxDefaultButton defaultButton)
         {
@@ -43,14 +40,12 @@ namespace CCWin
 
         public IWin32Window Owner
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return owner;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {
@@ -60,14 +55,12 @@ namespace CCWin
 
         public string Text
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return text;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {
@@ -77,14 +70,12 @@ namespace CCWin
 
         public string Caption
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return caption;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {
@@ -94,14 +85,12 @@ namespace CCWin
 
         public MessageBoxButtons Buttons
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return buttons;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {
@@ -111,14 +100,12 @@ namespace CCWin
 
         public Icon Icon
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return icon;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {
@@ -128,14 +115,12 @@ namespace CCWin
 
         public MessageBoxDefaultButton DefaultButton
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             get
             {
                 return defaultButton;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             
             set
             {

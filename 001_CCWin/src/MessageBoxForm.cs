@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CCWin
@@ -24,28 +23,25 @@ namespace CCWin
         }
         protected MessageBoxArgs Message
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return m_MessageArgs; }
+            get { return m_MessageArgs; }
         }
         protected Rectangle MessageRect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return m_TextRectangle; }
+            get { return m_TextRectangle; }
         }
         protected Rectangle IconRect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)] get { return m_IconRectangle; }
+            get { return m_IconRectangle; }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DialogResult ShowMessageBoxDialog(MessageBoxArgs message)
         {
             this.m_MessageArgs = message;
             return DoShowBoxForm();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (e.KeyChar == '\u0003')
@@ -56,7 +52,6 @@ namespace CCWin
 
             base.OnKeyPress(e);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
@@ -67,7 +62,6 @@ namespace CCWin
                 base.Activate();
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void form_Paint(object sender, PaintEventArgs e)
         {
             Graphics graphics = e.Graphics;
@@ -83,7 +77,6 @@ namespace CCWin
             TextFormatFlags flags = TextFormatFlags.ExternalLeading | TextFormatFlags.WordBreak | TextFormatFlags.HidePrefix | TextFormatFlags.EndEllipsis;
             TextRenderer.DrawText(graphics, this.Message.Text, this.Font, this.m_TextRectangle, this.ForeColor, flags);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void DrawAlphaPart(Form form, Graphics g)
         {
             Color[] colors = new Color[3];
@@ -112,13 +105,11 @@ namespace CCWin
                 g.FillRectangle(solidBrush, new Rectangle(0, (form.Height - bottomHeight) + 1, form.Width, (form.Height - bottomHeight) + 1));
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual DialogResult DoShowDialog(IWin32Window owner)
         {
             base.ShowDialog(owner);
             return base.DialogResult;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private DialogResult DoShowBoxForm()
         {
             this.Text = this.Message.Caption;
@@ -174,7 +165,6 @@ namespace CCWin
             }
             return DoShowDialog(window);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeMessage()
         {
             MessageBoxButtons buttons = this.Message.Buttons;
@@ -228,7 +218,6 @@ namespace CCWin
             }
             this.m_buttons = this.m_skinButtons;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnBackColorChanged(EventArgs e)
         {
             base.OnBackColorChanged(e);
@@ -240,7 +229,6 @@ namespace CCWin
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private SkinButton GetSkinButton(string btnText, DialogResult dr)
         {
             SkinButton button = new SkinButton();
@@ -256,13 +244,11 @@ namespace CCWin
             this.Controls.Add(button);
             return button;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CloseWindow(object sender, EventArgs e)
         {
             base.DialogResult = ((Button)sender).DialogResult;
             base.Close();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeMessageIconRectangle()
         {
             int x = base.BorderPadding.Left + 12;
@@ -276,7 +262,6 @@ namespace CCWin
                 this.m_IconRectangle = new Rectangle(x, y, 0, 0);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeMessageRectangle()
         {
             int top = this.m_IconRectangle.Y;
@@ -322,7 +307,6 @@ namespace CCWin
             }
             this.m_TextRectangle = new Rectangle(left, top, width, height);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeButtons()
         {
             int buttonsWidth = 0;
@@ -385,7 +369,6 @@ namespace CCWin
                 this.m_TextRectangle.Offset(0, (this.m_IconRectangle.Height - this.m_TextRectangle.Height) / 2);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(MessageBoxForm));
@@ -425,7 +408,6 @@ namespace CCWin
             this.Paint += new PaintEventHandler(this.form_Paint);
             this.ResumeLayout(false);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static object GetResourceString(int id)
         {
             return Localization.ResourceLookup.GetString(id);

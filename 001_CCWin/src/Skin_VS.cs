@@ -24,7 +24,6 @@ namespace CCWin
         /// 释放资源
         /// </summary>
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && this.components != null)
@@ -38,7 +37,6 @@ namespace CCWin
 		/// <summary>
         /// 初始化主窗体设计器支持所需的方法-该方法的内容由代码编辑器修改。
         /// </summary>
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             Skin_VS.SuspendControlLayout(this);
@@ -80,145 +78,121 @@ namespace CCWin
         }
         #endregion
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposeObject(object target)
         {
             ((IDisposable)target).Dispose();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SuspendControlLayout(object control)
         {
             ((Control)control).SuspendLayout();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetAutoScaleDimensions(object control, SizeF value)
         {
             ((ContainerControl)control).AutoScaleDimensions = value;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetAutoScaleMode(object control, AutoScaleMode value)
         {
             ((ContainerControl)control).AutoScaleMode = value;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Color MakeColor(int red, int green, int blue)
         {
             return Color.FromArgb(red, green, blue);
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetBackColor(object control, Color value)
         {
             ((Control)control).BackColor = value;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static Color GetBlackColor()
         {
             return Color.Black;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetResourceObject(int index)
         {
             return Localization.ResourceLookup.GetString(index);
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetClientSize(object form, Size value)
         {
             ((Form)form).ClientSize = value;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseDownBackImage()
         {
             return CCWin.Properties.Resources.CloseDownBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseMouseBackImage()
         {
             return CCWin.Properties.Resources.CloseMouseBackImage();
         }
 	
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseNormlBackImage()
         {
             return CCWin.Properties.Resources.CloseNormlBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxDownBackImage()
         {
             return CCWin.Properties.Resources.MaxDownBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxMouseBackImage()
         {
             return CCWin.Properties.Resources.MaxMouseBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxNormlBackImage()
         {
             return CCWin.Properties.Resources.MaxNormlBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniDownBackImage()
         {
             return CCWin.Properties.Resources.MiniDownBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniMouseBackImage()
         {
             return CCWin.Properties.Resources.MiniMouseBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniNormlBackImage()
         {
             return CCWin.Properties.Resources.MiniNormlBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetControlName(object control, object name)
         {
             ((Control)control).Name = (string)name;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreDownBackImage()
         {
             return CCWin.Properties.Resources.RestoreDownBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreMouseBackImage()
         {
             return CCWin.Properties.Resources.RestoreMouseBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreNormlBackImage()
         {
             return CCWin.Properties.Resources.RestoreNormlBackImage();
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void SetStartPosition(object form, FormStartPosition value)
         {
             ((Form)form).StartPosition = value;
         }
 
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void ResumeControlLayout(object control, bool performLayout)
         {
             ((Control)control).ResumeLayout(performLayout);

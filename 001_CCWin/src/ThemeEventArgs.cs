@@ -5,7 +5,6 @@ namespace CCWin
     /// </summary>
     public partial class ThemeEventArgs
     {
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ThemeEventArgs(TalteNiaMain afterTheme)
         {
             ThemeEventArgs.InitializeInstance(this);
@@ -17,7 +16,6 @@ namespace CCWin
         /// </summary>
         public TalteNiaMain AfterTheme
         {
-            [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
                 return this.afterTheme;

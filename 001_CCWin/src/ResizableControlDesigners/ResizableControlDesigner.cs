@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
@@ -11,7 +10,6 @@ namespace ResizableControlDesigners
 {
     internal partial class ResizableControlDesigner : ControlDesigner
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ResizableControlDesigner()
         {
             RunStartupAction();
@@ -21,7 +19,6 @@ namespace ResizableControlDesigners
 
         public override SelectionRules SelectionRules
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 SelectionRules selectionRules = base.SelectionRules;
@@ -52,7 +49,6 @@ namespace ResizableControlDesigners
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void PostFilterProperties(IDictionary properties)
         {
             RemoveFromDictionary(properties, GetLookupKey(6980));
@@ -64,7 +60,6 @@ namespace ResizableControlDesigners
             RemoveFromDictionary(properties, GetLookupKey(15424));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void PostFilterEvents(IDictionary events)
         {
             RemoveFromDictionary(events, GetLookupKey(15436));
@@ -82,33 +77,23 @@ namespace ResizableControlDesigners
             base.PostFilterEvents(events);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunStartupAction() { Bootstrap.StartupHelper.InitializeDesigner(); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetComponent(object designer) { return ((ComponentDesigner)designer).Component; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetComponentProperties(object component) { return TypeDescriptor.GetProperties(component); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetLookupKey(int key) { return Localization.ResourceLookup.GetString(key); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object FindPropertyByName(object properties, object name) { return ((PropertyDescriptorCollection)properties)[(string)name]; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPropertyValue(object property, object component) { return ((PropertyDescriptor)property).GetValue(component); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RemoveFromDictionary(object dictionary, object key) { ((IDictionary)dictionary).Remove(key); }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAutoResizeHandles(object designer, bool value) { ((ControlDesigner)designer).AutoResizeHandles = value; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static ResizableControlDesigner() { InitializeStaticState(); }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeStaticState() { StartupHelper.StartupHelper.InitializeDesigner(); }
     }
 }

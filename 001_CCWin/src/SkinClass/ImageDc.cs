@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Security.Permissions;
 using CCWin.Win32;
 
@@ -66,7 +65,6 @@ namespace CCWin.SkinClass
             NativeMethods.DeleteDC(handle);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Release()
         {
             if (_oldBmp != IntPtr.Zero)

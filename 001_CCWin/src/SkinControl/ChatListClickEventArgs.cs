@@ -5,10 +5,8 @@ namespace CCWin.SkinControl
         private ChatListSubItem mSelectSubItem;
         public ChatListSubItem SelectSubItem
         {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get { return this.mSelectSubItem; }
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ChatListClickEventArgs(ChatListSubItem selectsubitem)
         {
         	mSelectSubItem = selectsubitem;

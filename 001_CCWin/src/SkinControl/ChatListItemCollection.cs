@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using System.Runtime.CompilerServices;
 
 namespace CCWin.SkinControl
 {
@@ -10,14 +9,12 @@ namespace CCWin.SkinControl
         int size;
         ChatListItem[] items;
         ChatListBox ownerChatListBox;
-        public int Count { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.size; } }
-        [MethodImpl(MethodImplOptions.NoInlining)]
+        public int Count { get { return this.size; } }
         public ChatListItemCollection(ChatListBox owner)
         {
             this.ownerChatListBox = owner;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void EnsureCapacity(int range)
         {
             if (this.items != null)
@@ -37,7 +34,6 @@ namespace CCWin.SkinControl
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int IndexOf(ChatListItem item)
         {
             if (items == null)
@@ -47,7 +43,6 @@ namespace CCWin.SkinControl
             return Array.IndexOf(items, item, 0, size);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Add(ChatListItem item)
         {
             if (item != null)
@@ -70,7 +65,6 @@ namespace CCWin.SkinControl
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddRange(ChatListItem[] items)
         {
             if (items != null)
@@ -108,7 +102,6 @@ namespace CCWin.SkinControl
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Remove(ChatListItem item)
         {
             int index = IndexOf(item);
@@ -119,7 +112,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveAt(int index)
         {
             if ((index < 0) || (index >= this.size))
@@ -144,7 +136,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Clear()
         {
             this.size = 0;
@@ -153,7 +144,6 @@ namespace CCWin.SkinControl
             ownerChatListBox.Invalidate();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Insert(int index, ChatListItem item)
         {
             if ((index < 0) || (index > size))
@@ -187,13 +177,11 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Contains(ChatListItem item)
         {
             return IndexOf(item) != -1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void CopyTo(Array array, int index)
         {
             if (array != null)
@@ -213,7 +201,6 @@ namespace CCWin.SkinControl
 
         public ChatListItem this[int index]
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if ((index < 0) || (index >= this.size))
@@ -226,7 +213,6 @@ namespace CCWin.SkinControl
                 }
 
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
 
@@ -242,7 +228,6 @@ namespace CCWin.SkinControl
         }
 
         #region IList Interface
-        [MethodImpl(MethodImplOptions.NoInlining)]
         int IList.Add(object value)
         {
             if (!(value is ChatListItem))
@@ -253,7 +238,6 @@ namespace CCWin.SkinControl
             return this.IndexOf((ChatListItem)value);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IList.Clear()
         {
             this.Clear();
@@ -272,7 +256,6 @@ namespace CCWin.SkinControl
         // Exceptions:
         //   System.ArgumentException:
         //     value is not a ChatListItem.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         bool IList.Contains(object value)
         {
             if (!(value is ChatListItem))
@@ -296,7 +279,6 @@ namespace CCWin.SkinControl
         // Exceptions:
         //   System.ArgumentException:
         //     value is not a ChatListItem.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         int IList.IndexOf(object value)
         {
             if (!(value is ChatListItem))
@@ -319,7 +301,6 @@ namespace CCWin.SkinControl
         // Exceptions:
         //   System.ArgumentException:
         //     value is not a ChatListItem.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IList.Insert(int index, object value)
         {
             if (!(value is ChatListItem))
@@ -337,7 +318,6 @@ namespace CCWin.SkinControl
         //     Always false.
         bool IList.IsFixedSize
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return false;
@@ -351,7 +331,6 @@ namespace CCWin.SkinControl
         //     Always false.
         bool IList.IsReadOnly
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return false;
@@ -368,7 +347,6 @@ namespace CCWin.SkinControl
         // Exceptions:
         //   System.ArgumentException:
         //     value is not a ChatListItem.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IList.Remove(object value)
         {
             if (!(value is ChatListItem))
@@ -385,7 +363,6 @@ namespace CCWin.SkinControl
         // Parameters:
         //   index:
         //     The zero-based index of the item to remove.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IList.RemoveAt(int index)
         {
             RemoveAt(index);
@@ -402,12 +379,10 @@ namespace CCWin.SkinControl
         //     The element at the specified index.
         object IList.this[int index]
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this[index];
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (!(value is ChatListItem))
@@ -418,7 +393,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void ICollection.CopyTo(Array array, int index)
         {
             this.CopyTo(array, index);
@@ -432,7 +406,6 @@ namespace CCWin.SkinControl
         //     The number of elements in the collection.
         int ICollection.Count
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.Count;
@@ -448,7 +421,6 @@ namespace CCWin.SkinControl
         //     otherwise, false.
         bool ICollection.IsSynchronized
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return true;
@@ -462,7 +434,6 @@ namespace CCWin.SkinControl
         //     An object that can be used to synchronize access to the collection.
         object ICollection.SyncRoot
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this;
@@ -474,7 +445,6 @@ namespace CCWin.SkinControl
         //
         // Returns:
         //     An enumerator that can be used to step through the collection.
-        [MethodImpl(MethodImplOptions.NoInlining)]
         IEnumerator IEnumerable.GetEnumerator()
         {
             int count = size;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms.Design;
 namespace CCWin.SkinControl
 {
@@ -16,7 +15,6 @@ namespace CCWin.SkinControl
     /// </summary>
     public partial class FrmCapture : Form
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();

@@ -6,7 +6,6 @@ namespace CCWin.SkinControl
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Drawing.Imaging;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     [ToolboxBitmap(typeof(ColorDialog))]
@@ -21,9 +20,7 @@ namespace CCWin.SkinControl
         private readonly object EventSelectedColorChanged = new object();
         public event EventHandler SelectedColorChanged
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { Events.AddHandler(EventSelectedColorChanged, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { Events.RemoveHandler(EventSelectedColorChanged, value); }
         }
 
@@ -32,9 +29,7 @@ namespace CCWin.SkinControl
         [DefaultValue(typeof(Color), "White")]
         public Color SelectedColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _color; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_color == value)
@@ -61,9 +56,7 @@ namespace CCWin.SkinControl
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public HslColor SelectedHsl
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SelectedHsl; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (ReferenceEquals(_SelectedHsl, value))
@@ -91,9 +84,7 @@ namespace CCWin.SkinControl
         [Description("获取或设置颜色选择模式。")]
         public ColorSelectMode SelectMode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _selectMode; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _selectMode = value; }
         }
 
@@ -102,13 +93,10 @@ namespace CCWin.SkinControl
         [DefaultValue(true)]
         public bool CanDragChangeColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return CanDrag; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { CanDrag = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkinColorSelectPanel()
         {
             SetStyles();
@@ -116,7 +104,6 @@ namespace CCWin.SkinControl
 
         protected RectangleF ColorSelectorRect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 var x = _SelectedHsl.Hue * Width / 360f;
@@ -127,14 +114,12 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
             DisposeImgColor();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
@@ -147,7 +132,6 @@ namespace CCWin.SkinControl
             SetSelectedColor(e.Location);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
@@ -170,7 +154,6 @@ namespace CCWin.SkinControl
             SetSelectedColor(p);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
@@ -187,7 +170,6 @@ namespace CCWin.SkinControl
             DrawSelectorHslVal(g);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnSelectedColorChanged(EventArgs e)
         {
             var handler = Events[EventSelectedColorChanged] as EventHandler;
@@ -198,7 +180,6 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 绘制前景色色块
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawFgHsl(Graphics graphics, RectangleF rt)
         {
             float width = rt.Width / 360;
@@ -229,7 +210,6 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 绘制颜色选择器
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawSelectorHslVal(Graphics graphics)
         {
             RectangleF rc = ColorSelectorRect;
@@ -260,14 +240,12 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetStyles()
         {
             SetStyle(ControlStyles.UserPaint | ControlStyles.ResizeRedraw | ControlStyles.Selectable
                      | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSelectedColor(Point p)
         {
             const int hueFactor = 360;
@@ -278,7 +256,6 @@ namespace CCWin.SkinControl
             SelectedHsl = new HslColor(hue, saturation, luminance);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DisposeImgColor()
         {
             //释放之前的资源 防止内存泄露

@@ -14,7 +14,6 @@ namespace CCWin.SkinControl
 
     public partial class SkinTabControl : System.Windows.Forms.TabControl
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PaintTabItem(PaintEventArgs e)
         {
             Graphics g = (Graphics)GetPaintGraphics(e);
@@ -248,7 +247,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void cms_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
             this.IsArrowPressed = false;

@@ -7,12 +7,10 @@ namespace CCWin.SkinControl
     using System.ComponentModel.Design;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     public partial class SkinTabControl : System.Windows.Forms.TabControl
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnPaintUpDownButton(UpDownButtonPaintEventArgs e)
         {
             Graphics graphics = e.Graphics;
@@ -79,7 +77,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             base.OnSelecting(e);
@@ -96,7 +93,6 @@ namespace CCWin.SkinControl
             this.Invalidate();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Drawing.Rectangle GetTabRectClient(int index)
         {
             System.Drawing.Rectangle tabRect = base.GetTabRect(index);
@@ -113,7 +109,6 @@ namespace CCWin.SkinControl
             return tabRect;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
@@ -159,14 +154,12 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
             this.Invalidate();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
             base.OnMouseLeave(e);
@@ -174,7 +167,6 @@ namespace CCWin.SkinControl
             this.HotTabIndex = -1;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);

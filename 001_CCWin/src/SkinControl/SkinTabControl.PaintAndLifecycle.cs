@@ -11,7 +11,6 @@ namespace CCWin.SkinControl
         /// 绘制
         /// </summary>
         /// <param name="e"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -39,7 +38,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
@@ -49,7 +47,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
@@ -61,7 +58,6 @@ namespace CCWin.SkinControl
             AddControlAddedHandler(this, new ControlEventHandler(OnControlAdded));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnControlAdded(object sender, ControlEventArgs e)
         {
             if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
@@ -70,7 +66,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnLayoutChanged(object sender, EventArgs e)
         {
             if (IsHandleNotEqual(GetUpDownHandle(), IntPtr.Zero) && upDownButtonWindow == null)
@@ -79,7 +74,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
@@ -90,7 +84,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
@@ -128,7 +121,6 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 开启双缓冲问题
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetTabStyles()
         {
             SetControlStyle(this, System.Windows.Forms.ControlStyles.UserPaint
@@ -140,7 +132,6 @@ namespace CCWin.SkinControl
             RefreshControlStyles(this);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private System.IntPtr FindUpDownHandle()
         {
             return CCWin.Win32.NativeMethods.FindWindowEx(GetControlHandle(this), System.IntPtr.Zero, (string)GetString(15032), null);
@@ -150,7 +141,6 @@ namespace CCWin.SkinControl
         /// 画背景
         /// </summary>
         /// <param name="e"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PaintTabBackground(System.Windows.Forms.PaintEventArgs e)
         {
             System.Drawing.Graphics graphics = (System.Drawing.Graphics)GetPaintGraphics(e);
@@ -164,7 +154,6 @@ namespace CCWin.SkinControl
         /// 画主体
         /// </summary>
         /// <param name="graphics"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void PaintTabHeaderBackground(System.Drawing.Graphics graphics)
         {
             System.Drawing.Rectangle rect;

@@ -3,20 +3,17 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace CCWin.SkinControl
 {
     public partial class SkinTabControl : TabControl
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static SkinTabControl()
         {
             PaintUpDownButtonEventKey = new object();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawTabImage(Graphics g, TabPage page, Rectangle rect, bool isSelected, bool isHover)
         {
             Image image = null;
@@ -87,7 +84,6 @@ namespace CCWin.SkinControl
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private GraphicsPath CreateTabPath(Rectangle rect)
         {
             GraphicsPath graphicsPath = new GraphicsPath();
@@ -130,7 +126,6 @@ namespace CCWin.SkinControl
             return graphicsPath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Color OffsetColor(Color color, int alpha, int red, int green, int blue)
         {
             int a = color.A;
@@ -144,247 +139,206 @@ namespace CCWin.SkinControl
             return CreateColorFromArgb(alpha, red, green, blue);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void EndPageAnimation()
         {
             EndAnimatorUpdate(GetAnimator(), this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color ColorFromRgb(int a, int b, int c)
         {
             return Color.FromArgb(a, b, c);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color TransparentColor()
         {
             return Color.Transparent;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage1()
         {
             return Properties.Resources.TabImage1();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage2()
         {
             return Properties.Resources.TabImage2();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage3()
         {
             return Properties.Resources.TabImage3();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage4()
         {
             return Properties.Resources.TabImage4();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color BlackColor()
         {
             return Color.Black;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage5()
         {
             return Properties.Resources.TabImage5();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabImage6()
         {
             return Properties.Resources.TabImage6();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetItemSize(object a, Size b)
         {
             ((TabControl)a).ItemSize = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetSizeMode(object a, TabSizeMode b)
         {
             ((TabControl)a).SizeMode = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBackColor(object a, Color b)
         {
             ((Control)a).BackColor = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CombineDelegates(object a, object b)
         {
             return Delegate.Combine((Delegate)a, (Delegate)b);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object RemoveDelegate(object a, object b)
         {
             return Delegate.Remove((Delegate)a, (Delegate)b);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaiseTabPageClosed(object a, object b, object c)
         {
             ((ClosedTabePageHandler)a)(b, (TabPageEventArgs)c);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RaiseTabPageClosing(object a, object b, object c)
         {
             ((ClosingTabePageHandler)a)(b, (TabPageEventArgs)c);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetEvents(object a)
         {
             return ((SkinTabControl)a).Events;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddEventHandler(object a, object b, object c)
         {
             ((EventHandlerList)a).AddHandler(b, (Delegate)c);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RemoveEventHandler(object a, object b, object c)
         {
             ((EventHandlerList)a).RemoveHandler(b, (Delegate)c);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTabPages(object a)
         {
             return ((TabControl)a).TabPages;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAnimationType(object a, AnimationType value)
         {
             ((SkinAnimator)a).AnimationType = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDefaultAnimation(object a)
         {
             return ((SkinAnimator)a).DefaultAnimation;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTimeCoeff(object a, float value)
         {
             ((Animation)a).TimeCoeff = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetAnimateOnlyDifferences(object a, bool value)
         {
             ((Animation)a).AnimateOnlyDifferences = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvalidateControl(object a)
         {
             ((Control)a).Invalidate();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetInterval(object a)
         {
             return ((SkinAnimator)a).Interval;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetInterval(object a, int value)
         {
             ((SkinAnimator)a).Interval = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InvalidateControlAndChildren(object a, bool b)
         {
             ((Control)a).Invalidate(b);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static TabAlignment GetTabAlignment(object a)
         {
             return ((TabControl)a).Alignment;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DialogResult ShowMessage(object a, object b, MessageBoxButtons c, MessageBoxIcon e)
         {
             return MessageBox.Show((string)a, (string)b, c, e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool AreSizesDifferent(Size a, Size b)
         {
             return a != b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool AreRectanglesDifferent(Rectangle a, Rectangle b)
         {
             return a != b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static AnimationType GetAnimationType(object a)
         {
             return ((SkinAnimator)a).AnimationType;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetBackgroundImage(object a)
         {
             return ((TabControl)a).BackgroundImage;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBackgroundImage(object a, object b)
         {
             ((TabControl)a).BackgroundImage = (Image)b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ImageLayout GetBackgroundImageLayout(object a)
         {
             return ((TabControl)a).BackgroundImageLayout;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBackgroundImageLayout(object a, ImageLayout b)
         {
             ((TabControl)a).BackgroundImageLayout = b;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Rectangle GetDisplayRectangle(object a)
         {
             return ((TabControl)a).DisplayRectangle;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPaintGraphics(object a)
         {
             return ((PaintEventArgs)a).Graphics;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Rectangle GetClipRectangle(object a)
         {
             return ((PaintEventArgs)a).ClipRectangle;

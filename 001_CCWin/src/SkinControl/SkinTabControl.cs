@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Design;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -73,7 +72,6 @@ namespace CCWin.SkinControl
         [Category("关闭操作"), Description("TabPage容器关闭后。")]
         public event ClosedTabePageHandler TabePageClosed
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
                 ClosedTabePageHandler previous;
@@ -86,7 +84,6 @@ namespace CCWin.SkinControl
                 }
                 while (current != previous);
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
                 ClosedTabePageHandler previous;
@@ -104,7 +101,6 @@ namespace CCWin.SkinControl
         [Category("关闭操作"), Description("TabPage容器关闭前。")]
         public event ClosingTabePageHandler TabePageClosing
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
                 ClosingTabePageHandler previous;
@@ -117,7 +113,6 @@ namespace CCWin.SkinControl
                 }
                 while (current != previous);
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
                 ClosingTabePageHandler previous;
@@ -135,7 +130,6 @@ namespace CCWin.SkinControl
         /// 用于OnTabePageClosed事件
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnTabePageClosed(TabPageEventArgs e)
         {
             if (this.tabPageClosedHandler != null)
@@ -148,7 +142,6 @@ namespace CCWin.SkinControl
         /// 用于TabePageClosing事件
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnTabePageClosing(TabPageEventArgs e)
         {
             if (this.tabPageClosingHandler != null)
@@ -159,19 +152,16 @@ namespace CCWin.SkinControl
 
         public event UpDownButtonPaintEventHandler PaintUpDownButton
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
                 base.Events.AddHandler(PaintUpDownButtonEventKey, value);
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
                 base.Events.RemoveHandler(PaintUpDownButtonEventKey, value);
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SkinTabControl()
         {
             this.drawType = DrawStyle.Img;
@@ -209,7 +199,6 @@ namespace CCWin.SkinControl
             base.ItemSize = new Size(70, 0x24);
             base.BackColor = Color.Transparent;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private SkinAnimator GetAnimator()
         {
             if (this.animator == null)
@@ -222,7 +211,6 @@ namespace CCWin.SkinControl
             return this.animator;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetAnimator(SkinAnimator value)
         {
             this.animator = value;
@@ -235,12 +223,10 @@ namespace CCWin.SkinControl
         [Category("Skin"), DefaultValue(typeof(bool), "false"), Description("是否开启Tab图标三效状态切换")]
         public bool IcoStateSwitch
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.icoStateSwitch;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.icoStateSwitch = value;
@@ -254,12 +240,10 @@ namespace CCWin.SkinControl
         [Category("Skin"), DefaultValue(10), Description("帧之间时间间隔（MS）")]
         public int Interval
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.GetAnimator().Interval;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (this.GetAnimator().Interval != value)
@@ -274,12 +258,10 @@ namespace CCWin.SkinControl
         [Category("Page"),Description("Page图标文本整体偏移。")]
         public Point ImgTxtOffset
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.imageTextOffset;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.imageTextOffset = value;
@@ -292,12 +274,10 @@ namespace CCWin.SkinControl
         [Category("PageClose"), Description("Page关闭按钮的位置及大小。")]
         public Rectangle CloseRect
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.closeButtonRect;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.closeButtonRect = value;
@@ -310,12 +290,10 @@ namespace CCWin.SkinControl
         [DefaultValue(typeof(bool), "true"), Category("PageClose"), Description("Page关闭按钮位置是否在右。")]
         public bool PageCloseLeftToRight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.closeButtonOnRight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (this.closeButtonOnRight != value)
@@ -331,12 +309,10 @@ namespace CCWin.SkinControl
         [DefaultValue(typeof(bool), "false"), Category("PageClose"), Description("Page是否开启关闭按钮")]
         public bool PageCloseVisble
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.pageCloseVisible;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (this.pageCloseVisible != value)
@@ -352,12 +328,10 @@ namespace CCWin.SkinControl
         [Category("PageClose"), Description("Page关闭按钮悬浮时图像")]
         public Image PageCloseHover
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.hoverCloseImage;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.hoverCloseImage = value;
@@ -370,12 +344,10 @@ namespace CCWin.SkinControl
         [Category("PageClose"), Description("Page关闭按钮默认图像")]
         public Image PageCloseNormal
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.normalCloseImage;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.normalCloseImage = value;
@@ -388,12 +360,10 @@ namespace CCWin.SkinControl
         [Category("Page"), DefaultValue(typeof(int), "4"), Description("选项卡文本与图标之间的间隙")]
         public int ImgTxtSpace
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.imageTextSpace;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.imageTextSpace = value;
@@ -406,12 +376,10 @@ namespace CCWin.SkinControl
         [Category("Page"), DefaultValue(typeof(DrawStyle), "1"), Description("选项卡标签的绘画模式")]
         public DrawStyle DrawType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.drawType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (this.drawType != value)
@@ -427,12 +395,10 @@ namespace CCWin.SkinControl
         [DefaultValue(typeof(bool), "false"), Category("Page"), Description("选项卡标签大小是否可以自动拉伸")]
         public bool ItemStretch
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.itemStretch;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (((base.Alignment != TabAlignment.Top) && (base.Alignment != TabAlignment.Bottom)) && value)
@@ -452,12 +418,10 @@ namespace CCWin.SkinControl
         [Category("Page"), DefaultValue(typeof(Size), "20,20"), Description("选项卡上图标的大小")]
         public Size ImgSize
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.imageSize;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (this.imageSize != value)
@@ -469,7 +433,6 @@ namespace CCWin.SkinControl
         }
         public TabControl.TabPageCollection TabPages
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return base.TabPages;

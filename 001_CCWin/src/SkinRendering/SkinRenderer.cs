@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CCWin.SkinControl;
 using CCWin.SkinClass;
@@ -17,19 +16,16 @@ namespace SkinRendering
         [DllImport("gdi32.dll", EntryPoint = "SetPixel")]
         private static extern uint SetPixel(IntPtr hdc, int x, int y, int color);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RenderBackground(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
             DrawGradientPanelCore(g, rect, baseColor, borderColor, innerBorderColor, style, 8, drawBorder, drawGlass, mode);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawGradientPanel(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
             DrawGlassGradient(g, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void PaintGlassGradient(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
             if (drawBorder)
@@ -256,7 +252,6 @@ namespace SkinRendering
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawArrow(object g, Rectangle rect, ArrowDirection direction, object brush)
         {
             Point center = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
@@ -291,7 +286,6 @@ namespace SkinRendering
             FillArrowPolygon(g, brush, points);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawImageWithOpacity(object g, object image, Rectangle rect, float opacity)
         {
             ImageAttributes attributes = new ImageAttributes();
@@ -322,7 +316,6 @@ namespace SkinRendering
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillRectanglePixels(object g, Rectangle rect, Size spacing, Color color)
         {
             int win32Color = ToWin32Color(color);
@@ -337,7 +330,6 @@ namespace SkinRendering
             ReleaseGraphicsHdc(g, hdc);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color AdjustColorBrightness(Color color, int alpha, int red, int green, int blue)
         {
             int baseAlpha = color.A;
@@ -379,169 +371,141 @@ namespace SkinRendering
             return MakeColor(alpha, red, green, blue);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawGradientPanelCore(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
             DrawGradientPanel(g, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawGlassGradient(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
             PaintGlassGradient(g, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, basePosition, drawBorder, drawGlass, mode);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color TransparentColor()
         {
             return Color.Transparent;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color ShadeColor(Color color, int alpha, int red, int green, int blue)
         {
             return AdjustColorBrightness(color, alpha, red, green, blue);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBlendPositions(object blend, object positions)
         {
             ((ColorBlend)blend).Positions = (float[])positions;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetBlendColors(object blend, object colors)
         {
             ((ColorBlend)blend).Colors = (Color[])colors;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetInterpolationColors(object brush, object blend)
         {
             ((LinearGradientBrush)brush).InterpolationColors = (ColorBlend)blend;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CreateRoundPath(Rectangle rect, int radius, RoundStyle style, bool correction)
         {
             return CCWin.SkinClass.GraphicsPathHelper.CreatePath(rect, radius, style, correction);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillGraphicsPath(object g, object brush, object path)
         {
             ((Graphics)g).FillPath((Brush)brush, (GraphicsPath)path);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DisposeObject(object target)
         {
             ((IDisposable)target).Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color MakeColor(int alpha, int red, int green, int blue)
         {
             return Color.FromArgb(alpha, red, green, blue);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RectangleF ToRectangleF(Rectangle rect)
         {
             return rect;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawGlassEffect(object g, RectangleF glassRect, int alphaCenter, int alphaSurround)
         {
             CCWin.SkinControl.ControlPaintEx.DrawGlass((Graphics)g, glassRect, alphaCenter, alphaSurround);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawGraphicsPath(object g, object pen, object path)
         {
             ((Graphics)g).DrawPath((Pen)pen, (GraphicsPath)path);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillRectangleWith(object g, object brush, Rectangle rect)
         {
             ((Graphics)g).FillRectangle((Brush)brush, rect);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawRectangleOutline(object g, object pen, Rectangle rect)
         {
             ((Graphics)g).DrawRectangle((Pen)pen, rect);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void FillArrowPolygon(object g, object brush, object points)
         {
             ((Graphics)g).FillPolygon((Brush)brush, (Point[])points);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetOldColor(object colorMap, Color color)
         {
             ((ColorMap)colorMap).OldColor = color;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetNewColor(object colorMap, Color color)
         {
             ((ColorMap)colorMap).NewColor = color;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyRemapTable(object attributes, object map, ColorAdjustType type)
         {
             ((ImageAttributes)attributes).SetRemapTable((ColorMap[])map, type);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ApplyColorMatrix(object attributes, object matrix, ColorMatrixFlag flags, ColorAdjustType type)
         {
             ((ImageAttributes)attributes).SetColorMatrix((ColorMatrix)matrix, flags, type);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetImageWidth(object image)
         {
             return ((Image)image).Width;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetImageHeight(object image)
         {
             return ((Image)image).Height;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DrawImageSection(object g, object image, Rectangle destRect, int srcX, int srcY, int srcWidth, int srcHeight, GraphicsUnit unit, object attributes)
         {
             ((Graphics)g).DrawImage((Image)image, destRect, srcX, srcY, srcWidth, srcHeight, unit, (ImageAttributes)attributes);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int ToWin32Color(Color color)
         {
             return ColorTranslator.ToWin32(color);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static IntPtr GetGraphicsHdc(object g)
         {
             return ((Graphics)g).GetHdc();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ReleaseGraphicsHdc(object g, IntPtr hdc)
         {
             ((Graphics)g).ReleaseHdc(hdc);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int MaxComponent(int first, int second)
         {
             return Math.Max(first, second);

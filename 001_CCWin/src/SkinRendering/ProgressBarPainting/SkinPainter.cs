@@ -6,22 +6,18 @@ using CCWin;
 using CCWin.SkinClass;
 using CCWin.SkinControl;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 namespace SkinRendering.ProgressBarPainting
 {
 	internal class SkinPainter
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawDefaultGradient(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, bool drawBorder, bool drawGlass, LinearGradientMode mode)
 		{
 			DrawGradientWithRadius(graphics, rect, baseColor, borderColor, innerBorderColor, style, 8, drawBorder, drawGlass, mode);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawGradientAtRatio(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
 		{
 			DrawGradientWithRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void PaintGradientCore(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
 		{
 			if (drawBorder)
@@ -158,7 +154,6 @@ namespace SkinRendering.ProgressBarPainting
 				}
 			}
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawArrow(object graphics, Rectangle rect, ArrowDirection direction, object brush)
 		{
 			Point center = new Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
@@ -200,7 +195,6 @@ namespace SkinRendering.ProgressBarPainting
 			}
 			FillPolygonWithBrush(graphics, brush, points);
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawTintedImage(object graphics, object image, Rectangle rect, float alpha)
 		{
 			using (ImageAttributes imageAttributes = new ImageAttributes())
@@ -222,7 +216,6 @@ namespace SkinRendering.ProgressBarPainting
 				DrawImageWithAttributes(graphics, image, rect, 0, 0, GetImageWidth(image), GetImageHeight(image), GraphicsUnit.Pixel, imageAttributes);
 			}
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Color AdjustColorChannels(Color color, int alpha, int red, int green, int blue)
 		{
 			int baseAlpha = color.A;
@@ -264,151 +257,126 @@ namespace SkinRendering.ProgressBarPainting
 			return MakeArgbColor(alpha, red, green, blue);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawGradientWithRadius(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
 		{
 			DrawGradientAtRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawGradientWithRatio(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, LinearGradientMode mode)
 		{
 			PaintGradientCore(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, basePosition, drawBorder, drawGlass, mode);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Color GetTransparentColor()
 		{
 			return Color.Transparent;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Color ShiftColor(Color color, int alpha, int red, int green, int blue)
 		{
 			return AdjustColorChannels(color, alpha, red, green, blue);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetBlendPositions(object blend, object positions)
 		{
 			((ColorBlend)blend).Positions = (float[])positions;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetBlendColors(object blend, object colors)
 		{
 			((ColorBlend)blend).Colors = (Color[])colors;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetInterpolationColors(object brush, object blend)
 		{
 			((LinearGradientBrush)brush).InterpolationColors = (ColorBlend)blend;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object CreateRoundPath(Rectangle rect, int radius, RoundStyle style, bool correction)
 		{
 			return GraphicsPathHelper.CreatePath(rect, radius, style, correction);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void FillGraphicsPath(object graphics, object brush, object path)
 		{
 			((Graphics)graphics).FillPath((Brush)brush, (GraphicsPath)path);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DisposeObject(object disposable)
 		{
 			((IDisposable)disposable).Dispose();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Color MakeArgbColor(int alpha, int red, int green, int blue)
 		{
 			return Color.FromArgb(alpha, red, green, blue);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static RectangleF ToRectangleF(Rectangle rect)
 		{
 			return rect;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawGlassEffect(object graphics, RectangleF glassRect, int alphaCenter, int alphaSurround)
 		{
 			ControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawPathWithPen(object graphics, object pen, object path)
 		{
 			((Graphics)graphics).DrawPath((Pen)pen, (GraphicsPath)path);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void FillRectangleWithBrush(object graphics, object brush, Rectangle rect)
 		{
 			((Graphics)graphics).FillRectangle((Brush)brush, rect);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawRectangleWithPen(object graphics, object pen, Rectangle rect)
 		{
 			((Graphics)graphics).DrawRectangle((Pen)pen, rect);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void FillPolygonWithBrush(object graphics, object brush, object points)
 		{
 			((Graphics)graphics).FillPolygon((Brush)brush, (Point[])points);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetColorMapOldColor(object colorMap, Color color)
 		{
 			((ColorMap)colorMap).OldColor = color;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetColorMapNewColor(object colorMap, Color color)
 		{
 			((ColorMap)colorMap).NewColor = color;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetRemapTable(object imageAttributes, object map, ColorAdjustType type)
 		{
 			((ImageAttributes)imageAttributes).SetRemapTable((ColorMap[])map, type);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetColorMatrix(object imageAttributes, object matrix, ColorMatrixFlag flags, ColorAdjustType type)
 		{
 			((ImageAttributes)imageAttributes).SetColorMatrix((ColorMatrix)matrix, flags, type);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetImageWidth(object image)
 		{
 			return ((Image)image).Width;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetImageHeight(object image)
 		{
 			return ((Image)image).Height;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawImageWithAttributes(object graphics, object image, Rectangle destRect, int srcX, int srcY, int srcWidth, int srcHeight, GraphicsUnit srcUnit, object imageAttributes)
 		{
 			((Graphics)graphics).DrawImage((Image)image, destRect, srcX, srcY, srcWidth, srcHeight, srcUnit, (ImageAttributes)imageAttributes);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int MaxInt(int first, int second)
 		{
 			return Math.Max(first, second);

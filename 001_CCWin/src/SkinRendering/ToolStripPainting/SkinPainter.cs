@@ -2,17 +2,14 @@ namespace SkinRendering.ToolStripPainting
 {
 	internal class SkinPainter
 	{
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PaintRoundedGradient(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
 			SkinPainter.PaintGradientWithRadius(graphics, rect, baseColor, borderColor, innerBorderColor, style, 8, drawBorder, drawGlass, mode);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PaintGradientWithDefaultRatio(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
 			SkinPainter.PaintGradientAtRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PaintGradientCore(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
 			if (drawBorder)
@@ -259,7 +256,6 @@ namespace SkinRendering.ToolStripPainting
 				}
 			}
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DrawArrow(object graphics, System.Drawing.Rectangle rect, System.Windows.Forms.ArrowDirection direction, object brush)
 		{
 			System.Drawing.Point center = new System.Drawing.Point(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
@@ -309,7 +305,6 @@ namespace SkinRendering.ToolStripPainting
 			}
 			SkinPainter.FillPolygonWithBrush(graphics, brush, points);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color OffsetColor(System.Drawing.Color color, int alpha, int red, int green, int blue)
 		{
 			int baseAlpha = color.A;
@@ -350,92 +345,74 @@ namespace SkinRendering.ToolStripPainting
 			}
 			return SkinPainter.ColorFromArgb(alpha, red, green, blue);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PaintGradientWithRadius(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
 			SkinPainter.PaintGradientWithDefaultRatio(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void PaintGradientAtRatio(object graphics, System.Drawing.Rectangle rect, System.Drawing.Color baseColor, System.Drawing.Color borderColor, System.Drawing.Color innerBorderColor, CCWin.SkinClass.RoundStyle style, int roundWidth, float basePosition, bool drawBorder, bool drawGlass, System.Drawing.Drawing2D.LinearGradientMode mode)
 		{
 			SkinPainter.PaintGradientCore(graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, basePosition, drawBorder, drawGlass, mode);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color TransparentColor()
 		{
 			return System.Drawing.Color.Transparent;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color AdjustColor(System.Drawing.Color color, int alpha, int red, int green, int blue)
 		{
 			return SkinPainter.OffsetColor(color, alpha, red, green, blue);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetColorBlendPositions(object blend, object positions)
 		{
 			((System.Drawing.Drawing2D.ColorBlend)blend).Positions = (float[])positions;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetColorBlendColors(object blend, object colors)
 		{
 			((System.Drawing.Drawing2D.ColorBlend)blend).Colors = (System.Drawing.Color[])colors;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void SetInterpolationColors(object brush, object blend)
 		{
 			((System.Drawing.Drawing2D.LinearGradientBrush)brush).InterpolationColors = (System.Drawing.Drawing2D.ColorBlend)blend;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static object CreateRoundedPath(System.Drawing.Rectangle rect, int radius, CCWin.SkinClass.RoundStyle style, bool correction)
 		{
 			return CCWin.SkinClass.GraphicsPathHelper.CreatePath(rect, radius, style, correction);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void FillPathWithBrush(object graphics, object brush, object path)
 		{
 			((System.Drawing.Graphics)graphics).FillPath((System.Drawing.Brush)brush, (System.Drawing.Drawing2D.GraphicsPath)path);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DisposeObject(object disposable)
 		{
 			((System.IDisposable)disposable).Dispose();
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.RectangleF ToRectangleF(System.Drawing.Rectangle rect)
 		{
 			return rect;
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DrawGlassEffect(object graphics, System.Drawing.RectangleF glassRect, int alphaCenter, int alphaSurround)
 		{
 			CCWin.SkinControl.ControlPaintEx.DrawGlass((System.Drawing.Graphics)graphics, glassRect, alphaCenter, alphaSurround);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static System.Drawing.Color ColorFromArgb(int alpha, int red, int green, int blue)
 		{
 			return System.Drawing.Color.FromArgb(alpha, red, green, blue);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DrawOutlinePath(object graphics, object pen, object path)
 		{
 			((System.Drawing.Graphics)graphics).DrawPath((System.Drawing.Pen)pen, (System.Drawing.Drawing2D.GraphicsPath)path);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void FillRectangleWithBrush(object graphics, object brush, System.Drawing.Rectangle rect)
 		{
 			((System.Drawing.Graphics)graphics).FillRectangle((System.Drawing.Brush)brush, rect);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void DrawRectangleOutline(object graphics, object pen, System.Drawing.Rectangle rect)
 		{
 			((System.Drawing.Graphics)graphics).DrawRectangle((System.Drawing.Pen)pen, rect);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static void FillPolygonWithBrush(object graphics, object brush, object points)
 		{
 			((System.Drawing.Graphics)graphics).FillPolygon((System.Drawing.Brush)brush, (System.Drawing.Point[])points);
 		}
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static int MaxInt(int first, int second)
 		{
 			return System.Math.Max(first, second);
