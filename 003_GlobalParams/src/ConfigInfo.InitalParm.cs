@@ -2,7 +2,6 @@ using LogFileHelper;
 using M_Model;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 
 namespace GlobalParams
@@ -12,7 +11,6 @@ namespace GlobalParams
         /// <summary>
         /// 初始化启动参数
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitalParm()
         {
             string trueText = LookupString(990);

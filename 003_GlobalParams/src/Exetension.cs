@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using M_Model;
 
@@ -9,7 +8,6 @@ namespace GlobalParams
 {
     public static class Exetension
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ObjectToInt(this object obj)
         {
             if (obj == null)
@@ -20,7 +18,6 @@ namespace GlobalParams
             return obj.ToString().ToIntGlobal();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal ObjectToDecimal(this object obj, decimal d = 0)
         {
             if (obj == null)
@@ -46,7 +43,6 @@ namespace GlobalParams
             return d;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToStringNewG(this object obj)
         {
             if (obj == null)
@@ -57,13 +53,11 @@ namespace GlobalParams
             return obj.ToString();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToStringGlobal(object obj)
         {
             return obj.ToStringNewG();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime ToDateTime(this object obj)
         {
             if (obj == null)
@@ -89,7 +83,6 @@ namespace GlobalParams
         }
 
         // 扩展方法：将字符串转换为整数数值
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ToIntGlobal(this string str)
         {
             int result;
@@ -108,7 +101,6 @@ namespace GlobalParams
         }
 
         // 扩展方法：将字符串转换为整数数值
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int ToIntGlobal(this string str, int _default = 0)
         {
             int result;
@@ -131,7 +123,6 @@ namespace GlobalParams
         /// </summary>
         /// <param name="_hotKey"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetHotKeyChar(this M_HotKey _hotKey)
         {
             string result = @"";
@@ -156,7 +147,6 @@ namespace GlobalParams
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static M_HotKey ConvertHotKey(this string str)
         {
             M_HotKey hotKey = new M_HotKey();
@@ -185,7 +175,6 @@ namespace GlobalParams
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Keys> GetKeysChar(this string str)
         {
             List<Keys> keys = new List<Keys>();
@@ -201,7 +190,6 @@ namespace GlobalParams
             return keys;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetHotKeyCode(this M_HotKey _hotKey)
         {
             return (int)_hotKey.RealKeyModifier + "=" + (int)_hotKey.Key;
@@ -212,7 +200,6 @@ namespace GlobalParams
         /// </summary>
         /// <param name="d"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static Keys HotKeyStrToKeys(object d)
         {
             string txt;
@@ -242,7 +229,6 @@ namespace GlobalParams
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static KeyModifiers GetKeyModifiers(this string _txt)
         {
             string ktxt;
@@ -260,7 +246,6 @@ namespace GlobalParams
             return KeyModifiers.None;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsKeyModifiers(this Keys _key)
         {
             if (_key == Keys.Control) { return true; }
@@ -278,7 +263,6 @@ namespace GlobalParams
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static KeyModifiers GetKeyModifier(this Keys _key)
         {
             if (_key == Keys.Control) { return KeyModifiers.Control; }
@@ -304,7 +288,6 @@ namespace GlobalParams
         /// </summary>
         /// <param name="_str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color? ToColor(this string _str)
         {
             if (string.IsNullOrWhiteSpace(_str))

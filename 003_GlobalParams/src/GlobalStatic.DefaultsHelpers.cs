@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using M_Model;
-using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Binary;
 namespace GlobalParams
 {
@@ -15,7 +14,6 @@ namespace GlobalParams
         /// <summary>
         /// 初始化配置项
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static GlobalStatic()
         {
             RunShutdownStep();
@@ -218,79 +216,66 @@ namespace GlobalParams
             imageIndex = 0;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsStringNotEqual(object left, object right)
         {
             return (string)left != (string)right;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ResolveStringKey(int key)
         {
             return StringTable.LookupStrings.GetStringObject(key);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SaveIniString(object key, object value)
         {
             ConfigInfo.SetSetUpIni((string)key, (string)value);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetFileDirectory(object file)
         {
             return ((FileInfo)file).Directory;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetFullName(object info)
         {
             return ((FileSystemInfo)info).FullName;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CombinePaths(object path1, object path2)
         {
             return Path.Combine((string)path1, (string)path2);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool DirectoryExists(object path)
         {
             return Directory.Exists((string)path);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object CreateDirectoryPath(object path)
         {
             return Directory.CreateDirectory((string)path);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsBlank(object value)
         {
             return string.IsNullOrWhiteSpace((string)value);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsUserLoggedIn()
         {
             return IsLogin;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsStoreSelected()
         {
             return IsSelectedStore;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SaveIniInt(object key, int nodeValue)
         {
             ConfigInfo.SetSetUpIni((string)key, nodeValue);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPersonUserName(object person, object userName)
         {
             ((M_People)person).UserName = (string)userName;
@@ -298,114 +283,95 @@ namespace GlobalParams
 
         public static readonly StringTable.LookupStrings FileMapCenter = new StringTable.LookupStrings();
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunShutdownStep()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RunStartupStep()
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetHotKeyKey(object hotKey, Keys key)
         {
             ConfigInfo.SetHotKeyValue(hotKey, key);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetHotKeyModifier(object hotKey, KeyModifiers modifier)
         {
             ConfigInfo.SetKeyModifier(hotKey, modifier);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetHotKeyTag(object hotKey, object text)
         {
             ((M_HotKey)hotKey).Tag = (string)text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetEncodingByName(object name)
         {
             //编码名为空时用 InitalParm 的默认编码 gb2312
             return ConfigInfo.GetEncoding(string.IsNullOrEmpty((string)name) ? "gb2312" : name);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static DateTime GetCurrentTime()
         {
             return DateTime.Now;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object LoadSetUpIni(object key)
         {
             return ConfigInfo.GetSetUpIni((string)key);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPassword(object person, object pwd)
         {
             ((M_People)person).Pwd = (string)pwd;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPrinterTemplatePath()
         {
             return ConfigInfo.PrinterTemplatePath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDataSavePath()
         {
             return ConfigInfo.DataSavePath;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetTicketOverContent(object set, object text)
         {
             ((M_TicketSet)set).OverContent = (string)text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetTicketOverContent(object set)
         {
             return ((M_TicketSet)set).OverContent;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPrinterShopName(object set, object text)
         {
             ((M_TicketSet)set).PrinterShopName = (string)text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPrinterShopName(object set)
         {
             return ((M_TicketSet)set).PrinterShopName;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPayItemName(object item, object text)
         {
             ((M_PayTicketSetItem)item).Name = (string)text;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetPayItemName(object item)
         {
             return ((M_PayTicketSetItem)item).Name;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetPayItemChecked(object item, bool value)
         {
             ((M_PayTicketSetItem)item).Checked = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool GetPayItemChecked(object item)
         {
             return ((M_PayTicketSetItem)item).Checked;
@@ -414,7 +380,6 @@ namespace GlobalParams
         /// <summary>
         /// 读取保存的票据设置文件
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object ReadTicketSetFile(object path)
         {
             using (FileStream fs = new FileStream((string)path, FileMode.Open, FileAccess.Read))
@@ -426,7 +391,6 @@ namespace GlobalParams
         /// <summary>
         /// 保存票据设置到文件
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WriteTicketSetFile(object path, object value)
         {
             using (FileStream fs = new FileStream((string)path, FileMode.Create, FileAccess.Write))
@@ -435,13 +399,11 @@ namespace GlobalParams
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetIgnoreVersion(object version)
         {
             ConfigInfo.SetIgnoreVersion(version);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetProductVersion()
         {
             return Application.ProductVersion;

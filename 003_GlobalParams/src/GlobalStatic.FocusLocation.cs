@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using M_Model;
-using System.Runtime.CompilerServices;
 
 namespace GlobalParams
 {
@@ -13,12 +12,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 DelayedStartTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._DelayedStartTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value != GlobalStatic._DelayedStartTime)
@@ -30,12 +27,10 @@ namespace GlobalParams
         }
         public static String SuspendProcessName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic.suspendProcessName;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic.suspendProcessName = value;
@@ -46,12 +41,10 @@ namespace GlobalParams
         /// </summary>
         public static Rectangle? FocusPosition
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FocusPosition;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value == null && GlobalStatic._FocusPosition != null)
@@ -82,12 +75,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean EnableHookEnter
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._EnableHookEnter;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._EnableHookEnter != value)
@@ -103,12 +94,10 @@ namespace GlobalParams
         /// </summary>
         public static String FormclassName_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormclassName_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormclassName_Read != value)
@@ -124,12 +113,10 @@ namespace GlobalParams
         /// </summary>
         public static String FormLoaction_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormLoaction_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormLoaction_Read != value)
@@ -145,12 +132,10 @@ namespace GlobalParams
         /// </summary>
         public static String FormText_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormText_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormText_Read != value)
@@ -166,12 +151,10 @@ namespace GlobalParams
         /// </summary>
         public static String FormCindex_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormCindex_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormCindex_Read != value)
@@ -187,12 +170,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 FormErrorRange_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormErrorRange_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormErrorRange_Read != value)
@@ -208,12 +189,10 @@ namespace GlobalParams
         /// </summary>
         public static String FormWindowDisplay_Read
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FormWindowDisplay_Read;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FormWindowDisplay_Read != value)
@@ -228,12 +207,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean ShowMoneyWindow
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic.showMoneyWindow;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic.showMoneyWindow = value;
@@ -244,12 +221,10 @@ namespace GlobalParams
         /// </summary>
         public static String UpdateFile
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic.updateFile;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic.updateFile = value;
@@ -260,12 +235,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean HideWelbenoWatingPngs
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic.hideWelbenoWatingPngs;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic.hideWelbenoWatingPngs = value;
@@ -276,12 +249,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 HttpWebRequestTimeout
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic.httpWebRequestTimeout;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic.httpWebRequestTimeout = value;
@@ -293,12 +264,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean IsSavePicture
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._IsSavePicture;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 GlobalStatic._IsSavePicture = value;
@@ -310,12 +279,10 @@ namespace GlobalParams
         /// </summary>
         public static String FocusSoftPath
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FocusSoftPath;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value != GlobalStatic._FocusSoftPath)
@@ -331,12 +298,10 @@ namespace GlobalParams
         /// </summary>
         public static String FocusWindowClassInfo
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FocusWindowClassInfo;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value != GlobalStatic._FocusWindowClassInfo)
@@ -351,14 +316,12 @@ namespace GlobalParams
         /// </summary>
         public static List<M_Goods> GoodsList
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (goodsList == null)
                     return goodsList = new List<M_Goods>();
                 return GlobalStatic.goodsList;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value == null)
@@ -372,12 +335,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean IsNoFocusMode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._IsNoFocusMode;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._IsNoFocusMode != value)
@@ -390,12 +351,10 @@ namespace GlobalParams
 
         public static Boolean FocusPosionClose
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._FocusPosionClose;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._FocusPosionClose != value)
@@ -411,12 +370,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean LogUrlAddress
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LogUrlAddress;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LogUrlAddress != value)
@@ -429,12 +386,10 @@ namespace GlobalParams
 
         public static Int32 PrinterWidth
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._PrinterWidth;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value != 57 && value != 80)
@@ -452,12 +407,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean ManuallyEnterPayCode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._ManuallyEnterPayCode;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._ManuallyEnterPayCode != value)
@@ -473,12 +426,10 @@ namespace GlobalParams
         /// </summary>
         public static String LocationPosFilePath
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationPosFilePath;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value == GlobalStatic._LocationPosFilePath)
@@ -493,12 +444,10 @@ namespace GlobalParams
         /// </summary>
         public static Boolean LocationDebug
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationDebug;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LocationDebug != value)
@@ -514,12 +463,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 LocationLeft
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationLeft;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LocationLeft != value)
@@ -535,12 +482,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 LocationTop
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationTop;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LocationTop != value)
@@ -556,12 +501,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 LocationRight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationRight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LocationRight != value)
@@ -577,12 +520,10 @@ namespace GlobalParams
         /// </summary>
         public static Int32 LocationBottom
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationBottom;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (GlobalStatic._LocationBottom != value)
@@ -598,12 +539,10 @@ namespace GlobalParams
         /// </summary>
         public static String LocationType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GlobalStatic._LocationType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value != GlobalStatic._LocationType)

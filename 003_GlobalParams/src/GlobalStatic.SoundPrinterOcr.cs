@@ -1,5 +1,4 @@
 using System.Text;
-using System.Runtime.CompilerServices;
 
 using M_Model;
 
@@ -15,9 +14,7 @@ namespace GlobalParams
         /// </summary>
         public static int SoundSpeed
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SoundSpeed; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_SoundSpeed != value)
@@ -34,9 +31,7 @@ namespace GlobalParams
         /// </summary>
         public static int SoundAlipay
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SoundAlipay; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_SoundAlipay != value)
@@ -53,9 +48,7 @@ namespace GlobalParams
         /// </summary>
         public static int SoundWX
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SoundWX; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_SoundWX != value)
@@ -69,9 +62,7 @@ namespace GlobalParams
         protected internal static int _SoundYunShanFu;
         public static int SoundYunShanFu
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SoundYunShanFu; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_SoundYunShanFu != value)
@@ -88,9 +79,7 @@ namespace GlobalParams
         /// </summary>
         public static bool ReceiveSuccessAutoClose
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _ReceiveSuccessAutoClose; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_ReceiveSuccessAutoClose != value)
@@ -107,9 +96,7 @@ namespace GlobalParams
         /// </summary>
         public static decimal CloseFormAutoTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _CloseFormAutoTime; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (value <= new decimal(0.001))
@@ -127,9 +114,7 @@ namespace GlobalParams
         protected internal static M_PrinterType _printerType;
         public static M_PrinterType PrinterType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _printerType; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_printerType != value)
@@ -143,9 +128,7 @@ namespace GlobalParams
         protected internal static string _LPTNumber;
         public static string LPTNumber
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _LPTNumber; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_LPTNumber != value)
@@ -159,9 +142,7 @@ namespace GlobalParams
         protected internal static int _PrinterPort;
         public static int PrinterPort
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _PrinterPort; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_PrinterPort != value)
@@ -175,9 +156,7 @@ namespace GlobalParams
         protected internal static string _PrinterIP;
         public static string PrinterIP
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _PrinterIP; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_PrinterIP != value)
@@ -191,9 +170,7 @@ namespace GlobalParams
         protected internal static bool _PayPrintEnable;
         public static bool PayPrintEnable
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _PayPrintEnable; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_PayPrintEnable != value)
@@ -207,9 +184,7 @@ namespace GlobalParams
         protected internal static int _PayPrinterTime;
         public static int PayPrinterTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _PayPrinterTime; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_PayPrinterTime != value)
@@ -223,9 +198,7 @@ namespace GlobalParams
         protected internal static bool _RefundPrinterEnable;
         public static bool RefundPrinterEnable
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _RefundPrinterEnable; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_RefundPrinterEnable != value)
@@ -239,9 +212,7 @@ namespace GlobalParams
         protected internal static int _RefundPrinterTime;
         public static int RefundPrinterTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _RefundPrinterTime; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_RefundPrinterTime != value)
@@ -255,9 +226,7 @@ namespace GlobalParams
         protected internal static Encoding _PrinterEncodeing;
         public static Encoding PrinterEncodeing
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _PrinterEncodeing; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_PrinterEncodeing != value)
@@ -274,9 +243,7 @@ namespace GlobalParams
         /// </summary>
         public static bool IsPayWayBill
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _IsPayWayBill; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_IsPayWayBill != value)
@@ -290,9 +257,7 @@ namespace GlobalParams
         protected internal static M_RecoginzeMoneyType _CurrentMoneyRec;
         public static M_RecoginzeMoneyType CurrentMoneyRec
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _CurrentMoneyRec; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_CurrentMoneyRec != value)
@@ -306,9 +271,7 @@ namespace GlobalParams
         protected internal static int _OCRX;
         public static int OCRX
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRX; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRX != value)
@@ -322,9 +285,7 @@ namespace GlobalParams
         protected internal static int _OCRY;
         public static int OCRY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRY; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRY != value)
@@ -338,9 +299,7 @@ namespace GlobalParams
         protected internal static int _OCRWidth;
         public static int OCRWidth
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRWidth; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRWidth != value)
@@ -354,9 +313,7 @@ namespace GlobalParams
         protected internal static int _OCRHeight;
         public static int OCRHeight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRHeight; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRHeight != value)
@@ -370,9 +327,7 @@ namespace GlobalParams
         protected internal static int _OCRMillSecond;
         public static int OCRMillSecond
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRMillSecond; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRMillSecond != value)
@@ -386,9 +341,7 @@ namespace GlobalParams
         protected internal static int _LedSerialPortTimeOut;
         public static int LedSerialPortTimeOut
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _LedSerialPortTimeOut; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_LedSerialPortTimeOut != value)
@@ -402,9 +355,7 @@ namespace GlobalParams
         protected internal static string _LedSerialPortMoney;
         public static string LedSerialPortMoney
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _LedSerialPortMoney; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_LedSerialPortMoney != value)
@@ -418,9 +369,7 @@ namespace GlobalParams
         protected internal static string _SerailMoitorSRegex;
         public static string SerailMoitorSRegex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _SerailMoitorSRegex; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_SerailMoitorSRegex != value)
@@ -434,9 +383,7 @@ namespace GlobalParams
         protected internal static string _OCRWindowClassInfo;
         public static string OCRWindowClassInfo
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _OCRWindowClassInfo; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_OCRWindowClassInfo != value)

@@ -1,6 +1,5 @@
 using M_Model;
 using System;
-using System.Runtime.CompilerServices;
 using System.IO;
 using System.Xml;
 
@@ -140,12 +139,10 @@ namespace GlobalParams
 
         public static int VirtualPortBaurateOut
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _VirtualPortBaurateOut;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_VirtualPortBaurateOut != value)
@@ -158,12 +155,10 @@ namespace GlobalParams
 
         public static bool ReceiveMoenyVisable
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _ReceiveMoenyVisable;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_ReceiveMoenyVisable != value)
@@ -176,12 +171,10 @@ namespace GlobalParams
 
         public static string RegisterCode
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _RegisterCode;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_RegisterCode != value)
@@ -194,12 +187,10 @@ namespace GlobalParams
 
         public static int Paid_sendkey_timeout
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _Paid_sendkey_timeout;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_Paid_sendkey_timeout != value)
@@ -213,12 +204,10 @@ namespace GlobalParams
 
         public static string KeyBoardScanJiaqiangRegex
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _KeyBoardScanJiaqiangRegex;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_KeyBoardScanJiaqiangRegex != value)
@@ -231,12 +220,10 @@ namespace GlobalParams
 
         public static M_KeyBoardType KeyBoardType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return _KeyBoardType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (_KeyBoardType != value)
@@ -251,7 +238,6 @@ namespace GlobalParams
 
         public static string RefundMoneyTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (string.IsNullOrWhiteSpace(refundMoneyTemplate))
@@ -269,7 +255,6 @@ namespace GlobalParams
                 }
                 return refundMoneyTemplate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
 
@@ -291,7 +276,6 @@ namespace GlobalParams
 
         public static string PaySuccessTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (string.IsNullOrWhiteSpace(paySuccessTemplate))
@@ -309,7 +293,6 @@ namespace GlobalParams
                 }
                 return paySuccessTemplate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (paySuccessTemplate != value)
@@ -326,7 +309,6 @@ namespace GlobalParams
 
         public static string ShiftTemplate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (string.IsNullOrWhiteSpace(shiftTemplate))
@@ -344,7 +326,6 @@ namespace GlobalParams
                 }
                 return shiftTemplate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (shiftTemplate != value)
@@ -363,7 +344,6 @@ namespace GlobalParams
         public static string SumStasticsTemplate
         {
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (string.IsNullOrWhiteSpace(sumStasticsTemplate))
@@ -381,7 +361,6 @@ namespace GlobalParams
                 }
                 return sumStasticsTemplate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (sumStasticsTemplate != value)
@@ -398,7 +377,6 @@ namespace GlobalParams
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static M_TicketSet ParseTicketSet(Object d)
         {
             M_TicketSet payTicketSet = null;
@@ -443,7 +421,6 @@ namespace GlobalParams
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static bool SaveTicketSet(Object d, Object o)
         {
             XmlElement item;
@@ -479,7 +456,6 @@ namespace GlobalParams
 
         public static M_TicketSet PayTicketSet
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (payTicketSet == null)
@@ -489,7 +465,6 @@ namespace GlobalParams
                 }
                 return payTicketSet;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 payTicketSet = value;
