@@ -1,13 +1,11 @@
 namespace RenteRa
 {
-    using System.Runtime.CompilerServices;
 
     public class M_NetPrinter
     {
         private string _ip;
         private int _remotePort;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public M_NetPrinter()
         {
             this._ip = "";
@@ -16,12 +14,10 @@ namespace RenteRa
 
         public int RemotePort
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this._remotePort;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this._remotePort = value;
@@ -30,12 +26,10 @@ namespace RenteRa
 
         public string IP
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this._ip;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this._ip = value;

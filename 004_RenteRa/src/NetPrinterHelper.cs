@@ -4,7 +4,6 @@ namespace RenteRa
     using System.Collections.Generic;
     using System.Net;
     using System.Net.Sockets;
-    using System.Runtime.CompilerServices;
     using System.Text;
 
     public class NetPrinterHelper : IPrinterHelper
@@ -13,7 +12,6 @@ namespace RenteRa
         private M_NetPrinter _NetPrinter;
         private object _model;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Close()
         {
             try
@@ -36,13 +34,11 @@ namespace RenteRa
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public System.Collections.Generic.List<string> GetPrinterList()
         {
             return new System.Collections.Generic.List<string>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Open()
         {
             if (this._NetPrinter == null)
@@ -52,14 +48,12 @@ namespace RenteRa
             return this.GetSocket().Connected;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Print(string data, Encoding _Encode)
         {
             byte[] buffer = PrinterContent.GetByte(data, _Encode);
             return this.Print(buffer);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Print(byte[] data)
         {
             try
@@ -84,7 +78,6 @@ namespace RenteRa
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool PrintNew(byte[] data)
         {
             bool is_Successful;
@@ -113,7 +106,6 @@ namespace RenteRa
             return is_Successful;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Socket GetSocket()
         {
             if ((this._socket == null) && (this._NetPrinter != null))
@@ -125,7 +117,6 @@ namespace RenteRa
             return this._socket;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetMessage(int id)
         {
             return (string) ResourceLookup.ResourceLookup.GetString(id);
@@ -133,12 +124,10 @@ namespace RenteRa
 
         public object Model
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this._model;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 if (!(value is M_NetPrinter))

@@ -2,13 +2,11 @@ namespace RenteRa
 {
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Text.RegularExpressions;
 
     public class PrinterContent
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] GetByte(string _content, Encoding _Encode)
         {
             _content = _Encode.GetString(_Encode.GetBytes(_content));
@@ -87,14 +85,12 @@ namespace RenteRa
 
         public static string GetTestPrinterContent
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return GetResourceText(538);
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetResourceText(int id)
         {
             return (string) ResourceLookup.ResourceLookup.GetString(id);
