@@ -1,6 +1,5 @@
 using System.Linq;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System;
 namespace TeltaBex {
 /// <summary>
@@ -23,7 +22,6 @@ public class SoundHelper
 	private bool stopRequested;
 	 
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 public void StartPlay() {
 	SoundHelper.PlayWorker worker = null;
 	
@@ -38,7 +36,6 @@ public void StartPlay() {
 	}
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool PlaySound(string str) {
 	string text = null;
 	
@@ -57,7 +54,6 @@ public bool PlaySound(string str) {
 	}
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public void PlayReceiveMoney(decimal _money) {
 	string text = null;
 	
@@ -80,7 +76,6 @@ public void PlayReceiveMoney(decimal _money) {
 	}
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public void PlaySoundTest(string str,int type,int speed) {
 	string text = null;
 	
@@ -99,7 +94,6 @@ public void PlaySoundTest(string str,int type,int speed) {
 /// <summary>
 /// 停止播放
 /// </summary>
-[MethodImpl(MethodImplOptions.NoInlining)]
 public void StopPlay() {
 	try {
 		stopRequested = true;
@@ -114,7 +108,6 @@ public void StopPlay() {
 	}
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public SoundHelper() {
 	speech = new SoundSpeech();
 	soundExtension = ((string)(GetResourceString(40)));
@@ -123,87 +116,70 @@ public SoundHelper() {
 	soundQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SetThreadBackground(object o, bool x) {
 	((System.Threading.Thread)(o)).IsBackground = x;
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void StartThread(object o) {
 	((System.Threading.Thread)(o)).Start();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static int GetSoundType() {
 	return GlobalParams.GlobalStatic.SoundType;
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object ConcatStrings(object o, object x) {
 	return ((string)(o)) + ((string)(x));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object CombinePath(object o, object x) {
 	return System.IO.Path.Combine((string)(o), (string)(x));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool FileExists(object o) {
 	return System.IO.File.Exists((string)(o));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool SignalEvent(object o) {
 	return ((System.Threading.EventWaitHandle)(o)).Set();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static int GetSoundSpeed() {
 	return GlobalParams.GlobalStatic.SoundSpeed;
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SetSpeechRate(object o, int value) {
 	((SoundSpeech)(o)).Rate = value;
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SpeakAsync(object o, object x) {
 	((SoundSpeech)(o)).PlayAsync((string)(x));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetResourceString(int o) {
 	return TeltaBex.SoundStrings.GetString(o);
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object StringToChars(object o) {
 	return ((string)(o)).ToCharArray();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object ConcatObjects(object o, object x) {
 	return string.Concat(o, x);
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SpeakTest(object o) {
 	((SoundSpeech)(o)).PlayAsyncTest();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void AbortThread(object o) {
 	((System.Threading.Thread)(o)).Abort();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void LogWarning(object o, object x) {
 	LogFileHelper.LoggerManagerHelp.AddWarn((string)(o), (System.Exception)(x));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetAppStartPath() {
 	return GlobalParams.GlobalStatic.AppStartPath;
 }
@@ -216,7 +192,6 @@ private sealed class PlayWorker
 	public SoundHelper owner;
 	 
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 public void PlayLoop() {
 	while (true) {
 		try {
@@ -243,42 +218,34 @@ public void PlayLoop() {
 	}
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool IsQueueEmpty(object o) {
 	return ((System.Collections.Concurrent.ConcurrentQueue<string>)(o)).IsEmpty;
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool WaitForSignal(object o) {
 	return ((System.Threading.WaitHandle)(o)).WaitOne();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static bool ResetSignal(object o) {
 	return ((System.Threading.EventWaitHandle)(o)).Reset();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void SetSoundLocation(object o, object x) {
 	((System.Media.SoundPlayer)(o)).SoundLocation = (string)(x);
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void PlaySynchronously(object o) {
 	((System.Media.SoundPlayer)(o)).PlaySync();
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static object GetResourceText(int o) {
 	return TeltaBex.SoundStrings.GetString(o);
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void LogInfo(object o, object x) {
 	LogFileHelper.LoggerManagerHelp.AddInfo((string)(o), (System.Exception)(x));
 }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void StopPlayer(object o) {
 	((System.Media.SoundPlayer)(o)).Stop();
 }
