@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 
-using System.Runtime.CompilerServices;
 namespace OCR340Library
 {
 	public class LogFile
@@ -12,7 +11,6 @@ namespace OCR340Library
 		/// <summary>
 		/// 写入日志文件
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void WriteLog(string strError, Exception ex)
 		{
 			try
@@ -62,7 +60,6 @@ namespace OCR340Library
 		/// <summary>
 		/// 写入日志文件
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void WriteLog(string strError)
 		{
 			LogFile.WriteLog(strError, null);

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -15,13 +14,11 @@ namespace OCR340Library
 
     public class OcrService
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static OcrService()
         {
             lastCleanupTime = DateTime.MinValue;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public OcrService()
         {
             OcrInit = OcrEngine.InitializeModel();
@@ -30,7 +27,6 @@ namespace OCR340Library
             lastMoney = decimal.MinValue;
             lastLogTime = DateTime.MinValue;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsColorInRange(int value, int target)
         {
             int tolerance = 80;
@@ -41,7 +37,6 @@ namespace OCR340Library
             return true;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public decimal Read(int left, int top, int width, int height, DisturbImage _Disturb, bool _SaveImage, Color? _moneyColor = null)
         {
             string imageDirectory = Path.Combine(Environment.CurrentDirectory, "img");
@@ -418,7 +413,7 @@ namespace OCR340Library
             }
             return decimal.MinValue;
         }
-        public bool OcrInit { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
+        public bool OcrInit { get; private set; }
         private static DateTime lastCleanupTime;
         private byte[] lastImageBytes;
         private decimal lastMoney;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 namespace OcrInterop
 {
 	class OcrEngine
@@ -16,7 +15,6 @@ namespace OcrInterop
 		static bool inited = false;
         private static IntPtr modelHandle = IntPtr.Zero;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool InitializeModel()
 		{
 			byte[] modelPath = Encoding.UTF8.GetBytes(Global.ModelPath + "\0");
@@ -25,7 +23,6 @@ namespace OcrInterop
 			return inited;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static int Predict(byte[] image, int length, byte[] result, int resultSize)
 		{
 			if (!inited)
@@ -37,7 +34,6 @@ namespace OcrInterop
 			return OcrPredict(image, length, result, resultSize);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void Reset()
 		{
 			inited = false;
