@@ -7,7 +7,6 @@ using System.IO;
 using System.Security.Principal;
 using System.Threading;
 using CommonHelper.SingleClass;
-using System.Runtime.CompilerServices;
 
 namespace Launcher
 {
@@ -20,7 +19,6 @@ namespace Launcher
         /// 应用的主入口点。
         /// </summary>
         [STAThread]
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private static void Main(string[] args)
         {
             Boolean isSlient = false;
@@ -103,7 +101,6 @@ namespace Launcher
         /// 检查当前用户是否需要以管理员身份重新启动(Vista及以上系统且当前不是管理员)
         /// </summary>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool NeedsElevation()
         {
             WindowsIdentity identity = null;
@@ -122,7 +119,6 @@ namespace Launcher
         /// </summary>
         /// <param name="path"></param>
         /// <param name="isSlient"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void StartProcess(string path, Boolean isSlient, string verb = "")
         {
             ProcessStartInfo psi = new ProcessStartInfo();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Reflection;
 
 namespace CommonHelper.SingleClass
@@ -18,7 +17,6 @@ namespace CommonHelper.SingleClass
         /// <param name="str">字符串</param>
         /// <param name="_default">默认值</param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static int ToInt(string str, int _default = 0)
         {
             int value; return int.TryParse(str, out value) ? value : _default;
@@ -29,7 +27,6 @@ namespace CommonHelper.SingleClass
         /// <param name="ver1"></param>
         /// <param name="ver2"></param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool CompareVersion(string ver1, string ver2)
         {
             string[] ver2Arr;
@@ -59,7 +56,6 @@ namespace CommonHelper.SingleClass
         /// 关闭窗体内所有自定义控件
         /// </summary>
         /// <param name="ctrl"></param>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static void DisposeControls(Control ctrl)
         {
             if (ctrl != null)
@@ -79,7 +75,6 @@ namespace CommonHelper.SingleClass
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static List<string> GetRevisionList(string path)
         {
             string[] dirs = Directory.GetDirectories(path);
@@ -101,7 +96,6 @@ namespace CommonHelper.SingleClass
         /// </summary>
         /// <param name="filePathWelbenoChajian"></param>
         /// <returns></returns>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static bool GetStartExe(ref string filePathWelbenoChajian, string directory)
         {
             var found = false;
