@@ -11,7 +11,7 @@ using static Tests.CCWin.CaptureTests;
 
 namespace Tests.CCWin
 {
-    // The colour pickers, the on-screen keyboard, the panels, the tool-strip renderer and the painters of issue 10.
+    // The colour pickers, the on-screen keyboard, the panels, the tool-strip renderer and the painters.
     // The NC panel is read back from the screen, so these share the screen tests' collection; windows stand at the left.
     [Collection("Screen")]
     public class PanelsTests
