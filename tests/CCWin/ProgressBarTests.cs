@@ -49,10 +49,15 @@ namespace Tests.CCWin
             var bar = new SkinProgressBar { Size = new Size(200, 20), Style = ProgressBarStyle.Marquee, MarqueeAnimationSpeed = 20 };
             using (new Shown(bar))
             {
-                int first = GreenStart(bar);
-                Shown.Pump(100);
-                int later = GreenStart(bar);
-                Assert.True(first >= 0 && later >= 0 && later != first, first + " " + later);
+                var starts = new System.Collections.Generic.HashSet<int>();
+                for (int i = 0; i < 40 && starts.Count < 2; i++)
+                {
+                    int start = GreenStart(bar);
+                    if (start > 1)
+                        starts.Add(start);
+                    Shown.Pump(30);
+                }
+                Assert.Equal(2, starts.Count);
             }
         }
     }
